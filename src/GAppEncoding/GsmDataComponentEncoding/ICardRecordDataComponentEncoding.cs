@@ -1,0 +1,11 @@
+namespace GAppEncoding.GsmDataComponentEncoding
+{
+    /// <summary>
+    /// Encodes and decodes a single data component of a record.
+    /// </summary>
+    interface ICardRecordDataComponentEncoding
+    {
+        object DataComponentDecode(byte[] bCData);
+        byte[] DataComponentEncode(object Info_Obj);
+    }
+}
