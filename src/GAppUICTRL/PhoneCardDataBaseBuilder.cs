@@ -6,7 +6,6 @@ using GAppDataCTRL;
 using GAppDataCTRL.CardRecordEncoding;
 using GAppDataCTRL.CardRecordDataProxy;
 using GAppDataCTRL.IndentifyCardInformation;
-using GAppDataCTRL.Language;
 using GAppIOCTRL.GAppOperation;
 
 namespace GAppUICTRL

@@ -6,10 +6,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using System.IO;
-using TorriTor.GAppDataCTRL;
-using TorriTor.GAppIOCTRL;
-using TorriTor.GAppIOCTRL.GsmDevice;
-using TorriTor.GAppIOCTRL.GAppOperation;
+using GAppDataCTRL;
+using GAppIOCTRL;
+using GsmDevice = GAppIOCTRL.GsmDevice;
+using GAppIOCTRL.GAppOperation;
 using System.Text.RegularExpressions;
 using System.Diagnostics; 
 

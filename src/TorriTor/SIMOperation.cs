@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using GAppDataCTRL.PhoneCardDataBaseManage;
 using GAppDataCTRL.CardRecordDataProxy;
 using GAppDataCTRL.IndentifyCardInformation;
-using GAppIOCTRL;
+using GsmDevice = GAppIOCTRL.GsmDevice;
 using GAppUICTRL;
 using System.Diagnostics; 
  

@@ -1,6 +1,5 @@
 using System.Text;
 using GAppIOCTRL.GsmApduCmd;
-using GAppIOCTRL.GsmConstants.FilePath;
 using GAppIOCTRL.GsmDevice;
 
 namespace GAppIOCTRL.GAppOperation

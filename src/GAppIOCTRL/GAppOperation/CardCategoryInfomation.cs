@@ -1,4 +1,3 @@
-using GAppIOCTRL.GsmConstants.FilePath;
 
 namespace GAppIOCTRL.GAppOperation
 {

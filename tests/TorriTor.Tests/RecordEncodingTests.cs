@@ -1,0 +1,88 @@
+using System;
+using GAppDataCTRL.CardRecordDataProxy;
+using GAppDataCTRL.CardRecordEncoding;
+using Xunit;
+
+namespace TorriTor.Tests
+{
+    public class RecordEncodingTests
+    {
+        static byte[] Hex(string s)
+        {
+            byte[] b = new byte[s.Length / 2];
+            for (int i = 0; i < b.Length; i++) b[i] = Convert.ToByte(s.Substring(2 * i, 2), 16);
+            return b;
+        }
+
+        static byte[] Filled(int length)
+        {
+            byte[] b = new byte[length];
+            for (int i = 0; i < length; i++) b[i] = 0xFF;
+            return b;
+        }
+
+        [Fact]
+        public void PhoneBookRecordParsedEditedAndCombined()
+        {
+            CardRecordEncodingGsmADN adn = new CardRecordEncodingGsmADN();
+            PhoneCardRecordBinaryData record = new PhoneCardRecordBinaryData(3, Hex("416C696365FFFFFFFFFFFFFFFFFFFF06819021436587FFFFFFFFFFFFFF"));
+
+            PhoneCardRecordInfoData info = adn.ParseRecord(record);
+            Assert.Equal("Alice", info[1].InfoData);
+            Assert.Equal("0912345678", info[2].InfoData);
+
+            info[1].InfoData = "Alicia";
+            info[2].InfoData = "+886912345678";
+            adn.CombinationRecord(info, record, 29);
+            PhoneCardRecordInfoData again = adn.ParseRecord(record);
+            Assert.Equal("Alicia", again[1].InfoData);
+            Assert.Equal("+886912345678", again[2].InfoData);
+            Assert.Equal(29, record.Length);
+        }
+
+        [Fact]
+        public void EmptyPhoneBookRecordGivesBlankFields()
+        {
+            PhoneCardRecordInfoData info = new CardRecordEncodingGsmADN().ParseRecord(new PhoneCardRecordBinaryData(1, Filled(29)));
+            Assert.Equal("", info[1].InfoData);
+            Assert.Equal("", info[2].InfoData);
+        }
+
+        [Fact]
+        public void GsmSmsRecordParsedEditedAndCombined()
+        {
+            CardRecordEncodingGsmSMS sms = new CardRecordEncodingGsmSMS();
+            byte[] bytes = Filled(176);
+            Array.Copy(Hex("010791889623000000040A81902143658700005210203040502305C8329BFD06"), bytes, 32);
+            PhoneCardRecordBinaryData record = new PhoneCardRecordBinaryData(1, bytes);
+
+            PhoneCardRecordInfoData info = sms.ParseRecord(record);
+            Assert.Equal("0912345678", info[1].InfoData);
+            Assert.Equal("Hello", info[2].InfoData);
+            Assert.Equal("250102030405", info[3].InfoData);
+            Assert.Equal("1", info[5].InfoData);
+
+            info[2].InfoData = "Bye";
+            sms.CombinationRecord(info, record, 176);
+            PhoneCardRecordInfoData again = sms.ParseRecord(record);
+            Assert.Equal("0912345678", again[1].InfoData);
+            Assert.Equal("Bye", again[2].InfoData);
+            // A record written back is kept as a message to be sent.
+            Assert.Equal("7", again[5].InfoData);
+        }
+
+        [Fact]
+        public void EmptySmsRecordIsEmptyAndBlank()
+        {
+            CardRecordEncodingGsmSMS sms = new CardRecordEncodingGsmSMS();
+            byte[] bytes = Filled(176);
+            bytes[0] = 0x00;
+            PhoneCardRecordBinaryData record = new PhoneCardRecordBinaryData(2, bytes);
+
+            Assert.True(sms.CardRecordIsEmptyData(record));
+            PhoneCardRecordInfoData info = sms.ParseRecord(record);
+            Assert.Equal("", info[1].InfoData);
+            Assert.Equal("", info[2].InfoData);
+        }
+    }
+}
