@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TorriTor.Tests
+{
+    /// <summary>
+    /// The main window as a user runs it: the first start's config, a card in the reader stand-in,
+    /// the init timer's tick, then clicks. Modal boxes a job opens are closed by a timer of the
+    /// test, which keeps their texts.
+    /// </summary>
+    sealed class Window : IDisposable
+    {
+        public readonly NorteViaCardReaderForm Form;
+        public readonly List<string> ClosedBoxes = new List<string>();
+        public string Image;
+
+        Window()
+        {
+            Form = new NorteViaCardReaderForm();
+            Form.Show();
+            Call("timer_AppInit_Tick", null, EventArgs.Empty);
+        }
+
+        public static Window Start(string card)
+        {
+            Window w = StartWithBoxes(card);
+            CloseOpenBoxes();
+            return w;
+        }
+
+        /// <summary>Keeps the boxes that the start opens.</summary>
+        public static Window StartWithBoxes(string card)
+        {
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pristine", "AppConfig.xml"), "AppConfig.xml", true);
+            GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType = 0;
+            string image = card == null ? null : TestCard.Insert(card);
+            Window w = new Window();
+            w.Image = image;
+            return w;
+        }
+
+        public T Get<T>(string field)
+        {
+            return (T)typeof(NorteViaCardReaderForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Form);
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            return typeof(NorteViaCardReaderForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(Form, args);
+        }
+
+        public DataGridView CardGrid { get { return Get<DataGridView>("DGrid_CardMapping"); } }
+        public DataGridView BufferGrid { get { return Get<DataGridView>("DGrid_BufferMapping"); } }
+        public string Status { get { return Get<Label>("label_AppState").Text; } }
+
+        /// <summary>Clicks a button or menu item of the window, closing the modal boxes it opens.</summary>
+        public void Click(string control)
+        {
+            object c = typeof(NorteViaCardReaderForm).GetField(control, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Form);
+            WhileClosingModals(() =>
+            {
+                if (c is Button) ((Button)c).PerformClick();
+                else ((ToolStripItem)c).PerformClick();
+            });
+        }
+
+        public void WhileClosingModals(Action action)
+        {
+            Timer closer = new Timer();
+            closer.Interval = 50;
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+                {
+                    if (f.Modal)
+                    {
+                        ClosedBoxes.Add(BoxText(f));
+                        f.Close();
+                    }
+                }
+            };
+            closer.Start();
+            try { action(); }
+            finally { closer.Stop(); closer.Dispose(); }
+        }
+
+        /// <summary>A message box's caption and texts.</summary>
+        static string BoxText(Form f)
+        {
+            string text = f.Text;
+            foreach (FieldInfo field in f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+            {
+                if (field.FieldType == typeof(string)) text += "|" + field.GetValue(f);
+            }
+            return text;
+        }
+
+        /// <summary>The open modeless box of that type, if any.</summary>
+        public static T Box<T>() where T : Form
+        {
+            foreach (Form f in Application.OpenForms.Cast())
+            {
+                if (f is T && f.Visible) return (T)f;
+            }
+            return null;
+        }
+
+        public static void CloseOpenBoxes()
+        {
+            foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+            {
+                if (!(f is NorteViaCardReaderForm)) f.Dispose();
+            }
+        }
+
+        public void Dispose()
+        {
+            CloseOpenBoxes();
+            Form.Dispose();
+        }
+    }
+
+    static class FormCollectionExtensions
+    {
+        public static IEnumerable<Form> Cast(this FormCollection forms)
+        {
+            foreach (Form f in forms) yield return f;
+        }
+    }
+}
