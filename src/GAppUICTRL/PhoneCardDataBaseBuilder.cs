@@ -422,10 +422,9 @@ namespace GAppUICTRL
             this.gEventProcessTimer.Reset();
             this.gEventProcessTimer.Start();
 
-            // XML load and save do not set FILE_TYPE, so they use whatever value the last EXCEL or
-            // TXT call left in it.
             if (this.gCurrentPhoneDataBaseType != PhoneCardDataBaseType.NonSetting)
             {
+                PhoneDataBaseManage.FILE_TYPE = "XML";
                 state = gPDB.LoadPhoneCardData(filename);
             }
 
@@ -459,6 +458,7 @@ namespace GAppUICTRL
 
             if (this.gCurrentPhoneDataBaseType != PhoneCardDataBaseType.NonSetting)
             {
+                PhoneDataBaseManage.FILE_TYPE = "XML";
                 state = gPDB.SavePhoneCardData(filename);
             }
 

@@ -43,6 +43,32 @@ namespace TorriTor.Tests
             return w;
         }
 
+        /// <summary>Card Reset, the PIN box answered, then Card Read.</summary>
+        public static Window ReadPhoneBook()
+        {
+            Window w = Start("gsm-sim.card");
+            w.Click("button_CM_CardReset");
+            PinCodeVerifyAboutBox pin = Box<PinCodeVerifyAboutBox>();
+            pin.textBox_PinCodeString.Text = "1234";
+            w.WhileClosingModals(() => pin.button_RunPinCodeVerifyEvent.PerformClick());
+            w.Click("button_CM_CardRead");
+            return w;
+        }
+
+        public static object[] Column(DataGridView grid, int column, int rows)
+        {
+            object[] values = new object[rows];
+            for (int i = 0; i < rows; i++) values[i] = grid.Rows[i].Cells[column].Value;
+            return values;
+        }
+
+        public static object[] Column(System.Data.DataTable table, int column, int rows)
+        {
+            object[] values = new object[rows];
+            for (int i = 0; i < rows; i++) values[i] = table.Rows[i][column];
+            return values;
+        }
+
         public T Get<T>(string field)
         {
             return (T)typeof(NorteViaCardReaderForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Form);

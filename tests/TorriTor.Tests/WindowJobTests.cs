@@ -13,23 +13,9 @@ namespace TorriTor.Tests
     /// </summary>
     public class WindowJobTests
     {
-        /// <summary>Card Reset, the PIN box answered, then Card Read.</summary>
-        static Window ReadPhoneBook()
-        {
-            Window w = Window.Start("gsm-sim.card");
-            w.Click("button_CM_CardReset");
-            PinCodeVerifyAboutBox pin = Window.Box<PinCodeVerifyAboutBox>();
-            pin.textBox_PinCodeString.Text = "1234";
-            w.WhileClosingModals(() => pin.button_RunPinCodeVerifyEvent.PerformClick());
-            w.Click("button_CM_CardRead");
-            return w;
-        }
-
         static object[] Column(DataGridView grid, int column, int rows)
         {
-            object[] values = new object[rows];
-            for (int i = 0; i < rows; i++) values[i] = grid.Rows[i].Cells[column].Value;
-            return values;
+            return Window.Column(grid, column, rows);
         }
 
         static void RightClick(Window w, DataGridView grid)
@@ -99,7 +85,7 @@ namespace TorriTor.Tests
         [Fact]
         public void SmsOfGsmAndCdmaCards()
         {
-            using (Window w = ReadPhoneBook())
+            using (Window w = Window.ReadPhoneBook())
             {
                 w.Click("button_SMS");
                 Assert.Equal("GSM SMS", w.Get<Label>("label_FunctionSelect").Text);
@@ -137,7 +123,7 @@ namespace TorriTor.Tests
         [Fact]
         public void CellChecksRefuseOverlongAndBadValues()
         {
-            using (Window w = ReadPhoneBook())
+            using (Window w = Window.ReadPhoneBook())
             {
                 DataGridViewCellValidatingEventArgs name = Edit(w, 1, "A name far too long for it");
                 Assert.True(name.Cancel);
@@ -162,7 +148,7 @@ namespace TorriTor.Tests
         [Fact]
         public void WrittenCellIsOnTheCard()
         {
-            using (Window w = ReadPhoneBook())
+            using (Window w = Window.ReadPhoneBook())
             {
                 w.CardGrid.Rows[1].Cells[1].Value = "Bobby";
                 w.Call("timer1_Tick", null, EventArgs.Empty);
@@ -175,7 +161,7 @@ namespace TorriTor.Tests
         [Fact]
         public void CopySwapAppendAndDeleteBetweenTheGrids()
         {
-            using (Window w = ReadPhoneBook())
+            using (Window w = Window.ReadPhoneBook())
             {
                 Select(w.CardGrid, 0, 1, 2);
                 w.Click("button_TableCopySelectTypeD");
@@ -208,7 +194,7 @@ namespace TorriTor.Tests
         [Fact]
         public void SortAndMergeFromTheRightClick()
         {
-            using (Window w = ReadPhoneBook())
+            using (Window w = Window.ReadPhoneBook())
             {
                 RightClick(w, w.CardGrid);
                 Window.Box<AdnRecordDataActionForm>().btn_auto_merge.PerformClick();
