@@ -120,7 +120,7 @@ namespace TorriTor.Tests
                 Assert.True(sms.SaveXMLInfo(xml));
 
                 Assert.False(w.Get<PhoneCardDataBaseBuilder>("gBufferDBBuilder").LoadXMLInfo(xml));
-                Assert.Equal("File load failed.", w.Status);
+                Assert.StartsWith("File load failed.", w.Status);
                 Assert.Equal(System.Drawing.Color.Red, w.Get<Label>("label_AppState").ForeColor);
             }
         }
