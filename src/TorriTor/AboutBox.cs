@@ -56,7 +56,7 @@ namespace TorriTor
         {
             // The icon path is relative to the application folder; if the file is absent, the
             // picture box stays empty.
-            string AboutIconPath = System.Windows.Forms.Application.StartupPath + "\\" + gConfigXmlTagList.FindXmlTag("AboutIconImg");
+            string AboutIconPath = Path.Combine(System.Windows.Forms.Application.StartupPath, gConfigXmlTagList.FindXmlTag("AboutIconImg"));
             //检查图片是否存在;
             if (File.Exists(AboutIconPath))
             {
@@ -88,9 +88,9 @@ namespace TorriTor
             this.gAppVersionAboutBox.LabelProductNameString = gMLanXmlTagDB.FindXmlTag("LabelProductName");
             this.gAppVersionAboutBox.LabelCompanyNameString = gMLanXmlTagDB.FindXmlTag("LabelProductName");
             this.gAppVersionAboutBox.LabelCurrentVersionString = gMLanXmlTagDB.FindXmlTag("LabelAppVersion");
-            this.gAppVersionAboutBox.CurrentVersionString = System.Windows.Forms.Application.StartupPath + "\\" + gConfigXmlTagList.FindXmlTag("ApplicationVersionNumber");
+            this.gAppVersionAboutBox.CurrentVersionString = gConfigXmlTagList.FindXmlTag("ApplicationVersionNumber");
             this.gAppVersionAboutBox.LabelNewVersionString = gMLanXmlTagDB.FindXmlTag("LabelServiceVersion");
-            this.gAppVersionAboutBox.VersionServiceURL = System.Windows.Forms.Application.StartupPath + "\\" + gConfigXmlTagList.FindXmlTag("CheckApplicationVersionUrl");
+            this.gAppVersionAboutBox.VersionServiceURL = gConfigXmlTagList.FindXmlTag("CheckApplicationVersionUrl");
             this.gAppVersionAboutBox.NotConnectServer = gMLanXmlTagDB.FindXmlTag("CtrlMessageNotConnectServer");
             // Every label and URL is assigned above, so the check starts only after they are all
             // set.
@@ -139,7 +139,7 @@ namespace TorriTor
         {
             // The link data is reloaded from the config on every click, so it follows the current
             // configuration; the clicked link's data is then opened.
-            MoailinkLab.Links[0].LinkData = System.Windows.Forms.Application.StartupPath + "\\" + gConfigXmlTagList.FindXmlTag("CompanyWebLinkUrl");
+            MoailinkLab.Links[0].LinkData = gConfigXmlTagList.FindXmlTag("CompanyWebLinkUrl");
             // Determine which link was clicked within the LinkLabel.
             string target = (string)e.Link.LinkData;
 

@@ -77,15 +77,17 @@ namespace TorriTor
         /// </summary>
         public void StartVersionCheck()
         {
-            this.label_ProductName.Text = this.gLabelProductNameString + " " + Application.ProductName;
-            this.label_CompanyName.Text = this.gLabelCompanyNameString + " " + Application.CompanyName;
+            // The program's own name, also when another program hosts this assembly.
+            string productName = System.Reflection.Assembly.GetExecutingAssembly().GetName().Name;
+            this.label_ProductName.Text = this.gLabelProductNameString + " " + productName;
+            this.label_CompanyName.Text = this.gLabelCompanyNameString + " " + productName;
             this.label_CurrentVersion.Text = this.gLabelCurrentVersionString + " " + this.gCurrentVersionString;
             this.label_NewVersion.Text = this.gLabelNewVersionString;
             this.Show();
             this.Refresh();
 
             VersionService.AppVersionClient client = new VersionService.AppVersionClient(this.gVersionServiceURL);
-            string newVersion = client.getAppVersionInformation(Application.ProductName);
+            string newVersion = client.getAppVersionInformation(productName);
             if (newVersion == "")
             {
                 newVersion = this.gNotConnectServer;

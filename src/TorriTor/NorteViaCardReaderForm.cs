@@ -1673,6 +1673,7 @@ namespace TorriTor
             gAppVersionAboutBox.@CurrentVersionString = gConfigXmlTagList.FindXmlTag("ApplicationVersionNumber");
             gAppVersionAboutBox.@LabelNewVersionString = gMLanXmlTagDB.FindXmlTag("LabelServiceVersion");
             gAppVersionAboutBox.@VersionServiceURL = gConfigXmlTagList.FindXmlTag("CheckApplicationVersionUrl");
+            gAppVersionAboutBox.@NotConnectServer = gMLanXmlTagDB.FindXmlTag("CtrlMessageNotConnectServer");
             gAppVersionAboutBox.StartVersionCheck();
         }
 

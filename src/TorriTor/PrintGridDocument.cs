@@ -67,7 +67,7 @@ namespace TorriTor
                 Rectangle cell = new Rectangle(x, y, column.Width, rowHeight);
                 object value = (rowIndex == -1) ? column.HeaderText : gPrintDataGridView.Rows[rowIndex].Cells[column.Index].FormattedValue;
                 g.DrawRectangle(Pens.Black, cell);
-                g.DrawString(Convert.ToString(value), font, Brushes.Black, cell);
+                g.DrawString(Convert.ToString(value), font, Brushes.Black, x + 2, y + 3);
                 x += column.Width;
             }
         }

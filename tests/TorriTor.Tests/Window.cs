@@ -9,8 +9,8 @@ namespace TorriTor.Tests
 {
     /// <summary>
     /// The main window as a user runs it: the first start's config, a card in the reader stand-in,
-    /// the init timer's tick, then clicks. Modal boxes a job opens are closed by a timer of the
-    /// test, which keeps their texts.
+    /// the init timer's tick, then clicks. Modal boxes a job opens are answered OK by a timer of
+    /// the test, which keeps their texts.
     /// </summary>
     sealed class Window : IDisposable
     {
@@ -35,7 +35,20 @@ namespace TorriTor.Tests
         /// <summary>Keeps the boxes that the start opens.</summary>
         public static Window StartWithBoxes(string card)
         {
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pristine", "AppConfig.xml"), "AppConfig.xml", true);
+            return StartWithBoxes(card, true);
+        }
+
+        /// <summary>A new start keeps what the last one saved in AppConfig.xml.</summary>
+        public static Window StartAgain()
+        {
+            Window w = StartWithBoxes(null, false);
+            CloseOpenBoxes();
+            return w;
+        }
+
+        static Window StartWithBoxes(string card, bool firstStart)
+        {
+            if (firstStart) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pristine", "AppConfig.xml"), "AppConfig.xml", true);
             GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType = 0;
             string image = card == null ? null : TestCard.Insert(card);
             Window w = new Window();
@@ -86,15 +99,25 @@ namespace TorriTor.Tests
         /// <summary>Clicks a button or menu item of the window, closing the modal boxes it opens.</summary>
         public void Click(string control)
         {
+            Click(control, DialogResult.OK);
+        }
+
+        public void Click(string control, DialogResult answer)
+        {
             object c = typeof(NorteViaCardReaderForm).GetField(control, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Form);
             WhileClosingModals(() =>
             {
                 if (c is Button) ((Button)c).PerformClick();
                 else ((ToolStripItem)c).PerformClick();
-            });
+            }, answer);
         }
 
         public void WhileClosingModals(Action action)
+        {
+            WhileClosingModals(action, DialogResult.OK);
+        }
+
+        public void WhileClosingModals(Action action, DialogResult answer)
         {
             Timer closer = new Timer();
             closer.Interval = 50;
@@ -105,7 +128,9 @@ namespace TorriTor.Tests
                     if (f.Modal)
                     {
                         ClosedBoxes.Add(BoxText(f));
-                        f.Close();
+                        // A message box is closed; a dialog gets the answer.
+                        if (answer == DialogResult.Cancel || f.GetType().Name.Contains("MessageBox")) f.Close();
+                        else f.DialogResult = answer;
                     }
                 }
             };
