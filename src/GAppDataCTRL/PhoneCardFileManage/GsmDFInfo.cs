@@ -19,30 +19,44 @@ namespace GAppDataCTRL.PhoneCardFileManage
         }
 
         /// <summary>
-        /// Returns 0 on success, GsmCardNotReady without a reset card, GsmFileOpenError when the
-        /// select or its response fails, GAppFileOpenError when the answer is not an MF or DF.
+        /// Returns 0 on success, the error of SelectFile, or GAppFileOpenError when the answer is
+        /// not an MF or DF.
         /// </summary>
         public int GsmDFOpen()
         {
-            int fileInfoLength = 0;
             byte[] fileInfo = null;
             gFileInfo = null;
+
+            int e = SelectFile(gFileID, ref fileInfo);
+            // Byte 7 is the type of file: 01 MF, 02 DF; byte 19 is the last one read here.
+            if (e == 0 && (fileInfo.Length < 19 || (fileInfo[6] != 0x01 && fileInfo[6] != 0x02)))
+            {
+                e = GAppSys.GAppReturnStatusNum.GAppFileOpenError;
+            }
+            if (e == 0)
+            {
+                gFileInfo = fileInfo;
+            }
+            return e;
+        }
+
+        /// <summary>
+        /// SELECT, then GET RESPONSE for the file's GSM 11.11 answer: 0, GsmCardNotReady or
+        /// GsmFileOpenError.
+        /// </summary>
+        internal static int SelectFile(ushort fileID, ref byte[] fileInfo)
+        {
+            int fileInfoLength = 0;
 
             if (!GAppIOCTRL.GAppOperation.ApduCMD.GsmCardReady)
             {
                 return GAppSys.GAppReturnStatusNum.GsmCardNotReady;
             }
-            if (!GAppIOCTRL.GAppOperation.ApduCMD.Select(gFileID, ref fileInfoLength) ||
+            if (!GAppIOCTRL.GAppOperation.ApduCMD.Select(fileID, ref fileInfoLength) ||
                 !GAppIOCTRL.GAppOperation.ApduCMD.GetResponse(fileInfoLength, ref fileInfo))
             {
                 return GAppSys.GAppReturnStatusNum.GsmFileOpenError;
             }
-            // Byte 7 is the type of file: 01 MF, 02 DF; byte 19 is the last one read here.
-            if (fileInfo.Length < 19 || (fileInfo[6] != 0x01 && fileInfo[6] != 0x02))
-            {
-                return GAppSys.GAppReturnStatusNum.GAppFileOpenError;
-            }
-            gFileInfo = fileInfo;
             return 0;
         }
 

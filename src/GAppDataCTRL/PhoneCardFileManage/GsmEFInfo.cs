@@ -19,31 +19,25 @@ namespace GAppDataCTRL.PhoneCardFileManage
         }
 
         /// <summary>
-        /// Returns 0 on success, GsmCardNotReady without a reset card, GsmFileOpenError when the
-        /// select or its response fails, GAppFileOpenError when the answer is not an EF.
+        /// Returns 0 on success, the error of GsmDFInfo.SelectFile, or GAppFileOpenError when the
+        /// answer is not an EF.
         /// </summary>
         public int GsmEFOpen()
         {
-            int fileInfoLength = 0;
             byte[] fileInfo = null;
             gFileInfo = null;
 
-            if (!GAppIOCTRL.GAppOperation.ApduCMD.GsmCardReady)
-            {
-                return GAppSys.GAppReturnStatusNum.GsmCardNotReady;
-            }
-            if (!GAppIOCTRL.GAppOperation.ApduCMD.Select(gFileID, ref fileInfoLength) ||
-                !GAppIOCTRL.GAppOperation.ApduCMD.GetResponse(fileInfoLength, ref fileInfo))
-            {
-                return GAppSys.GAppReturnStatusNum.GsmFileOpenError;
-            }
+            int e = GsmDFInfo.SelectFile(gFileID, ref fileInfo);
             // Byte 7 is the type of file: 04 EF; byte 15 is the record length.
-            if (fileInfo.Length < 15 || fileInfo[6] != 0x04)
+            if (e == 0 && (fileInfo.Length < 15 || fileInfo[6] != 0x04))
             {
-                return GAppSys.GAppReturnStatusNum.GAppFileOpenError;
+                e = GAppSys.GAppReturnStatusNum.GAppFileOpenError;
             }
-            gFileInfo = fileInfo;
-            return 0;
+            if (e == 0)
+            {
+                gFileInfo = fileInfo;
+            }
+            return e;
         }
 
         #region    属性
