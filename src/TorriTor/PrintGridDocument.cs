@@ -30,21 +30,24 @@ namespace TorriTor
         }
 
         /// <summary>
-        /// Each page starts with the header row; column widths are the grid's own.
+        /// Each page starts with the header row. The page is laid out in points: Mono places text
+        /// in points whatever the page unit; margins come in 1/100 inch, column widths in pixels.
         /// </summary>
         private static void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
             Font font = gPrintDataGridView.Font;
-            int rowHeight = font.Height + 6;
-            int y = e.MarginBounds.Top;
+            e.Graphics.PageUnit = GraphicsUnit.Point;
+            float rowHeight = font.GetHeight(e.Graphics) + 4;
+            float left = e.MarginBounds.Left * 0.72f;
+            float y = e.MarginBounds.Top * 0.72f;
 
-            PrintRow(e.Graphics, font, y, rowHeight, -1);
+            PrintRow(e.Graphics, font, left, y, rowHeight, -1);
             y += rowHeight;
-            while (gPrintRowIndex < gPrintDataGridView.Rows.Count && y + rowHeight <= e.MarginBounds.Bottom)
+            while (gPrintRowIndex < gPrintDataGridView.Rows.Count && y + rowHeight <= e.MarginBounds.Bottom * 0.72f)
             {
                 if (gPrintDataGridView.Rows[gPrintRowIndex].Visible && !gPrintDataGridView.Rows[gPrintRowIndex].IsNewRow)
                 {
-                    PrintRow(e.Graphics, font, y, rowHeight, gPrintRowIndex);
+                    PrintRow(e.Graphics, font, left, y, rowHeight, gPrintRowIndex);
                     y += rowHeight;
                 }
                 gPrintRowIndex++;
@@ -55,20 +58,19 @@ namespace TorriTor
         /// <summary>
         /// rowIndex -1 prints the column headers.
         /// </summary>
-        private static void PrintRow(Graphics g, Font font, int y, int rowHeight, int rowIndex)
+        private static void PrintRow(Graphics g, Font font, float x, float y, float rowHeight, int rowIndex)
         {
-            int x = 50;
             foreach (DataGridViewColumn column in gPrintDataGridView.Columns)
             {
                 if (!column.Visible)
                 {
                     continue;
                 }
-                Rectangle cell = new Rectangle(x, y, column.Width, rowHeight);
+                float width = column.Width * 0.75f;
                 object value = (rowIndex == -1) ? column.HeaderText : gPrintDataGridView.Rows[rowIndex].Cells[column.Index].FormattedValue;
-                g.DrawRectangle(Pens.Black, cell);
-                g.DrawString(Convert.ToString(value), font, Brushes.Black, x + 2, y + 3);
-                x += column.Width;
+                g.DrawRectangle(Pens.Black, x, y, width, rowHeight);
+                g.DrawString(Convert.ToString(value), font, Brushes.Black, x + 2, y + 2);
+                x += width;
             }
         }
     }
