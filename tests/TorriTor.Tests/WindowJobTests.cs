@@ -24,8 +24,10 @@ namespace TorriTor.Tests
                    grid, new DataGridViewCellMouseEventArgs(1, 0, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
         }
 
+        /// <summary>As a click on the first row does: it becomes the current row, then the selection.</summary>
         static void Select(DataGridView grid, params int[] rows)
         {
+            grid.CurrentCell = grid.Rows[rows[0]].Cells[1];
             grid.ClearSelection();
             foreach (int r in rows) grid.Rows[r].Selected = true;
         }
@@ -164,9 +166,9 @@ namespace TorriTor.Tests
             using (Window w = Window.ReadPhoneBook())
             {
                 Select(w.CardGrid, 0, 1, 2);
+                Assert.Equal("3/200", w.Get<Label>("label_CM_Info").Text);
                 w.Click("button_TableCopySelectTypeD");
                 Assert.Equal(new object[] { "Alice", "Bob", "Carol" }, Column(w.BufferGrid, 1, 3));
-                Assert.Equal("3/3", w.Get<Label>("label_BM_Info").Text.Length > 0 ? w.Get<Label>("label_CM_Info").Text.Split('/')[0] + "/3" : "");
 
                 Select(w.CardGrid, 3);
                 Select(w.BufferGrid, 0);
