@@ -12,7 +12,6 @@ namespace TorriTor
     internal class PinCodeRequestForm : Form
     {
         private IContainer components;
-        private GAppMultiLanguage.XmlTagList gConfigXmlTagList;
         public GroupBox groupBox1;
         public Label Pin_status_Lab;
         public RadioButton radioButton_PinEnable;
@@ -27,7 +26,6 @@ namespace TorriTor
 
         public PinCodeRequestForm(GAppMultiLanguage.XmlTagList aConfigXmlTagList)
         {
-            this.gConfigXmlTagList = aConfigXmlTagList;
             this.InitializeComponent();
         }
 

@@ -34,6 +34,16 @@ namespace TorriTor.Tests
             return LastBox(w, () => box.PINCodeRequestAction.PerformClick());
         }
 
+        static string Change(Window w, string oldPin, string newPin, string repeat)
+        {
+            w.Click("change_code_item");
+            PinCodeChangeForm change = Window.Box<PinCodeChangeForm>();
+            change.old_PIN_Text.Text = oldPin;
+            change.new_PIN_Text.Text = newPin;
+            change.repeat_new_PIN_Text.Text = repeat;
+            return LastBox(w, () => change.btnOK.PerformClick());
+        }
+
         static string LastBox(Window w, System.Action action)
         {
             int before = w.ClosedBoxes.Count;
@@ -81,12 +91,7 @@ namespace TorriTor.Tests
         {
             using (Window w = ResetGsm())
             {
-                w.Click("change_code_item");
-                PinCodeChangeForm change = Window.Box<PinCodeChangeForm>();
-                change.old_PIN_Text.Text = "1234";
-                change.new_PIN_Text.Text = "4321";
-                change.repeat_new_PIN_Text.Text = "4321";
-                Assert.Contains("PIN changed.", LastBox(w, () => change.btnOK.PerformClick()));
+                Assert.Contains("PIN changed.", Change(w, "1234", "4321", "4321"));
 
                 w.Click("button_CM_CardReset");
                 Assert.Contains("Wrong PIN", Verify(w, "1234"));
@@ -101,12 +106,7 @@ namespace TorriTor.Tests
         {
             using (Window w = ResetGsm())
             {
-                w.Click("change_code_item");
-                PinCodeChangeForm change = Window.Box<PinCodeChangeForm>();
-                change.old_PIN_Text.Text = "1234";
-                change.new_PIN_Text.Text = "4321";
-                change.repeat_new_PIN_Text.Text = "4322";
-                Assert.Contains("The new PIN and its repeat differ.", LastBox(w, () => change.btnOK.PerformClick()));
+                Assert.Contains("The new PIN and its repeat differ.", Change(w, "1234", "4321", "4322"));
                 Assert.Contains("CHV1 1234 1 3", File.ReadAllText(w.Image));
 
                 Assert.Equal("", Request(w, false, ""));
