@@ -2073,9 +2073,8 @@ namespace TorriTor
             {
                 if (tmpSaveFileDialog.@FilterIndex == 1)
                 {
-                    // Both grids are saved through gBufferDBBuilder. After the card grid is saved,
-                    // its InfoDataTable refers to the card grid's table until something assigns it
-                    // again.
+                    // Both grids are saved through gBufferDBBuilder; after a card save it gets the
+                    // buffer grid's table back below.
                     if (isSaveSIMCard)
                     {
                         gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.@DataSource;
@@ -2112,6 +2111,11 @@ namespace TorriTor
                     }
 
                     gBufferDBBuilder.SaveXMLInfo(tmpSaveFileDialog.@FileName);
+                }
+
+                if (isSaveSIMCard && DGrid_BufferMapping.@DataSource != null)
+                {
+                    gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.@DataSource;
                 }
             }
         }

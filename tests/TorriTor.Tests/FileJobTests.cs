@@ -39,12 +39,24 @@ namespace TorriTor.Tests
             using (Window w = Window.ReadPhoneBook())
             {
                 PhoneCardDataBaseBuilder buffer = w.Get<PhoneCardDataBaseBuilder>("gBufferDBBuilder");
-                string txt = TempFile(".txt"), xls = TempFile(".xls"), xml = TempFile(".xml");
+                string txt = TempFile(".txt"), xls = TempFile(".xls"), xml = TempFile(".xml"), bufferXml = TempFile(".xml");
+                Window.Select(w.CardGrid, 0, 1, 2);
+                w.Click("button_TableCopySelectTypeD");
 
-                buffer.InfoDataTable = (DataTable)w.CardGrid.DataSource;
-                Assert.True(buffer.SaveTXTInfo(txt));
-                Assert.True(buffer.SaveEXCELInfo(xls));
-                Assert.True(buffer.SaveXMLInfo(xml));
+                w.ClickFileDialog("button_CM_SaveInfoData", txt, 1);
+                w.ClickFileDialog("button_CM_SaveInfoData", xls, 2);
+                w.ClickFileDialog("button_CM_SaveInfoData", xml, 3);
+
+                // After the card saves the buffer's actions see the buffer's rows alone: it has no
+                // empty rows to copy into, and a delete and a save keep its other rows.
+                Window.Select(w.CardGrid, 1, 2);
+                Window.Select(w.BufferGrid, 0);
+                w.Click("button_TableCopySelectTypeA");
+                Window.Select(w.BufferGrid, 1);
+                w.Click("button_BM_DeleteRecordData");
+                w.ClickFileDialog("button_BM_SaveInfoData", bufferXml, 3);
+                Assert.True(buffer.LoadXMLInfo(bufferXml));
+                Assert.Equal(new object[] { "Alice", "Carol" }, Window.Column(buffer.InfoDataTable, 1, buffer.InfoDataTable.Rows.Count));
 
                 Inward(w, txt).btnFinish.PerformClick();
                 Assert.Equal(new object[] { "Alice", "Bob", "Carol", "Dave" }, Window.Column(w.BufferGrid, 1, 4));

@@ -112,6 +112,37 @@ namespace TorriTor.Tests
             }, answer);
         }
 
+        /// <summary>Clicks a control whose job opens a file dialog, and answers it with a file and a file type.</summary>
+        public void ClickFileDialog(string control, string file, int filterIndex)
+        {
+            Timer filler = new Timer();
+            filler.Interval = 50;
+            filler.Tick += (s, e) =>
+            {
+                foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+                {
+                    FieldInfo owner = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+                    FileDialog dialog = owner == null ? null : owner.GetValue(f) as FileDialog;
+                    if (dialog == null || !f.Visible) continue;
+                    Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    ((ComboBox)field("fileTypeComboBox")).SelectedIndex = filterIndex - 1;
+                    ((ComboBox)field("fileNameComboBox")).Text = file;
+                    ((Button)field("openSaveButton")).PerformClick();
+                }
+            };
+            filler.Start();
+            try { Click(control); }
+            finally { filler.Stop(); filler.Dispose(); }
+        }
+
+        /// <summary>As a click on the first row does: it becomes the current row, then the selection.</summary>
+        public static void Select(DataGridView grid, params int[] rows)
+        {
+            grid.CurrentCell = grid.Rows[rows[0]].Cells[1];
+            grid.ClearSelection();
+            foreach (int r in rows) grid.Rows[r].Selected = true;
+        }
+
         public void WhileClosingModals(Action action)
         {
             WhileClosingModals(action, DialogResult.OK);

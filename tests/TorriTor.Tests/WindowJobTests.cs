@@ -24,12 +24,9 @@ namespace TorriTor.Tests
                    grid, new DataGridViewCellMouseEventArgs(1, 0, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
         }
 
-        /// <summary>As a click on the first row does: it becomes the current row, then the selection.</summary>
         static void Select(DataGridView grid, params int[] rows)
         {
-            grid.CurrentCell = grid.Rows[rows[0]].Cells[1];
-            grid.ClearSelection();
-            foreach (int r in rows) grid.Rows[r].Selected = true;
+            Window.Select(grid, rows);
         }
 
         [Fact]

@@ -83,7 +83,7 @@ namespace GAppDataCTRL.PhoneCardDataBaseManage
         /// <summary>
         /// Copies table rows back into the list by position: rows that already have a list entry
         /// overwrite it, and extra rows are appended as new records. List entries beyond the row
-        /// count are left untouched, and the result is always true.
+        /// count are dropped, and the result is always true.
         /// </summary>
         public static bool ModifedInfoDataBase(int dbColumnCount,
                                                List<PhoneCardRecordInfoData> PhoneInfoDataList,
@@ -97,12 +97,13 @@ namespace GAppDataCTRL.PhoneCardDataBaseManage
             int TableColumnCount = InfoDataTable.Columns.Count;
             int DataComponentCount = dbColumnCount;
 
-            // The loop runs to the larger of the two counts, so when the list is longer than the
-            // table, reading Rows[index] throws.
+            // List entries past the table's last row are dropped, so the list holds exactly the
+            // table's rows.
             int Count = RecordCount;
             if (Count < PhoneDataListCount)
             {
-                Count = PhoneDataListCount;
+                PhoneInfoDataList.RemoveRange(Count, PhoneDataListCount - Count);
+                PhoneDataListCount = Count;
             }
             int rCount = 0;
 
