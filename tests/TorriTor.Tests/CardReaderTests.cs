@@ -113,7 +113,7 @@ namespace TorriTor.Tests
             ApduCMD.VerifyCHV(1, "1234");
             DataTable table = Read(builder, PhoneCardDataBaseType.GsmSMS);
             Assert.Equal(new object[] { 1, "0912345678", "Hello", "250102030405", "886932000000", "1" }, table.Rows[0].ItemArray);
-            Assert.Equal(new object[] { "0223456789", "See you", "3" }, new[] { table.Rows[1][1], table.Rows[1][2], table.Rows[1][5] });
+            Assert.Equal(new object[] { "0223456789", "See you soon", "3" }, new[] { table.Rows[1][1], table.Rows[1][2], table.Rows[1][5] });
             Assert.Equal(new object[] { "0987654321", "Got it", "", "5" }, new[] { table.Rows[2][1], table.Rows[2][2], table.Rows[2][3], table.Rows[2][5] });
             Assert.Equal(new object[] { "Call me", "7" }, new[] { table.Rows[3][2], table.Rows[3][5] });
             Assert.Equal("\u4f60\u597d", table.Rows[4][2]);

@@ -62,11 +62,13 @@ namespace TorriTor.Tests
             Assert.Equal("250102030405", info[3].InfoData);
             Assert.Equal("1", info[5].InfoData);
 
-            info[2].InfoData = "Bye";
+            // 7-bit text is written with its length in characters, 11 here, as GSM 03.40 has it.
+            info[2].InfoData = "Bye for now";
             sms.CombinationRecord(info, record, 176);
+            Assert.Contains("00000BC27C19647ECB41EEF71DFF", BitConverter.ToString(record.BinaryData).Replace("-", ""));
             PhoneCardRecordInfoData again = sms.ParseRecord(record);
             Assert.Equal("0912345678", again[1].InfoData);
-            Assert.Equal("Bye", again[2].InfoData);
+            Assert.Equal("Bye for now", again[2].InfoData);
             // A record written back is kept as a message to be sent.
             Assert.Equal("7", again[5].InfoData);
         }

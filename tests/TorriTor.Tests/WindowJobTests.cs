@@ -88,7 +88,7 @@ namespace TorriTor.Tests
             {
                 w.Click("button_SMS");
                 Assert.Equal("GSM SMS", w.Get<Label>("label_FunctionSelect").Text);
-                Assert.Equal(new object[] { "Hello", "See you", "Got it", "Call me" }, Column(w.CardGrid, 2, 4));
+                Assert.Equal(new object[] { "Hello", "See you soon", "Got it", "Call me" }, Column(w.CardGrid, 2, 4));
                 Assert.False(w.CardGrid.Columns[5].Visible);
                 Assert.Equal(Color.FromArgb(246, 234, 200), w.CardGrid.Rows[0].DefaultCellStyle.BackColor);
                 Assert.Equal(Color.FromArgb(218, 238, 154), w.CardGrid.Rows[3].DefaultCellStyle.BackColor);
@@ -208,7 +208,7 @@ namespace TorriTor.Tests
                 RightClick(w, w.CardGrid);
                 Window.Box<SMSRecordDataActionForm>().btn_order_context.PerformClick();
                 // The grid keeps the direction of its last sort, so this one runs descending.
-                Assert.Equal(new object[] { "\u4f60\u597d", "See you", "Hello", "Got it", "Call me" }, Column(w.CardGrid, 2, 5));
+                Assert.Equal(new object[] { "\u4f60\u597d", "See you soon", "Hello", "Got it", "Call me" }, Column(w.CardGrid, 2, 5));
                 Assert.Equal(Color.FromArgb(246, 234, 200), w.CardGrid.Rows[0].DefaultCellStyle.BackColor);
                 Assert.Equal(Color.FromArgb(218, 238, 154), w.CardGrid.Rows[4].DefaultCellStyle.BackColor);
             }

@@ -314,9 +314,9 @@ namespace GAppDataCTRL.CardRecordEncoding
                 BytesTpSCTSData[i] = bSMSData[Index++];
             }
 
-            // User data length plus one for the length byte itself; a zero length leaves
-            // BytesContext null.
-            ServeiceDiallingLength = bSMSData[Index]+1;
+            // User data length plus one for the length byte itself; 7-bit text counts characters,
+            // which fill ceil(7n/8) bytes. A zero length leaves BytesContext null.
+            ServeiceDiallingLength = (Tp_DataCodingScheme == 0x00 ? (bSMSData[Index] * 7 + 7) / 8 : bSMSData[Index]) + 1;
             if (ServeiceDiallingLength > 1)
             {
                 // Slot 0 is left free for the coding scheme, and copying stops at the end of the
@@ -419,7 +419,8 @@ namespace GAppDataCTRL.CardRecordEncoding
             Index++;
             
 
-            ServeiceDiallingLength = bSMSData[Index]+1;
+            // 7-bit text counts characters, which fill ceil(7n/8) bytes.
+            ServeiceDiallingLength = (Tp_DataCodingScheme == 0x00 ? (bSMSData[Index] * 7 + 7) / 8 : bSMSData[Index]) + 1;
             // Text longer than 140 bytes is treated as absent, which keeps the copy inside the
             // 176-byte record.
             if (ServeiceDiallingLength > 1

@@ -69,7 +69,7 @@ namespace GAppEncoding.GsmDataComponentEncoding
                 case 2:
                     tempContext = new EncodeMethod.USC2Encoding();
                     Bb = tempContext.GetEncode(SMSContextString);
-                    LengthBuff = Bb.Length;
+                    LengthBuff = SMSContextString.Length;
                     break;
                 case 3:
                     tempContext = new EncodeMethod.UnicoeEncodeing();
@@ -80,8 +80,8 @@ namespace GAppEncoding.GsmDataComponentEncoding
 
             if (iFlag != 1)
             {
-                // The 3-byte header is the scheme, 0x00, and the payload byte count. The count is
-                // cast to a byte, so it wraps above 255.
+                // The 3-byte header is the scheme, 0x00, and the user data length: characters for
+                // 7-bit text, bytes for UCS2. The length is cast to a byte, so it wraps above 255.
                 Result = new byte[3 + Bb.Length];
                 if (iFlag == 2)
                 {
