@@ -112,7 +112,7 @@ namespace TorriTor.Tests
             }, answer);
         }
 
-        /// <summary>Clicks a control whose job opens a file dialog, and answers it with a file and a file type.</summary>
+        /// <summary>Clicks a button whose job opens a file dialog, and answers it with a file and a file type.</summary>
         public void ClickFileDialog(string control, string file, int filterIndex)
         {
             Timer filler = new Timer();
@@ -131,7 +131,8 @@ namespace TorriTor.Tests
                 }
             };
             filler.Start();
-            try { Click(control); }
+            // No closer here: it would answer the file dialog OK before the filler has named the file.
+            try { Get<Button>(control).PerformClick(); }
             finally { filler.Stop(); filler.Dispose(); }
         }
 
