@@ -24,11 +24,6 @@ namespace TorriTor.Tests
                    grid, new DataGridViewCellMouseEventArgs(1, 0, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
         }
 
-        static void Select(DataGridView grid, params int[] rows)
-        {
-            Window.Select(grid, rows);
-        }
-
         [Fact]
         public void FirstStartLoadsConfigLanguageAndAsksForTheLanguage()
         {
@@ -162,28 +157,28 @@ namespace TorriTor.Tests
         {
             using (Window w = Window.ReadPhoneBook())
             {
-                Select(w.CardGrid, 0, 1, 2);
+                Window.Select(w.CardGrid, 0, 1, 2);
                 Assert.Equal("3/200", w.Get<Label>("label_CM_Info").Text);
                 w.Click("button_TableCopySelectTypeD");
                 Assert.Equal(new object[] { "Alice", "Bob", "Carol" }, Column(w.BufferGrid, 1, 3));
 
-                Select(w.CardGrid, 3);
-                Select(w.BufferGrid, 0);
+                Window.Select(w.CardGrid, 3);
+                Window.Select(w.BufferGrid, 0);
                 w.Click("button_TableCopySelectTypeA");
                 Assert.Equal("Dave", w.BufferGrid.Rows[0].Cells[1].Value);
 
-                Select(w.CardGrid, 5);
-                Select(w.BufferGrid, 1);
+                Window.Select(w.CardGrid, 5);
+                Window.Select(w.BufferGrid, 1);
                 w.Click("button_TableCopySelectTypeB");
                 Assert.Equal("Bob", w.CardGrid.Rows[5].Cells[1].Value);
 
-                Select(w.CardGrid, 0);
-                Select(w.BufferGrid, 2);
+                Window.Select(w.CardGrid, 0);
+                Window.Select(w.BufferGrid, 2);
                 w.Click("button_TableCopySelectTypeC");
                 Assert.Equal("Carol", w.CardGrid.Rows[0].Cells[1].Value);
                 Assert.Equal("Alice", w.BufferGrid.Rows[2].Cells[1].Value);
 
-                Select(w.BufferGrid, 1);
+                Window.Select(w.BufferGrid, 1);
                 w.Click("button_BM_DeleteRecordData");
                 Assert.Equal(new object[] { "Dave", "Alice" }, Column(w.BufferGrid, 1, 2));
                 Assert.Equal(new object[] { 1, 2 }, Column(w.BufferGrid, 0, 2));
