@@ -229,10 +229,10 @@ namespace GAppSys
 
             if (data != null)
             {
-                // When start_index + 1 + len exceeds the array, it returns data.Length - 1 -
-                // start_index bytes. With length 10, start 2 and len 8, that is 7 bytes. A
-                // negative count makes Array.Copy throw.
-                if ((start_index + 1 + len) <= data.Length) { getlen = len; } else { getlen = ((data.Length - 1) - start_index); }
+                // When start_index + len exceeds the array, it returns the data.Length - start_index
+                // bytes left. With length 10, start 4 and len 8, that is 6 bytes. A negative count
+                // makes Array.Copy throw.
+                if ((start_index + len) <= data.Length) { getlen = len; } else { getlen = (data.Length - start_index); }
                 r = new byte[getlen];
                 Array.Copy(data, start_index, r, 0, getlen);
             }

@@ -128,7 +128,7 @@ namespace GAppIOCTRL.GAppOperation
                     ApduCmdStatus[1] = glem.ResponseStatus[1];
                     // Checked before the success test, so the flag is cleared even though the read
                     // then fails.
-                    if ((ApduCmdStatus[0] == 0x98) && (ApduCmdStatus[1] == 0x40))
+                    if ((ApduCmdStatus[0] == 0x98) && (ApduCmdStatus[1] == 0x04))
                     {
                         //Security status not satified,CHV is invalide.
                         IsCHVInitialized = false;
@@ -209,16 +209,17 @@ namespace GAppIOCTRL.GAppOperation
             if (GsmCardReady)
             {
                 var glem = new ApduBytesCmd();
-                // offset and length are each sent as one byte.
+                // offset is sent high byte in P1, low byte in P2; length as one byte.
                 byte[] apdu = {0xa0, 0xb0, 0x00, 0x00, 0x00};
-                apdu[2] = (byte) offset;
+                apdu[2] = (byte) (offset >> 8);
+                apdu[3] = (byte) offset;
                 apdu[4] = (byte) length;
                 bBinaryRead = glem.RunApduCmd(apdu);
                 if (bBinaryRead)
                 {
                     ApduCmdStatus[0] = glem.ResponseStatus[0];
                     ApduCmdStatus[1] = glem.ResponseStatus[1];
-                    if ((ApduCmdStatus[0] == 0x98) && (ApduCmdStatus[1] == 0x40))
+                    if ((ApduCmdStatus[0] == 0x98) && (ApduCmdStatus[1] == 0x04))
                     {
                         //Security status not satified,CHV is invalide.
                         IsCHVInitialized = false;

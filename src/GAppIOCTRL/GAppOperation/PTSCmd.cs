@@ -60,16 +60,16 @@ namespace GAppIOCTRL.GAppOperation
             }
 
             // The loop increments ETU once more after a match, so it points one past the matched
-            // entry. A match on the last entry therefore also gives -1 here.
-            if (ETU >= PTSCMDData.Length)
+            // entry. No match, or a failed exchange, gives -1 here.
+            if (retValue == 0)
             {
                 //retValue must be -1;
                 retValue = -1;
             }
             else
             {
-                // Stored so that a retry starts after the entry just used.
-                PTS_CMD_SelectStartIndex = ETU;
+                // Stored as the entry just used; a retry starts one entry further on.
+                PTS_CMD_SelectStartIndex = ETU - 1;
             }
             return retValue;
         }

@@ -75,12 +75,12 @@ namespace GAppIOCTRL.GsmApduCmd
                     switch (bCmdStatus[i])
                     {
                         case 0x90:
-                            // Mapping used here: 0x90 gives 1, 0x9F gives 2, 0x94 gives 3, any
-                            // other SW1 gives 0.
-                            CmdStatusType = 1;
+                            // Mapping used here: 0x90 gives 2 (success), 0x9F gives 1 (more data
+                            // to get), 0x94 gives 3, any other SW1 gives 0.
+                            CmdStatusType = 2;
                             break;
                         case 0x9F:
-                            CmdStatusType = 2;
+                            CmdStatusType = 1;
                             break;
                         case 0x94:
                             CmdStatusType = 3;

@@ -70,8 +70,12 @@ namespace GAppIOCTRL.GsmApduCmd
             ApduCmdParseACK ApduCmdAck =null;
             ApduCmdParseStatus ApduCmdStatus = null;
 
-            // A fresh zero status replaces the last one, so an early failure reports 00 00.
+            // A fresh zero status and an empty reply replace the last ones, so an early failure
+            // reports 00 00 and no data.
             bCmdStatus = new byte[2];
+            bData = null;
+            bACK = 0;
+            gCmdAckType = -1;
 
             gCmdStatusType = -1;
 

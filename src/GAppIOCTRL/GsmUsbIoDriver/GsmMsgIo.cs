@@ -28,8 +28,7 @@ namespace GAppIOCTRL.GsmUsbIoDriver
             {
                 r = GALBENOR_GSM_IO.BulkOUT(send_sub_cmd, sned_byte_data);
             }
-            // The receive result does not change the return value. A failed receive still returns
-            // true, with whatever the buffer holds.
+            // A failed receive returns false with no data.
             if ((r) && (receive_byte_data_length > 0) && (receive_sub_cmd > 0))
             {
                 if (receive_sub_cmd == GsmPrivateScsiCMDNo.ReceiveData)
@@ -43,8 +42,11 @@ namespace GAppIOCTRL.GsmUsbIoDriver
                 {
                     MsgIO_ReceiveData = new byte[receive_byte_data_length];   // 原本版
                 }
-                    GALBENOR_GSM_IO.BulkIN(receive_sub_cmd, ref MsgIO_ReceiveData);
-            
+                if (!GALBENOR_GSM_IO.BulkIN(receive_sub_cmd, ref MsgIO_ReceiveData))
+                {
+                    r = false;
+                    MsgIO_ReceiveData = null;
+                }
             }
 
             return r;
