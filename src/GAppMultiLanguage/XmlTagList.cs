@@ -28,9 +28,9 @@ namespace GAppMultiLanguage
                                             XmlNamespaceValue, ref this.gXmlTagTable);
         }
 
-        public void SaveXmlTagFile(String filename)
+        public Boolean SaveXmlTagFile(String filename)
         {
-            DataTableSaveToXmlFile(filename, gXmlTagTable);
+            return DataTableSaveToXmlFile(filename, gXmlTagTable);
         }
 
         /// <summary>

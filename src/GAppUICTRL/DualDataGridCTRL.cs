@@ -275,7 +275,7 @@ namespace GAppUICTRL
                 int ColumnCount = SourceDataTable.Columns.Count;
                 int indexCount = this.gDataGrid_SelectIndexList[SourceDataGridIndex].Count;
 
-                if ((indexCount <= DestinationEmptyRowIndexList.Length) && indexCount > 1)
+                if ((indexCount <= DestinationEmptyRowIndexList.Length) && indexCount > 0)
                 {
                     // 處理完成後DestinationDataTable回復唯獨屬性
                     bool[] BooleanArray = new bool[ColumnCount];
@@ -298,6 +298,11 @@ namespace GAppUICTRL
                     {
                         DestinationDataTable.Columns[ii].ReadOnly = BooleanArray[ii];
                     }
+                }
+                else
+                {
+                    // Nothing was copied.
+                    state = false;
                 }
             }
 
@@ -448,7 +453,7 @@ namespace GAppUICTRL
                             // Column 0 holds the line number and is skipped.
                             if (SelectedColumns[ii].Index != 0) // 行序號行不處理
                             {
-                                for (int jj = 0; jj < DataGrid.RowCount; jj++)
+                                for (int jj = 0; jj < DataTable.Rows.Count; jj++)
                                 {
                                     DataTable.Rows[jj][SelectedColumns[ii].Index] = ""; // 行序號行不處理
                                 }
@@ -501,14 +506,20 @@ namespace GAppUICTRL
                     {
                         for (int ii = 0; ii < gDataGrid.RowCount; ii++)
                         {
-                            SelectedIndexList.Add((int)gDataGrid.Rows[ii].Cells[0].Value - 1); // 行序號行不處理
+                            if (!gDataGrid.Rows[ii].IsNewRow)
+                                SelectedIndexList.Add((int)gDataGrid.Rows[ii].Cells[0].Value - 1); // 行序號行不處理
                         }
                     }
                     else if (SelectedCells.Count > 0) // 先選定行的功能再選定整行的功能
                     {
-                        // For a cell selection only the first selected cell's row is used, taken
-                        // as a grid row index rather than from column 0.
-                        SelectedIndexList.Add(SelectedCells[0].RowIndex); // 行序號行不處理
+                        // For a cell selection each selected cell's row is used once, taken from
+                        // the line number in column 0 as for whole rows.
+                        for (int ii = 0; ii < SelectedCells.Count; ii++)
+                        {
+                            int RowIndex = (int)gDataGrid.Rows[SelectedCells[ii].RowIndex].Cells[0].Value - 1;
+                            if (!SelectedIndexList.Contains(RowIndex))
+                                SelectedIndexList.Add(RowIndex); // 行序號行不處理
+                        }
                     }
                 }
             }

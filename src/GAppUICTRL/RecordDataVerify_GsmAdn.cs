@@ -127,6 +127,7 @@ namespace GAppUICTRL
                 {
                     stageIndex = 2;
                 }
+                PhoneNumberText.Dispose();
 
                 if (!IsAsciiString(PhoneNumberStr))
                 {

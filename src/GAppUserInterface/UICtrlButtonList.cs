@@ -75,6 +75,7 @@ namespace GAppUserInterface
                                                                         gCtrlButtonSize.Width+1,
                                                                         gCtrlButtonSize.Height+2,
                                                                         null, System.IntPtr.Zero);
+                        CtrlButtonImage.Dispose();
                     }
                     gCtrlButtonArray[ButtonIndex].Size = gCtrlButtonSize;
                 }

@@ -86,7 +86,7 @@ namespace TorriTor
             this.gAppVersionAboutBox = new ApplicationVersionAboutBox();
             this.gAppVersionAboutBox.AboutBoxTitleString = gMLanXmlTagDB.FindXmlTag("AppVersionCheckAboutBoxTitle");
             this.gAppVersionAboutBox.LabelProductNameString = gMLanXmlTagDB.FindXmlTag("LabelProductName");
-            this.gAppVersionAboutBox.LabelCompanyNameString = gMLanXmlTagDB.FindXmlTag("LabelProductName");
+            this.gAppVersionAboutBox.LabelCompanyNameString = gMLanXmlTagDB.FindXmlTag("LabelCompanyName");
             this.gAppVersionAboutBox.LabelCurrentVersionString = gMLanXmlTagDB.FindXmlTag("LabelAppVersion");
             this.gAppVersionAboutBox.CurrentVersionString = gConfigXmlTagList.FindXmlTag("ApplicationVersionNumber");
             this.gAppVersionAboutBox.LabelNewVersionString = gMLanXmlTagDB.FindXmlTag("LabelServiceVersion");

@@ -89,7 +89,7 @@ namespace TorriTor
 
                     // A row whose columns 1 and 2 are both empty, including one blanked earlier in
                     // this scan, is never used as a match key.
-                    if (((string)tempDataRow[1] == "") && ((string)tempDataRow[2] == ""))
+                    if ((tempDataRow[1].ToString() == "") && (tempDataRow[2].ToString() == ""))
                     {
                         continue;
                     }
@@ -105,11 +105,13 @@ namespace TorriTor
                             {
                                 // A match needs columns 1 and 2 to be exactly equal, case
                                 // included. Column 3 is blanked too but is not compared.
-                                if ((((string)nextDataRow[1]) == ((string)tempDataRow[1])) && (((string)nextDataRow[2]) == ((string)tempDataRow[2])))
+                                if ((nextDataRow[1].ToString() == tempDataRow[1].ToString()) && (nextDataRow[2].ToString() == tempDataRow[2].ToString()))
                                 {
                                     nextDataRow[1] = "";
                                     nextDataRow[2] = "";
-                                    nextDataRow[3] = "";
+                                    // A card's read-only E-Mail column is always blank already.
+                                    if (!table.Columns[3].ReadOnly)
+                                        nextDataRow[3] = "";
                                 }
                             }
                         }

@@ -39,7 +39,9 @@ namespace TorriTor
 
         private void btnOk_Click(object sender, EventArgs e)
         {            
-            _mappingContext.Cells[0].Value = (string)comboBox1.SelectedItem;
+            // Without a chosen entry the mapping stays as it is.
+            if (comboBox1.SelectedItem != null)
+                _mappingContext.Cells[0].Value = (string)comboBox1.SelectedItem;
 
             Dispose();
         }

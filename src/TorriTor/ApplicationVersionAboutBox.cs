@@ -80,7 +80,8 @@ namespace TorriTor
             // The program's own name, also when another program hosts this assembly.
             string productName = System.Reflection.Assembly.GetExecutingAssembly().GetName().Name;
             this.label_ProductName.Text = this.gLabelProductNameString + " " + productName;
-            this.label_CompanyName.Text = this.gLabelCompanyNameString + " " + productName;
+            object[] company = System.Reflection.Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(System.Reflection.AssemblyCompanyAttribute), false);
+            this.label_CompanyName.Text = this.gLabelCompanyNameString + " " + (company.Length == 0 ? "" : ((System.Reflection.AssemblyCompanyAttribute)company[0]).Company);
             this.label_CurrentVersion.Text = this.gLabelCurrentVersionString + " " + this.gCurrentVersionString;
             this.label_NewVersion.Text = this.gLabelNewVersionString;
             this.Show();

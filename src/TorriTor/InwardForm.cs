@@ -153,11 +153,12 @@ namespace TorriTor
                 _alterForn.Dispose();
             }
 
-            // Moving the binding position to 0 selects the first row, so SelectedRows[0] below
-            // exists.
+            // With no row selected the first row is made current and selected, so SelectedRows[0]
+            // below exists.
             if (this.InwardDGV.SelectedRows.Count == 0)
             {
                 this.SelectRow(0);
+                this.InwardDGV.Rows[0].Selected = true;
             }
             _alterForn = new AlterForm(this._soruce, this.InwardDGV.SelectedRows[0]);
             _alterForn.Location = Control.MousePosition;
@@ -187,9 +188,9 @@ namespace TorriTor
             {
                 for (int j2 = 1; j2 <= this._soruce.Length; j2++)
                 {
-                    // Assumes grid rows line up one-to-one with _destination, as setMappingContext
-                    // builds them.
-                    string value = this.InwardDGV.Rows[j - 1].Cells[0].Value.ToString();
+                    // The table's rows line up one-to-one with _destination, as setMappingContext
+                    // builds them, also when the grid shows them sorted.
+                    string value = ((DataTable)this.InwardDGV.DataSource).Rows[j - 1][0].ToString();
                     if (value == this._soruce[j2 - 1])
                     {
                         this._order[j - 1] = j2;
@@ -210,6 +211,11 @@ namespace TorriTor
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            // The mapping popup goes with the form.
+            if (disposing && (_alterForn != null))
+            {
+                _alterForn.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -213,7 +213,8 @@ namespace TorriTor
             //檢查 Config File 是否正確安裝
             if (File.Exists(Application.@StartupPath + "\\AppConfig.xml") == false)
             {
-                Form.ActiveForm.@Close();
+                this.@Close();
+                return;
             }
 
             //建立 Config XML File 的檢索資料庫
@@ -1456,12 +1457,11 @@ namespace TorriTor
         public void gDisablePINCodeEventProcessFunction(String pinCodeString)
         {
 
-            Regex tmpRegex1 = new Regex(@"[0-9]");
+            Regex tmpRegex1 = new Regex(@"^[0-9]+$");
             Int32 tmpApduResut = 255;
 
-            // Regex [0-9] with IsMatch accepts any string that contains at least one digit. The
-            // test is therefore "at most 8 characters with a digit somewhere". An empty string
-            // fails it and gets the input-error message.
+            // The PIN has to be 1 to 8 digits. An empty string or any other character fails the
+            // test and gets the input-error message.
             if (pinCodeString.@Length <= 8 && tmpRegex1.IsMatch(pinCodeString))
             {
                 tmpApduResut = ApduCMD.DisableCHV(pinCodeString);
@@ -1512,7 +1512,7 @@ namespace TorriTor
         /// </summary>
         public void gEnablePINCodeEventProcessFunction(String pinCodeString)
         {
-            Regex tmpRegex1 = new Regex(@"[0-9]");
+            Regex tmpRegex1 = new Regex(@"^[0-9]+$");
             Int32 tmpApduResut = 255;
 
             if (pinCodeString.@Length <= 8 && tmpRegex1.IsMatch(pinCodeString))
@@ -1558,7 +1558,7 @@ namespace TorriTor
         /// </summary>
         public void gChangePINCodeEventProcessFunction(String oldPINCodeStr, String newPINCodeStr, String repeatNewPINCodeStr)
         {
-            Regex tmpRegex1 = new Regex(@"[0-9]");
+            Regex tmpRegex1 = new Regex(@"^[0-9]+$");
             Int32 tmpApduResut = 255;
 
             if (oldPINCodeStr.@Length <= 8 && tmpRegex1.IsMatch(oldPINCodeStr)
@@ -1612,7 +1612,7 @@ namespace TorriTor
         /// </summary>
         private void gPinCodeVerifyAboutBox_PinCodeVerifyEventProcessFunction(String pinCodeString)
         {
-            Regex tmpRegex1 = new Regex(@"[0-9]");
+            Regex tmpRegex1 = new Regex(@"^[0-9]+$");
             Int32 tmpApduResut = 255;
 
             if (pinCodeString.@Length <= 8 && tmpRegex1.IsMatch(pinCodeString))
@@ -1668,7 +1668,7 @@ namespace TorriTor
             gAppVersionAboutBox = new ApplicationVersionAboutBox();
             gAppVersionAboutBox.@AboutBoxTitleString = gMLanXmlTagDB.FindXmlTag("AppVersionCheckAboutBoxTitle");
             gAppVersionAboutBox.@LabelProductNameString = gMLanXmlTagDB.FindXmlTag("LabelProductName");
-            gAppVersionAboutBox.@LabelCompanyNameString = gMLanXmlTagDB.FindXmlTag("LabelProductName");
+            gAppVersionAboutBox.@LabelCompanyNameString = gMLanXmlTagDB.FindXmlTag("LabelCompanyName");
             gAppVersionAboutBox.@LabelCurrentVersionString = gMLanXmlTagDB.FindXmlTag("LabelAppVersion");
             gAppVersionAboutBox.@CurrentVersionString = gConfigXmlTagList.FindXmlTag("ApplicationVersionNumber");
             gAppVersionAboutBox.@LabelNewVersionString = gMLanXmlTagDB.FindXmlTag("LabelServiceVersion");

@@ -85,7 +85,7 @@ namespace TorriTor
             this.textBox_PinCodeString.Name = "textBox_PinCodeString";
             this.textBox_PinCodeString.PasswordChar = '*';
             this.textBox_PinCodeString.Size = new Size(182, 0x1b);
-            this.textBox_PinCodeString.TabIndex = 1;
+            this.textBox_PinCodeString.TabIndex = 0;
             this.textBox_PinCodeString.TextAlign = HorizontalAlignment.Center;
             this.textBox_PinCodeString.KeyPress += new KeyPressEventHandler(this.textBox_PinCodeString_KeyPress);
             this.textBox_PinCodeString.TextChanged += new EventHandler(this.textBox_PinCodeString_TextChanged);
@@ -93,7 +93,7 @@ namespace TorriTor
             this.button_RunPinCodeVerifyEvent.Location = new Point(0x9c, 0x73);
             this.button_RunPinCodeVerifyEvent.Name = "button_RunPinCodeVerifyEvent";
             this.button_RunPinCodeVerifyEvent.Size = new Size(80, 0x15);
-            this.button_RunPinCodeVerifyEvent.TabIndex = 0;
+            this.button_RunPinCodeVerifyEvent.TabIndex = 1;
             this.button_RunPinCodeVerifyEvent.Text = "OK";
             this.button_RunPinCodeVerifyEvent.UseVisualStyleBackColor = true;
             this.button_RunPinCodeVerifyEvent.Click += new EventHandler(this.button_RunPinCodeVerifyEvent_Click);
@@ -102,7 +102,7 @@ namespace TorriTor
             this.button_Cencel.Location = new Point(0x107, 0x73);
             this.button_Cencel.Name = "button_Cencel";
             this.button_Cencel.Size = new Size(0x4b, 0x15);
-            this.button_Cencel.TabIndex = 1;
+            this.button_Cencel.TabIndex = 2;
             this.button_Cencel.Text = "Cencel";
             this.button_Cencel.UseVisualStyleBackColor = true;
             this.button_Cencel.Click += new EventHandler(this.button_Cencel_Click);

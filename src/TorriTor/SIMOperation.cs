@@ -33,8 +33,6 @@ namespace TorriTor
             bool present = GsmDevice.DeviceStatus.GsmCardInsert;
             bool ready = GsmDevice.DeviceStatus.GsmCardReady;
 
-            present = true;
-
 
             if (present == true)
             {

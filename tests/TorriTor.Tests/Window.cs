@@ -92,6 +92,12 @@ namespace TorriTor.Tests
             return typeof(NorteViaCardReaderForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(Form, args);
         }
 
+        public void RightClick(DataGridView grid)
+        {
+            Call(grid == CardGrid ? "DGrid_CardMapping_CellMouseClick" : "DGrid_BufferMapping_CellMouseClick",
+                 grid, new DataGridViewCellMouseEventArgs(1, 0, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
+        }
+
         public DataGridView CardGrid { get { return Get<DataGridView>("DGrid_CardMapping"); } }
         public DataGridView BufferGrid { get { return Get<DataGridView>("DGrid_BufferMapping"); } }
         public string Status { get { return Get<Label>("label_AppState").Text; } }
