@@ -1,12 +1,12 @@
 namespace TorriTor
 {
     /// <summary>
-    /// Debug switches of the CDMA SMS parse. While debug is on and Parse_Parameter is off, the
-    /// sub-parameters are kept for the decode; the printing flags stay off.
+    /// Debug switches of the CDMA SMS parse, all off. With debug and Parse_Parameter on, the
+    /// sub-parameters are printed instead of kept for the decode.
     /// </summary>
     internal static class DebugModel
     {
-        public static bool debug = true;
+        public static bool debug = false;
         public static bool Phone_Number = false;
         public static bool Context = false;
         public static bool Time = false;

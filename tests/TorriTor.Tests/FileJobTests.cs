@@ -82,6 +82,12 @@ namespace TorriTor.Tests
             {
                 InwardForm inward = Inward(w, txt);
                 DataGridView mapping = (DataGridView)typeof(InwardForm).GetField("InwardDGV", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inward);
+                // Ok with no entry chosen keeps the mapping.
+                mapping.ClearSelection();
+                inward.btnChangeMapping.PerformClick();
+                Window.Box<AlterForm>().btnOk.PerformClick();
+                Assert.Equal("PhoneNumber", mapping.Rows[0].Cells[0].Value);
+
                 string[] wanted = { "Name", "PhoneNumber", "E-Mail" };
                 for (int row = 0; row < 3; row++)
                 {
@@ -93,6 +99,8 @@ namespace TorriTor.Tests
                     alter.comboBox1.SelectedItem = wanted[row];
                     alter.btnOk.PerformClick();
                 }
+                // A grid sorted by the user keeps each destination's field.
+                mapping.Sort(mapping.Columns[1], System.ComponentModel.ListSortDirection.Descending);
                 inward.btnFinish.PerformClick();
 
                 Assert.Equal(new object[] { "Amy", "0912000111", "amy@example.org" }, new[] { w.BufferGrid.Rows[0].Cells[1].Value, w.BufferGrid.Rows[0].Cells[2].Value, w.BufferGrid.Rows[0].Cells[3].Value });
@@ -108,11 +116,14 @@ namespace TorriTor.Tests
             {
                 PhoneCardDataBaseBuilder buffer = w.Get<PhoneCardDataBaseBuilder>("gBufferDBBuilder");
                 string txt = TempFile(".txt"), xml = TempFile(".xml");
+                ((DataTable)w.CardGrid.DataSource).Rows[1][1] = "Bob, \"Jr\"";
                 buffer.InfoDataTable = (DataTable)w.CardGrid.DataSource;
                 Assert.True(buffer.SaveTXTInfo(txt));
                 Assert.True(buffer.SaveXMLInfo(xml));
                 Assert.StartsWith("<DocumentElement xmlns=\"www.phonecard.example\">", File.ReadAllText(xml));
                 Assert.True(buffer.LoadTXTInfo(txt, new[] { 1, 2 }));
+                // A name with a comma and quotes stays one field.
+                Assert.Equal(new object[] { "Bob, \"Jr\"", "0223456789" }, new[] { buffer.InfoDataTable.Rows[1][1], buffer.InfoDataTable.Rows[1][2] });
                 Assert.True(buffer.LoadXMLInfo(xml));
                 Assert.Equal("Carol", buffer.InfoDataTable.Rows[2][1]);
             }

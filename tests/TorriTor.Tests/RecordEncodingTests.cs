@@ -32,12 +32,30 @@ namespace TorriTor.Tests
             Assert.Equal("0912345678", info[2].InfoData);
 
             info[1].InfoData = "Alicia";
+            // The same value again keeps the field changed.
+            info[1].InfoData = "Alicia";
+            Assert.True(info[1].IsModifed);
             info[2].InfoData = "+886912345678";
             adn.CombinationRecord(info, record, 29);
             PhoneCardRecordInfoData again = adn.ParseRecord(record);
             Assert.Equal("Alicia", again[1].InfoData);
             Assert.Equal("+886912345678", again[2].InfoData);
             Assert.Equal(29, record.Length);
+        }
+
+        [Fact]
+        public void NamesOutsideOneHalfPageReadBack()
+        {
+            CardRecordEncodingGsmADN adn = new CardRecordEncodingGsmADN();
+            PhoneCardRecordBinaryData record = new PhoneCardRecordBinaryData(1, Filled(29));
+            PhoneCardRecordInfoData info = adn.ParseRecord(record);
+            // Latin-1 letters and Hangul from the upper half-page of its block.
+            foreach (string name in new[] { "Jos\u00e9", "\uac81\u00e9" })
+            {
+                info[1].InfoData = name;
+                adn.CombinationRecord(info, record, 29);
+                Assert.Equal(name, adn.ParseRecord(record)[1].InfoData);
+            }
         }
 
         [Fact]
@@ -85,6 +103,29 @@ namespace TorriTor.Tests
             PhoneCardRecordInfoData info = sms.ParseRecord(record);
             Assert.Equal("", info[1].InfoData);
             Assert.Equal("", info[2].InfoData);
+
+            // A record of another length keeps its index, with blank fields.
+            PhoneCardRecordInfoData shortGsm = sms.ParseRecord(new PhoneCardRecordBinaryData(3, Filled(30)));
+            PhoneCardRecordInfoData shortCdma = new CardRecordEncodingCdmaSMS().ParseRecord(new PhoneCardRecordBinaryData(3, Filled(30)));
+            Assert.Equal(new object[] { 3, "", 3, "" }, new[] { shortGsm[0].InfoData, shortGsm[2].InfoData, shortCdma[0].InfoData, shortCdma[2].InfoData });
+        }
+
+        [Fact]
+        public void LongCdmaSmsWithATimeIsCombinedAndParsed()
+        {
+            CardRecordEncodingCdmaSMS sms = new CardRecordEncodingCdmaSMS();
+            PhoneCardRecordBinaryData record = new PhoneCardRecordBinaryData(1, new byte[255]);
+            PhoneCardRecordInfoData info = sms.ParseRecord(record);
+            string text = new string('\u4f60', 110);
+            info[1].InfoData = "0912345678";
+            info[2].InfoData = text;
+            info[3].InfoData = "250102030405";
+            info[4].InfoData = "";
+            sms.CombinationRecord(info, record, 255);
+            Assert.Equal(255, record.Length);
+            PhoneCardRecordInfoData again = sms.ParseRecord(record);
+            Assert.Equal("0912345678", again[1].InfoData);
+            Assert.Equal(text, again[2].InfoData);
         }
     }
 }

@@ -18,12 +18,6 @@ namespace TorriTor.Tests
             return Window.Column(grid, column, rows);
         }
 
-        static void RightClick(Window w, DataGridView grid)
-        {
-            w.Call(grid == w.CardGrid ? "DGrid_CardMapping_CellMouseClick" : "DGrid_BufferMapping_CellMouseClick",
-                   grid, new DataGridViewCellMouseEventArgs(1, 0, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
-        }
-
         [Fact]
         public void FirstStartLoadsConfigLanguageAndAsksForTheLanguage()
         {
@@ -48,6 +42,8 @@ namespace TorriTor.Tests
                 Assert.Equal("GSM SIM Card", w.Get<Label>("label_CardTypeName").Text);
                 Assert.StartsWith("Card reset succeeded.", w.Status);
                 PinCodeVerifyAboutBox pin = Window.Box<PinCodeVerifyAboutBox>();
+                // Typing goes straight into the PIN box.
+                Assert.Same(pin.textBox_PinCodeString, pin.ActiveControl);
                 pin.textBox_PinCodeString.Text = "1234";
                 w.WhileClosingModals(() => pin.button_RunPinCodeVerifyEvent.PerformClick());
                 Assert.Contains("PIN verified.", w.ClosedBoxes[0]);
@@ -56,6 +52,8 @@ namespace TorriTor.Tests
                 Assert.StartsWith("Card read succeeded.", w.Status);
                 Assert.Equal(new[] { "#", "Name", "PhoneNumber", "E-Mail" }, new[] { w.CardGrid.Columns[0].HeaderText, w.CardGrid.Columns[1].HeaderText, w.CardGrid.Columns[2].HeaderText, w.CardGrid.Columns[3].HeaderText });
                 Assert.Equal(new object[] { "Alice", "Bob", "Carol", "Dave" }, Column(w.CardGrid, 1, 4));
+                // A phone book record has no room for a mail address.
+                Assert.True(w.CardGrid.Columns[3].ReadOnly);
                 w.Call("timer1_Tick", null, EventArgs.Empty);
                 Assert.True(w.Get<Button>("button_CM_CardWrite").Enabled);
             }
@@ -172,6 +170,12 @@ namespace TorriTor.Tests
                 w.Click("button_TableCopySelectTypeB");
                 Assert.Equal("Bob", w.CardGrid.Rows[5].Cells[1].Value);
 
+                // One buffer row and no card row go to the card's first empty row.
+                w.CardGrid.ClearSelection();
+                Window.Select(w.BufferGrid, 0);
+                w.Click("button_TableCopySelectTypeB");
+                Assert.Equal("Dave", w.CardGrid.Rows[6].Cells[1].Value);
+
                 Window.Select(w.CardGrid, 0);
                 Window.Select(w.BufferGrid, 2);
                 w.Click("button_TableCopySelectTypeC");
@@ -186,21 +190,36 @@ namespace TorriTor.Tests
         }
 
         [Fact]
+        public void CellsSelectedInASortedGridGoByTheirRows()
+        {
+            using (Window w = Window.ReadPhoneBook())
+            {
+                w.CardGrid.Sort(w.CardGrid.Columns[1], System.ComponentModel.ListSortDirection.Descending);
+                w.Call("DGrid_CardMapping_ColumnHeaderMouseClick", w.CardGrid, new DataGridViewCellMouseEventArgs(1, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                w.CardGrid.ClearSelection();
+                w.CardGrid.Rows[0].Cells[1].Selected = true;
+                w.CardGrid.Rows[1].Cells[2].Selected = true;
+                w.Click("button_TableCopySelectTypeD");
+                Assert.Equal(new object[] { "Carol", "Dave" }, Column(w.BufferGrid, 1, 2));
+            }
+        }
+
+        [Fact]
         public void SortAndMergeFromTheRightClick()
         {
             using (Window w = Window.ReadPhoneBook())
             {
-                RightClick(w, w.CardGrid);
+                w.RightClick(w.CardGrid);
                 Window.Box<AdnRecordDataActionForm>().btn_auto_merge.PerformClick();
                 Assert.Equal(new object[] { "Alice", "Bob", "Carol", "Dave", "" }, Column(w.CardGrid, 1, 5));
 
-                RightClick(w, w.CardGrid);
+                w.RightClick(w.CardGrid);
                 Window.Box<AdnRecordDataActionForm>().btnOrder_name.PerformClick();
                 // Blank names sort first.
                 Assert.Equal(new object[] { "", "Alice", "Bob", "Carol", "Dave" }, Column(w.CardGrid, 1, 200).Skip(195).ToArray());
 
                 w.Click("button_SMS");
-                RightClick(w, w.CardGrid);
+                w.RightClick(w.CardGrid);
                 Window.Box<SMSRecordDataActionForm>().btn_order_context.PerformClick();
                 // The grid keeps the direction of its last sort, so this one runs descending.
                 Assert.Equal(new object[] { "\u4f60\u597d", "See you soon", "Hello", "Got it", "Call me" }, Column(w.CardGrid, 2, 5));

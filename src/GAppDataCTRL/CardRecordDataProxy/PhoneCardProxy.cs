@@ -102,8 +102,8 @@ namespace GAppDataCTRL.CardRecordDataProxy
 
 
         /// <summary>
-        /// The list is indexed in step with the cached records, so it needs at least as many
-        /// entries as were read. A shorter list throws inside the loop.
+        /// The list is indexed in step with the cached records; records past the end of a shorter
+        /// list are left as they are.
         /// </summary>
         public bool CardWriteInfo(List<PhoneCardRecordInfoData> CardInfoDataSets)
         {
@@ -123,10 +123,10 @@ namespace GAppDataCTRL.CardRecordDataProxy
 
                 if (gFileStream.RecordCount > CardInfoDataSets.Count)
                 {
-                    rc = gBinaryDataList.Count;
+                    rc = CardInfoDataSets.Count;
                 }
 
-                for (int c = 0; c < gBinaryDataList.Count; c++)
+                for (int c = 0; c < rc && c < gBinaryDataList.Count; c++)
                 {
                     if (IsNeedChangeBinaryData(CardInfoDataSets[c], gBinaryDataList[c]))
                     {

@@ -1,8 +1,8 @@
 namespace GAppDataCTRL.CardRecordDataProxy
 {
     /// <summary>
-    /// One field of a record. Any assignment to InfoData marks it modified unless the new value
-    /// equals the old one.
+    /// One field of a record. Assigning a value other than the stored one marks it modified; assigning
+    /// the stored value again leaves the flag as it is.
     /// </summary>
     internal class PhoneCardRecordInfoDataComponent
     {
@@ -43,9 +43,7 @@ namespace GAppDataCTRL.CardRecordDataProxy
             {
                 // The comparison has to run before gInfoObject is replaced, because it compares
                 // against the stored value.
-                if (IsEquals(value))
-                { gIsModifed = false; }
-                else
+                if (!IsEquals(value))
                 { gIsModifed = true; }
 
                 if (value == null)

@@ -49,12 +49,11 @@ namespace GAppDataCTRL.CardRecordEncoding
         }
 
         /// <summary>
-        /// A wrong length or null input leaves CardRecord null, and the invalid-record branch then
-        /// throws on indexing, so only 255-byte records are handled.
+        /// A record that is not 255 bytes long, or has no data, gives blank fields with its index.
         /// </summary>
         public PhoneCardRecordInfoData ParseRecord(PhoneCardRecordBinaryData RecordBinaryData)
         {
-            PhoneCardRecordInfoData CardRecord = null;
+            PhoneCardRecordInfoData CardRecord = new PhoneCardRecordInfoData(gDataComponentCount);
             // Buffers reset to empty arrays, so components with no matching sub-parameter decode
             // from zero bytes rather than from the previous record.
             BytesPhoneNumberData = new byte[0];
@@ -63,9 +62,9 @@ namespace GAppDataCTRL.CardRecordEncoding
             BytesTpSCTSData = new byte[0];
             this.FormatCorrect = false;
             if (RecordBinaryData != null
+                   && RecordBinaryData.BinaryData != null
                    && RecordBinaryData.Length == CdmaSMSByteLength)
             {
-                CardRecord = new PhoneCardRecordInfoData(gDataComponentCount);
                 FormatCorrect = true;
                 SMSType = RecordBinaryData.BinaryData[0];
             }
@@ -198,9 +197,12 @@ namespace GAppDataCTRL.CardRecordEncoding
                 }
                 
 
-                if ((string)CardRecord[3].InfoData != "")//第一个属性，消息中心时间戳
+                BytesTimeData = gDataComponentsEncoding[3].DataComponentEncode(CardRecord[3].InfoData);
+                // The time and the 11 fixed bytes after it are written only when both fit after
+                // the text.
+                if ((string)CardRecord[3].InfoData != ""
+                    && BytesTimeData.Length + 11 <= (TemporaryBytes.Length - TemporaryIndex))//第一个属性，消息中心时间戳
                 {
-                    BytesTimeData = gDataComponentsEncoding[3].DataComponentEncode(CardRecord[3].InfoData);
                     if (BytesTimeData.Length > (TemporaryBytes.Length - TemporaryIndex))
                     {
                         Array.Copy(BytesTimeData
@@ -215,7 +217,7 @@ namespace GAppDataCTRL.CardRecordEncoding
                     }
 
                     // A fixed run of bytes written after the time field; it is only present when a
-                    // time was given.
+                    // time is written.
                     TemporaryBytes[TemporaryIndex++] = 0x04;//第二个属性，优先级，固定为0x06
                     TemporaryBytes[TemporaryIndex++] = 0x06;
                     TemporaryBytes[TemporaryIndex++] = 0x00;
@@ -232,8 +234,8 @@ namespace GAppDataCTRL.CardRecordEncoding
                 if ((string)CardRecord[4].InfoData != "")
                 {                    
                     BytesTpSCTSData = gDataComponentsEncoding[4].DataComponentEncode(CardRecord[4].InfoData);
-                    // The callback number is clipped to the space left, but the index advances by
-                    // its full length, so the length bytes below can exceed the data written.
+                    // The callback number is clipped to the space left, and the index advances by
+                    // what was written, so the length bytes below count only that.
                     if (BytesTpSCTSData.Length > (TemporaryBytes.Length - TemporaryIndex))
                     {
                         Array.Copy(BytesTpSCTSData
@@ -244,7 +246,7 @@ namespace GAppDataCTRL.CardRecordEncoding
                         Array.Copy(BytesTpSCTSData
                             , 0, TemporaryBytes, TemporaryIndex, BytesTpSCTSData.Length);
                     }
-                    TemporaryIndex += BytesTpSCTSData.Length;
+                    TemporaryIndex += Math.Min(BytesTpSCTSData.Length, TemporaryBytes.Length - TemporaryIndex);
                 }
 
                 //以此处记录整个参数的长度值
@@ -531,8 +533,8 @@ namespace GAppDataCTRL.CardRecordEncoding
 
         /// <summary>
         /// Returns two tables of tagged sub-parameters: [0] holds the top-level parameters, [1]
-        /// those inside the 0x08 block. Only values are stored when debug mode is on and parameter
-        /// printing is off; otherwise both stay empty and the callers' lookups find nothing.
+        /// those inside the 0x08 block. The values are stored unless debug mode prints the
+        /// parameters instead.
         /// </summary>
         private Hashtable[] Subparameter(byte[] a_bSMSData)
         {
@@ -558,7 +560,7 @@ namespace GAppDataCTRL.CardRecordEncoding
                     {
                         break;
                     }
-                    if (TorriTor.DebugModel.debug && !TorriTor.DebugModel.Parse_Parameter)
+                    if (!(TorriTor.DebugModel.debug && TorriTor.DebugModel.Parse_Parameter))
                     {
                         object ParameterKey = a_bSMSData[index_Num];
                         Index = index_Num + 1;
@@ -585,7 +587,7 @@ namespace GAppDataCTRL.CardRecordEncoding
                         {
                             break;
                         }
-                        if (TorriTor.DebugModel.debug && !TorriTor.DebugModel.Parse_Parameter)
+                        if (!(TorriTor.DebugModel.debug && TorriTor.DebugModel.Parse_Parameter))
                         {
                             object ParameterKey = a_bSMSData[index_Num];
                             Index = index_Num + 1;

@@ -37,9 +37,9 @@ namespace GAppDataCTRL.CardRecordEncoding
             gDataComponentsEncoding.Add(new GsmADNDiallingDataComponent());
 
             // Four fields but only three encoders; field 3 is always given an empty string and is
-            // never encoded.
+            // never encoded, so it is read-only.
             gDataComponentCount = 4;
-            gDataComponentIsReadOnlyProperty = new bool[] { true, false, false, false };
+            gDataComponentIsReadOnlyProperty = new bool[] { true, false, false, true };
         }
         #region ICardRecordEncoding 成员
 
@@ -50,9 +50,9 @@ namespace GAppDataCTRL.CardRecordEncoding
             byte[] rb = RecordBinaryData.BinaryData;
 
             FormatCorrect = false;
-            // Records of 18 bytes or fewer are treated as malformed. In that case BytesName and
-            // BytesDialling keep the values from the previous call.
-            if (rb != null && rb.Length > MinADNRecordLength)
+            // Records shorter than 18 bytes are treated as malformed and give an empty name and
+            // number.
+            if (rb != null && rb.Length >= MinADNRecordLength)
             { FormatCorrect = true; }
             if (FormatCorrect)
             {
@@ -63,6 +63,8 @@ namespace GAppDataCTRL.CardRecordEncoding
             {
                 Ext1 = 0xFF;
                 Ext2 = 0xFF;
+                BytesName = null;
+                BytesDialling = null;
             }
 
             #region Name
@@ -103,8 +105,7 @@ namespace GAppDataCTRL.CardRecordEncoding
             BytesDialling = gDataComponentsEncoding[2].DataComponentEncode(CardRecord[2].InfoData);
             #endregion
 
-            // The check here is at least 18 while parsing requires more than 18, so an 18-byte
-            // record is written but cannot be read back.
+            // Parsing takes the same minimum of 18 bytes.
             if (RecordLength >= MinADNRecordLength)
             { FormatCorrect = true; }
             // Unused bytes are filled with 0xFF, which CardRecordIsEmptyData treats as empty.

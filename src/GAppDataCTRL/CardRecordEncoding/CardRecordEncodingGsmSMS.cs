@@ -54,12 +54,12 @@ namespace GAppDataCTRL.CardRecordEncoding
         }
 
         /// <summary>
-        /// Returns null when the input is null or not exactly 176 bytes, but the invalid-record
-        /// branch still indexes CardRecord, so such input throws instead of returning.
+        /// A record that is not exactly 176 bytes long, or has no data, gives blank fields with its
+        /// index.
         /// </summary>
         public PhoneCardRecordInfoData ParseRecord(PhoneCardRecordBinaryData RecordBinaryData)
         {
-            PhoneCardRecordInfoData CardRecord = null;
+            PhoneCardRecordInfoData CardRecord = new PhoneCardRecordInfoData(gDataComponentCount);
             // Reset every parse field so nothing from the previous record leaks into this one.
             Tp_DataCodingScheme = 0;
             this.FormatCorrect = false;
@@ -71,7 +71,6 @@ namespace GAppDataCTRL.CardRecordEncoding
                 && RecordBinaryData.BinaryData != null
                 && RecordBinaryData.Length == GsmSMSByteLength )
             {
-                CardRecord = new PhoneCardRecordInfoData(gDataComponentCount);
                 FormatCorrect = true;
                 SMSType = RecordBinaryData.BinaryData[0];
             }

@@ -170,6 +170,7 @@ namespace GAppDataCTRL.IndentifyCardInformation
                         {
                             SMSServiceCentreAddress = "";
                         }
+                        bCDT.Dispose();
                     }
                     else
                     {
@@ -191,9 +192,9 @@ namespace GAppDataCTRL.IndentifyCardInformation
         {
             try
             {
-                // Integer arithmetic: 30 / DefaultCardClock truncates, so any clock above 30 gives
-                // 0. A zero clock or ETU throws and the catch sets 0.
-                CardIoBusSpeed = 30 / GAppSys.GAppParamater.DefaultCardClock * 1000000;
+                // Integer arithmetic, multiplied before dividing so the clock is not truncated. A
+                // zero clock or ETU throws and the catch sets 0.
+                CardIoBusSpeed = 30 * 1000000 / GAppSys.GAppParamater.DefaultCardClock;
                 CardIoBusSpeed = CardIoBusSpeed / GAppIOCTRL.GAppOperation.PTSCmd.CardETU;
                 CardIoBusSpeed = (int)((0.886) * CardIoBusSpeed * 8);
                 return true;

@@ -185,21 +185,21 @@ namespace GAppDataCTRL.PhoneCardDataBaseManage
 
             try
             {
-                // Written as UTF-16, and FileMode.Create overwrites any existing file.
-                StreamWriter outTextStream = new StreamWriter(new FileStream(filename, FileMode.Create), System.Text.Encoding.Unicode);
-
-                // The column is renamed on the caller's own table, so the caller's table keeps the
-                // name "RecordID" after saving.
-                if (infoDataTable.Columns[0].ColumnName == "#")
+                // Written as UTF-16, and FileMode.Create overwrites any existing file. The stream is
+                // closed also when WriteXml throws.
+                using (StreamWriter outTextStream = new StreamWriter(new FileStream(filename, FileMode.Create), System.Text.Encoding.Unicode))
                 {
-                    infoDataTable.Columns[0].ColumnName = "RecordID";
+                    // The column is renamed on the caller's own table, so the caller's table keeps
+                    // the name "RecordID" after saving.
+                    if (infoDataTable.Columns[0].ColumnName == "#")
+                    {
+                        infoDataTable.Columns[0].ColumnName = "RecordID";
+                    }
+
+                    infoDataTable.WriteXml(outTextStream);
+
+                    outTextStream.Close();
                 }
-
-                infoDataTable.WriteXml(outTextStream);
-
-                // The stream is closed only on success; when WriteXml throws, the file stays open
-                // until the stream is finalized.
-                outTextStream.Close();
                 SaveResult = true;
             }
             catch
@@ -255,47 +255,51 @@ namespace GAppDataCTRL.PhoneCardDataBaseManage
 
             try
             {
-                // Values are joined with plain commas and no quoting, so a value that contains a
-                // comma adds an extra field when the file is loaded again.
-                StreamWriter outTextStream = new StreamWriter(new FileStream(filename, FileMode.Create), System.Text.Encoding.Unicode);
+                // Values are joined with commas; one that holds a comma or a quote is quoted, as the
+                // loader's TextFieldParser reads it. The stream is closed also on an error.
+                using (StreamWriter outTextStream = new StreamWriter(new FileStream(filename, FileMode.Create), System.Text.Encoding.Unicode))
+                {
+                    String SourceLine = "", CutStrLine = "";
+                    int RowCount = 0;
+                    int ColumnCount = 0;
 
-                String SourceLine = "", CutStrLine = "";
-                int RowCount = 0;
-                int ColumnCount = 0;
-
-                //***  寫入每個欄位的標題  ***//
+                    //***  寫入每個欄位的標題  ***//
                 				
-                RowCount = infoDataTable.Rows.Count; //parser all data line.
-                ColumnCount = infoDataTable.Columns.Count;
+                    RowCount = infoDataTable.Rows.Count; //parser all data line.
+                    ColumnCount = infoDataTable.Columns.Count;
 
-                // Starting at 1 skips the record index column in both the header and the data
-                // lines.
-                for (int index1 = 1; index1 < ColumnCount; index1++)
-                {
-                    if (index1 == 1)
-                        SourceLine += infoDataTable.Columns[index1].ColumnName;
-                    else
-                        SourceLine = SourceLine + "," + infoDataTable.Columns[index1].ColumnName;
-                }
-
-                outTextStream.WriteLine(SourceLine);
-                //Start to write all data into Text file.
-                for (int index1 = 0; index1 < RowCount; index1++)
-                {
-                    CutStrLine = "";
-
-                    for (int ColumnIndex = 1; ColumnIndex < ColumnCount; ColumnIndex++)
+                    // Starting at 1 skips the record index column in both the header and the data
+                    // lines.
+                    for (int index1 = 1; index1 < ColumnCount; index1++)
                     {
-                        if (ColumnIndex == 1)
-                            CutStrLine = CutStrLine + infoDataTable.Rows[index1].ItemArray[ColumnIndex];
+                        if (index1 == 1)
+                            SourceLine += infoDataTable.Columns[index1].ColumnName;
                         else
-                            CutStrLine = CutStrLine + "," + infoDataTable.Rows[index1].ItemArray[ColumnIndex];
+                            SourceLine = SourceLine + "," + infoDataTable.Columns[index1].ColumnName;
                     }
 
-                    outTextStream.WriteLine(CutStrLine);
-                }
+                    outTextStream.WriteLine(SourceLine);
+                    //Start to write all data into Text file.
+                    for (int index1 = 0; index1 < RowCount; index1++)
+                    {
+                        CutStrLine = "";
 
-                outTextStream.Close();
+                        for (int ColumnIndex = 1; ColumnIndex < ColumnCount; ColumnIndex++)
+                        {
+                            string Field = "" + infoDataTable.Rows[index1].ItemArray[ColumnIndex];
+                            if (Field.Contains(",") || Field.Contains("\""))
+                                Field = "\"" + Field.Replace("\"", "\"\"") + "\"";
+                            if (ColumnIndex == 1)
+                                CutStrLine = CutStrLine + Field;
+                            else
+                                CutStrLine = CutStrLine + "," + Field;
+                        }
+
+                        outTextStream.WriteLine(CutStrLine);
+                    }
+
+                    outTextStream.Close();
+                }
                 SaveResult = true;
 
             }
@@ -367,9 +371,8 @@ namespace GAppDataCTRL.PhoneCardDataBaseManage
 
                                 LoadDataTable.Rows.Add(sArray);
                             }
-                            // The result follows only the last line read, so an earlier malformed
-                            // line is forgotten if a later line parses.
-                            LoadResult = true;
+                            // The header sets the result; a malformed line after it keeps it false.
+                            LoadResult = (ReadLineIndex == 1) || LoadResult;
                         }
                         catch (Microsoft.VisualBasic.FileIO.MalformedLineException)
                         {

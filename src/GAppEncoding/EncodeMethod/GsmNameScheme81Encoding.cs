@@ -69,13 +69,13 @@ namespace GAppEncoding.EncodeMethod
                         if (bOldTag == 0)//如果比较的标志位为空，则将对比未赋值
                         {
                             bOldTag = bTemp[i];
-                            // Upper bytes above 0x80 cannot be stored in the one-byte header, so
-                            // the scheme is refused.
-                            if (bOldTag > 0x80)
+                            // Upper bytes of 0x80 and above cannot be stored in the one-byte
+                            // header, so the scheme is refused.
+                            if (bOldTag >= 0x80)
                             {
                                 bUCS2 = false;
                             }
-                            if (bTemp[i+1] > 0x80)
+                            if (bTemp[i+1] >= 0x80)
                             {
                                 // Stores upper byte times 2, plus 1 when the low byte's top bit is
                                 // set, so byte 1 becomes the base shifted right 7.
@@ -86,15 +86,20 @@ namespace GAppEncoding.EncodeMethod
                                 HighInfo = (uint)(bOldTag << 9);
                             }
                         }
-                        else if (bOldTag != bTemp[i])
+                        else if (bOldTag != bTemp[i] || ((HighInfo >> 8) & 0x01) != (uint)(bTemp[i + 1] >> 7))
                         {
                             bUCS2 = false;
                         }
 
                     }
+                    else if (bTemp[i + 1] >= 0x80)
+                    {
+                        // A character from 0x80 to 0xFF would read back as base-relative.
+                        bUCS2 = false;
+                    }
                 }
-                // Returns null when characters span more than one upper byte or the upper byte
-                // does not fit.
+                // Returns null when characters span more than one half-page, the upper byte does
+                // not fit, or a character from 0x80 to 0xFF has no upper byte.
                 if (bUCS2)//满足位图编码的条件
                 {
                     bRet = new byte[2 + iLen];

@@ -69,20 +69,25 @@ namespace GAppEncoding.EncodeMethod
                         {//获取高位字节
                             bOldTag = bTemp[i];
                             // The base takes the shared upper byte plus 0x80 when the first low
-                            // byte exceeds 0x80.
+                            // byte is 0x80 or above.
                             HighInfo = (uint)(bOldTag * 0x100);
-                            if (bTemp[i+1]>0x80)
+                            if (bTemp[i+1]>=0x80)
                             {
                                 HighInfo |= 0x80;//获取最高位的第8位
                             } 
                         }
-                        else if (bOldTag != bTemp[i])//如果高位字节不一致 则退出编码
+                        else if (bOldTag != bTemp[i] || (HighInfo & 0x80) != (bTemp[i + 1] & 0x80))//如果高位字节不一致 则退出编码
                         {
-                            // Characters with differing upper bytes cannot share one base, so null
-                            // is returned.
+                            // Characters with differing upper bytes or half-pages cannot share one
+                            // base, so null is returned.
                             bUCS2 = false;
                         }
 
+                    }
+                    else if (bTemp[i + 1] >= 0x80)
+                    {
+                        // A character from 0x80 to 0xFF would read back as base-relative.
+                        bUCS2 = false;
                     }
                 }
 

@@ -135,15 +135,14 @@ namespace GAppEncoding.GsmDataComponentEncoding
                 if (DiallingString.Length > 1)
                 {
                     byte[] BufferTemp = bcd.GetEncode(DiallingString.Substring(1, DiallingString.Length - 1));
-                    // Byte 0 counts the type byte plus the BCD bytes. For example, "+8613" encodes
-                    // to 2 BCD bytes, so byte 0 is 3.
-                    int i = BufferTemp.Length + 1;
+                    // Byte 0 counts the type byte plus the BCD bytes stored. For example, "+8613"
+                    // encodes to 2 BCD bytes, so byte 0 is 3.
+                    int i = Math.Min(BufferTemp.Length, Result.Length - 2) + 1;
 
                     Result[0] = (byte)(i & 0xff);
                     Result[1] = (byte)(0xff & 0x91);
 
-                    // Digits beyond the 10 bytes after the header are cut off silently, but byte 0
-                    // still counts the untruncated length and can exceed 11.
+                    // Digits beyond the 10 bytes after the header are cut off.
                     if (BufferTemp.Length > Result.Length - 2)
                     {
                         Array.Copy(BufferTemp, 0, Result, 2, Result.Length - 2);
@@ -157,7 +156,7 @@ namespace GAppEncoding.GsmDataComponentEncoding
             else
             {
                 byte[] BufferTemp = bcd.GetEncode(DiallingString);
-                int i = BufferTemp.Length + 1;
+                int i = Math.Min(BufferTemp.Length, Result.Length - 2) + 1;
 
                 Result[0] = (byte)(i & 0xff);
                 Result[1] = (byte)(0xff & 0x81);

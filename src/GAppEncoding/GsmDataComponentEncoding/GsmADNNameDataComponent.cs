@@ -227,10 +227,11 @@ namespace GAppEncoding.GsmDataComponentEncoding
             {
                 EncodeType = 0x03;
             }
-            // Falls back to 0x80 when a non-ASCII character's low byte is 0x7F or less.
+            // Falls back to 0x80 when a non-ASCII character's low byte is 0x7F or less, or when a
+            // character from 0x80 to 0xFF has no upper byte for the 0x81 and 0x82 schemes.
             for (int i = 1; i < ScratchPad.Length; i += 2)
             {
-                if ((ScratchPad[i] <= 0x7F) && (ScratchPad[i - 1] > 0))
+                if (((ScratchPad[i] <= 0x7F) && (ScratchPad[i - 1] > 0)) || ((ScratchPad[i] > 0x7F) && (ScratchPad[i - 1] == 0)))
                 {
                     EncodeType = 0x02;
                 }

@@ -95,8 +95,8 @@ namespace GAppEncoding.GsmDataComponentEncoding
         }
 
         /// <summary>
-        /// Returns 1 for null or empty input and 2 otherwise. Along the way it rewrites every
-        /// character that is not a digit, '+' included, to '0'.
+        /// Returns 1 for null or empty input and 2 otherwise. Along the way it drops a leading '+'
+        /// and rewrites every other character that is not a digit to '0'.
         /// </summary>
         private int DiallingStringCheck(ref string ServiceCentreDiallingString)
         {
@@ -107,6 +107,9 @@ namespace GAppEncoding.GsmDataComponentEncoding
 
             if (ServiceCentreDiallingString != null)
             {
+                // The type byte 0x91 already marks the number international, so a leading '+' is
+                // dropped rather than stored as a digit.
+                ServiceCentreDiallingString = ServiceCentreDiallingString.TrimStart('+');
                 if (ServiceCentreDiallingString.Length > 0)
                 {
                     FlagBuffer = false;
