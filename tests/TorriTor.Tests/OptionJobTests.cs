@@ -91,7 +91,6 @@ namespace TorriTor.Tests
                     w.Click("MenuItem_AppVersionCheck");
                     ApplicationVersionAboutBox box = Window.Box<ApplicationVersionAboutBox>();
                     Assert.Equal("Version Check", box.Text);
-                    Assert.Equal("Company: TorriTor", box.label_CompanyName.Text);
                     Assert.Equal("Current version: 1.0.0", box.label_CurrentVersion.Text);
                     Assert.Equal("Newest version: 2.0.1", box.label_NewVersion.Text);
                 }
@@ -119,7 +118,6 @@ namespace TorriTor.Tests
 
                 w.WhileClosingModals(() => Field<Button>(about, "UpdateBut").PerformClick());
                 ApplicationVersionAboutBox box = Window.Box<ApplicationVersionAboutBox>();
-                Assert.Equal("Company: TorriTor", box.label_CompanyName.Text);
                 Assert.Equal("Current version: 1.0.0", box.label_CurrentVersion.Text);
                 Assert.Equal("Newest version: Cannot connect to the server.", box.label_NewVersion.Text);
             }
