@@ -48,7 +48,7 @@ namespace GAppEncoding.CdmaDataComponentEncoding
 
                 System.Text.ASCIIEncoding ae1 = new System.Text.ASCIIEncoding();
                 // The packed bytes are unpacked into 7-bit values before being read as ASCII.
-                BufferTemp = USC2Decode(BufferTemp);
+                BufferTemp = Ascii7BitDecode(BufferTemp);
                 byte[] buffer = BufferTemp;
                 Buff = ae1.GetString(buffer);
             }
@@ -69,18 +69,18 @@ namespace GAppEncoding.CdmaDataComponentEncoding
         /// back in groups of 7. For example, 2 input bytes give 16 bits, which yield 2 characters,
         /// and the leftover 2 bits are dropped.
         /// </summary>
-        private byte[] USC2Decode(byte[] bUSC2)
+        private byte[] Ascii7BitDecode(byte[] b7Bit)
         {
             byte[] ReturnValue = null;
 
-            if (bUSC2 != null && bUSC2.Length > 0)
+            if (b7Bit != null && b7Bit.Length > 0)
             {
-                BitArray bits = new BitArray(bUSC2);
+                BitArray bits = new BitArray(b7Bit);
 
                 BitArray bits_new = new BitArray(bits.Length);
 
                 int i, j, j_union, k, temp;
-                for (i = 0; i < bUSC2.Length; i++)
+                for (i = 0; i < b7Bit.Length; i++)
                 {
                     j = 0 ;
                     j_union = 0;
@@ -119,17 +119,17 @@ namespace GAppEncoding.CdmaDataComponentEncoding
         /// Packs ASCII bytes into a 7-bit stream by dropping the top bit of each byte. The output
         /// is the same length as the input, so its tail is padded with 1 bits.
         /// </summary>
-        private byte[] USC2Encode(byte[] bUSC2)
+        private byte[] Ascii7BitEncode(byte[] b7Bit)
         {
             byte[] ReturnValue = null;
 
             // A null argument throws here, before the null check below it.
-            int iLength = bUSC2.Length;
+            int iLength = b7Bit.Length;
             byte[] buffer = new byte[iLength];
 
-            if (bUSC2 != null && bUSC2.Length > 0)
+            if (b7Bit != null && b7Bit.Length > 0)
             {
-                BitArray bits = new BitArray(bUSC2);
+                BitArray bits = new BitArray(b7Bit);
 
                 BitArray bits_new = new BitArray(bits.Length);
 
@@ -230,7 +230,7 @@ namespace GAppEncoding.CdmaDataComponentEncoding
                 case 2:
                     System.Text.ASCIIEncoding ae1 = new System.Text.ASCIIEncoding();
                     BufferTemp = ae1.GetBytes(SMSContextString);
-                    BufferTemp = USC2Encode(BufferTemp);
+                    BufferTemp = Ascii7BitEncode(BufferTemp);
 
                     //这里是那个7比特遗漏的“位”需要用补足，也就是ascii---byte[];
                     LengthBuff = BufferTemp.Length - (SMSContextString.Length / 8);

@@ -31,7 +31,7 @@ namespace GAppEncoding.GsmDataComponentEncoding
            //GSM 7bit Default Alphabet
             if (BytesData[0] == 0x00)
             {
-                EncodeMethod.IGsmEncoding gsm = new EncodeMethod.USC2Encoding();
+                EncodeMethod.IGsmEncoding gsm = new EncodeMethod.Gsm7BitEncoding();
                 byte[] BufferTemp = new byte[BytesData.Length - 1];
                 Array.Copy(BytesData, 1, BufferTemp, 0, BufferTemp.Length);
                 Buff = gsm.GetDecode(BufferTemp);
@@ -67,7 +67,7 @@ namespace GAppEncoding.GsmDataComponentEncoding
                     Result[0] = (byte)0xff;
                     break;
                 case 2:
-                    tempContext = new EncodeMethod.USC2Encoding();
+                    tempContext = new EncodeMethod.Gsm7BitEncoding();
                     Bb = tempContext.GetEncode(SMSContextString);
                     LengthBuff = SMSContextString.Length;
                     break;

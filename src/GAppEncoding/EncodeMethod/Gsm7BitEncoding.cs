@@ -8,9 +8,9 @@ namespace GAppEncoding.EncodeMethod
     /// Packs 7-bit characters into octets, least significant bit first, in the GSM default-alphabet
     /// packing layout.
     /// </summary>
-    class USC2Encoding:IGsmEncoding
+    class Gsm7BitEncoding:IGsmEncoding
     {
-        public USC2Encoding()
+        public Gsm7BitEncoding()
         {
         }
 
@@ -21,14 +21,14 @@ namespace GAppEncoding.EncodeMethod
         {
             Encoding ed = Encoding.ASCII;
             byte[] OriInfo = ed.GetBytes(DataString);
-            return USC2Encode(OriInfo);
+            return Gsm7BitEncode(OriInfo);
 
         }
 
-        public string GetDecode(byte[] bUSC2)
+        public string GetDecode(byte[] bGsm7Bit)
         {
             Encoding ed = Encoding.ASCII;
-            byte[] pOriInfo = USC2Decode(bUSC2);
+            byte[] pOriInfo = Gsm7BitDecode(bGsm7Bit);
             if (pOriInfo == null)
             {
                 return "";
@@ -36,18 +36,18 @@ namespace GAppEncoding.EncodeMethod
             return new string(ed.GetChars(pOriInfo));
         }
 
-        private byte[] USC2Encode(byte[] bData)
+        private byte[] Gsm7BitEncode(byte[] bData)
         {
             // Output size is ceil(7n/8); 8 characters fit in 7 bytes.
             int i = bData.Length * 7;
-            byte[] bUSC2code = null;
+            byte[] bGsm7BitCode = null;
             if (i % 8 == 0)
             {
-                bUSC2code = new byte[i / 8];
+                bGsm7BitCode = new byte[i / 8];
             }
             else
             {
-                bUSC2code = new byte[i / 8 + 1];
+                bGsm7BitCode = new byte[i / 8 + 1];
             }
             
             int iConvertTempShortValue = 0;
@@ -64,7 +64,7 @@ namespace GAppEncoding.EncodeMethod
                 }
                 else
                 {
-                    bUSC2code[j - iIndex] = (byte)(iConvertTempShortValue & 0xff);
+                    bGsm7BitCode[j - iIndex] = (byte)(iConvertTempShortValue & 0xff);
                     iConvertTempShortValue >>= 8;
                     iConvertTempShiftValue--;
                 }
@@ -74,17 +74,17 @@ namespace GAppEncoding.EncodeMethod
             // array already holds the zeroed slot.
             if (iConvertTempShortValue != 0)
             {
-                bUSC2code[j - iIndex] = (byte)(iConvertTempShortValue & 0xff);
+                bGsm7BitCode[j - iIndex] = (byte)(iConvertTempShortValue & 0xff);
             }
-            return (byte[])bUSC2code.Clone();
+            return (byte[])bGsm7BitCode.Clone();
         }
 
-        private byte[] USC2Decode(byte[] bUSC2)
+        private byte[] Gsm7BitDecode(byte[] bGsm7Bit)
         {
             byte[] pOriInfo = null;
             // Throws on null input here, before the null test below.
-            int iBitLen = bUSC2.Length;
-            int i = bUSC2.Length * 8;
+            int iBitLen = bGsm7Bit.Length;
+            int i = bGsm7Bit.Length * 8;
             if (i % 7 > 0)
             {
                 i = i / 7;
@@ -94,23 +94,23 @@ namespace GAppEncoding.EncodeMethod
                 i = i / 7;
             }
             // floor(8n/7) septets; 7 bytes give 8 characters.
-            byte[] bUSC2code = new byte[i];
-            if (bUSC2 != null && bUSC2.Length > 0)
+            byte[] bGsm7BitCode = new byte[i];
+            if (bGsm7Bit != null && bGsm7Bit.Length > 0)
             {
-                int iMax = bUSC2.Length;
-                BitArray bUSC2Bit = new BitArray(bUSC2);
-                for (int j = 0; j < bUSC2code.Length; j++)
+                int iMax = bGsm7Bit.Length;
+                BitArray bGsm7BitBits = new BitArray(bGsm7Bit);
+                for (int j = 0; j < bGsm7BitCode.Length; j++)
                 {
                     int iInsertPos = 1;
-                    bUSC2code[j] = 0x00;
+                    bGsm7BitCode[j] = 0x00;
                     // Bits are read from BitArray order, which is least significant bit of byte 0
                     // first, matching the encoder.
                     for (int k = 0; k < 7; k++)//从左到右的方式对每七位进行处理
                     {
                         int iTempPos = j * 7 + k;
-                        if (bUSC2Bit[iTempPos])
+                        if (bGsm7BitBits[iTempPos])
                         {
-                            bUSC2code[j] += (byte)iInsertPos;
+                            bGsm7BitCode[j] += (byte)iInsertPos;
                         }
                         iInsertPos <<= 1;
                     }
@@ -118,14 +118,14 @@ namespace GAppEncoding.EncodeMethod
 
                 // A final zero septet is treated as padding and dropped, so a real trailing
                 // character 0x00 would be lost.
-                if (bUSC2code[bUSC2code.Length - 1] == 0)
+                if (bGsm7BitCode[bGsm7BitCode.Length - 1] == 0)
                 {
-                    pOriInfo = (byte[])bUSC2code.Clone();
-                    Array.Resize<byte>(ref pOriInfo, bUSC2code.Length - 1);
+                    pOriInfo = (byte[])bGsm7BitCode.Clone();
+                    Array.Resize<byte>(ref pOriInfo, bGsm7BitCode.Length - 1);
                 }
                 else
                 {
-                    pOriInfo = (byte[])bUSC2code.Clone();
+                    pOriInfo = (byte[])bGsm7BitCode.Clone();
                 }
             }
             return pOriInfo;
