@@ -59,19 +59,19 @@ namespace GAppDataCTRL.IndentifyCardInformation
         {
             int e = 0;
             bool b = false;
-            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t16 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x3F00);
-            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t127 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x7F10);
+            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t3F00 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x3F00);
+            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t7F10 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x7F10);
             if (e == 0) 
-            { e = t16.GsmDFOpen(); }
+            { e = t3F00.GsmDFOpen(); }
             if (e == 0)
-            { e = t127.GsmDFOpen(); }
+            { e = t7F10.GsmDFOpen(); }
 
             if (e == 0)
             { b = true; }
 
             if (b)
             {
-                int fileCharacteristics = t127.FileCharacteristics;
+                int fileCharacteristics = t7F10.FileCharacteristics;
                 if ((fileCharacteristics & 0x80) == 0x80)
                 {
                     b = false;
@@ -94,19 +94,19 @@ namespace GAppDataCTRL.IndentifyCardInformation
             int t = 3;
             int e = 0;
             bool b = false;
-            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t16 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x3F00);
-            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t127 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x7F10);
+            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t3F00 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x3F00);
+            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t7F10 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x7F10);
             if (e == 0)
-            { e = t16.GsmDFOpen(); }
+            { e = t3F00.GsmDFOpen(); }
             if (e == 0)
-            { e = t127.GsmDFOpen(); }
+            { e = t7F10.GsmDFOpen(); }
 
             if (e == 0)
             { b = true; }
 
             if (b)
             {
-                int chvStatus = t127.CHV1Status;
+                int chvStatus = t7F10.CHV1Status;
                 t = chvStatus & 0x0F;
             }
 
@@ -121,11 +121,11 @@ namespace GAppDataCTRL.IndentifyCardInformation
             int e = 0;
             bool b = false;
             byte[] s = null;
-            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t127 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x7F10);
+            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t7F10 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x7F10);
             GAppDataCTRL.PhoneCardFileManage.GsmEFInfo t6F42 = new GAppDataCTRL.PhoneCardFileManage.GsmEFInfo(0x6F42);
 
             if (e == 0)
-            { e = t127.GsmDFOpen(); }
+            { e = t7F10.GsmDFOpen(); }
             if (e == 0)
             { e = t6F42.GsmEFOpen(); }
             
@@ -155,7 +155,6 @@ namespace GAppDataCTRL.IndentifyCardInformation
                         // The length byte counts the type byte as well, so one is subtracted and
                         // copying starts two bytes past the length byte.
                         int len = rdata[rdata.Length - 15] - 1;
-                        s = new byte[len];
                         s = new byte[len];
                         Array.Copy(rdata, rdata.Length - 15 + 2, s, 0, len);
                         SMSServiceCentreAddress = bCDEncoding.GetDecode(s);
@@ -211,10 +210,10 @@ namespace GAppDataCTRL.IndentifyCardInformation
         {
             int e = 0;
             bool b = false;
-            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t16 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x3F00);
+            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t3F00 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x3F00);
             GAppDataCTRL.PhoneCardFileManage.GsmEFInfo t2FE2 = new GAppDataCTRL.PhoneCardFileManage.GsmEFInfo(0x2FE2);
             if(e==0)
-            { e = t16.GsmDFOpen();}
+            { e = t3F00.GsmDFOpen();}
             if (e == 0)
             { e = t2FE2.GsmEFOpen(); }
             
@@ -238,10 +237,10 @@ namespace GAppDataCTRL.IndentifyCardInformation
         {
             int e = 0;
             bool b = false;
-            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t16 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x7F20);
+            GAppDataCTRL.PhoneCardFileManage.GsmDFInfo t7F20 = new GAppDataCTRL.PhoneCardFileManage.GsmDFInfo(0x7F20);
             GAppDataCTRL.PhoneCardFileManage.GsmEFInfo t6F46 = new GAppDataCTRL.PhoneCardFileManage.GsmEFInfo(0x6F46);
             if (e == 0)
-            { e = t16.GsmDFOpen(); }
+            { e = t7F20.GsmDFOpen(); }
             if (e == 0)
             { e = t6F46.GsmEFOpen(); }
 
