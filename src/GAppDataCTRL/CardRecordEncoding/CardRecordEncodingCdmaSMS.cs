@@ -538,9 +538,9 @@ namespace GAppDataCTRL.CardRecordEncoding
         /// </summary>
         private Hashtable[] Subparameter(byte[] a_bSMSData)
         {
-            Hashtable[] shtG_Pamagroup = new Hashtable[2];
-            shtG_Pamagroup[0] = new Hashtable();
-            shtG_Pamagroup[1] = new Hashtable();
+            Hashtable[] ParameterGroups = new Hashtable[2];
+            ParameterGroups[0] = new Hashtable();
+            ParameterGroups[1] = new Hashtable();
 
             int index_Num = 1;//GSM Message Type
             index_Num += 2;//有效字节长度
@@ -556,7 +556,7 @@ namespace GAppDataCTRL.CardRecordEncoding
             {
                 if (a_bSMSData[index_Num] != 0x08)
                 {
-                    if (index_Num == 254 || shtG_Pamagroup[0].ContainsKey((object)a_bSMSData[index_Num]))
+                    if (index_Num == 254 || ParameterGroups[0].ContainsKey(a_bSMSData[index_Num]))
                     {
                         break;
                     }
@@ -565,7 +565,7 @@ namespace GAppDataCTRL.CardRecordEncoding
                         object ParameterKey = a_bSMSData[index_Num];
                         Index = index_Num + 1;
                         index_Num = Index;
-                        shtG_Pamagroup[0].Add(ParameterKey, (object)capturePartByteInfo(Index, index_Num + a_bSMSData[index_Num] + 1, a_bSMSData));
+                        ParameterGroups[0].Add(ParameterKey, capturePartByteInfo(Index, index_Num + a_bSMSData[index_Num] + 1, a_bSMSData));
                     }
                     //Number显示数据
                     if (TorriTor.DebugModel.debug && TorriTor.DebugModel.Parse_Parameter)
@@ -583,7 +583,7 @@ namespace GAppDataCTRL.CardRecordEncoding
                     index_Num += 2;
                     for (; index_Num <= 254; index_Num = index_Num + a_bSMSData[index_Num] + 1)
                     {
-                        if (index_Num == 254 || shtG_Pamagroup[1].ContainsKey((object)a_bSMSData[index_Num]))
+                        if (index_Num == 254 || ParameterGroups[1].ContainsKey(a_bSMSData[index_Num]))
                         {
                             break;
                         }
@@ -592,7 +592,7 @@ namespace GAppDataCTRL.CardRecordEncoding
                             object ParameterKey = a_bSMSData[index_Num];
                             Index = index_Num + 1;
                             index_Num = Index;
-                            shtG_Pamagroup[1].Add(ParameterKey, (object)capturePartByteInfo(Index, index_Num + a_bSMSData[index_Num] + 1, a_bSMSData));
+                            ParameterGroups[1].Add(ParameterKey, capturePartByteInfo(Index, index_Num + a_bSMSData[index_Num] + 1, a_bSMSData));
                         }
                         //Number_1显示数据
                         if (TorriTor.DebugModel.debug && TorriTor.DebugModel.Parse_Parameter)
@@ -604,7 +604,7 @@ namespace GAppDataCTRL.CardRecordEncoding
                     }
                 }
             }
-            return shtG_Pamagroup;
+            return ParameterGroups;
 
         }
 

@@ -49,8 +49,7 @@ namespace GAppEncoding.CdmaDataComponentEncoding
                 System.Text.ASCIIEncoding ae1 = new System.Text.ASCIIEncoding();
                 // The packed bytes are unpacked into 7-bit values before being read as ASCII.
                 BufferTemp = Ascii7BitDecode(BufferTemp);
-                byte[] buffer = BufferTemp;
-                Buff = ae1.GetString(buffer);
+                Buff = ae1.GetString(BufferTemp);
             }
 
             if ((BytesData[0] & 0xF8) == 0x20)

@@ -12,11 +12,10 @@ namespace GAppEncoding.EncodeMethod
         {
             string bOriInfo;
             bOriInfo = "";
-            byte[] tempdata = bBCD;
 
-            for (int i = 0; i < tempdata.Length; i++)
+            for (int i = 0; i < bBCD.Length; i++)
             {
-                bOriInfo += byte2BCD(tempdata[i]);
+                bOriInfo += byte2BCD(bBCD[i]);
             }
             return bOriInfo;
         }
@@ -27,8 +26,8 @@ namespace GAppEncoding.EncodeMethod
             biNUM = "";
             // Each byte yields two characters, so the result length is always twice the byte
             // count; a byte 0x12 gives "12".
-            biNUM += specificBCDDecide((int)(biData >> 4));
-            biNUM += specificBCDDecide((int)(biData & 0x0f));
+            biNUM += specificBCDDecide(biData >> 4);
+            biNUM += specificBCDDecide(biData & 0x0f);
             return biNUM;
         }
 

@@ -83,7 +83,6 @@ namespace GAppEncoding.EncodeMethod
         {
             byte[] pOriInfo = null;
             // Throws on null input here, before the null test below.
-            int iBitLen = bGsm7Bit.Length;
             int i = bGsm7Bit.Length * 8;
             if (i % 7 > 0)
             {
@@ -97,7 +96,6 @@ namespace GAppEncoding.EncodeMethod
             byte[] bGsm7BitCode = new byte[i];
             if (bGsm7Bit != null && bGsm7Bit.Length > 0)
             {
-                int iMax = bGsm7Bit.Length;
                 BitArray bGsm7BitBits = new BitArray(bGsm7Bit);
                 for (int j = 0; j < bGsm7BitCode.Length; j++)
                 {

@@ -15,8 +15,6 @@ namespace GAppEncoding.EncodeMethod
 
         public string GetDecode(byte[] bData)
         {
-            Encoding ed = Encoding.BigEndianUnicode;
-
             int iLen = bData[0];
             // Clamps the count to the bytes present after the three header bytes.
             if (iLen > bData.Length - 3)

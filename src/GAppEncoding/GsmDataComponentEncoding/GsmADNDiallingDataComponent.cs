@@ -140,7 +140,7 @@ namespace GAppEncoding.GsmDataComponentEncoding
                     int i = Math.Min(BufferTemp.Length, Result.Length - 2) + 1;
 
                     Result[0] = (byte)(i & 0xff);
-                    Result[1] = (byte)(0xff & 0x91);
+                    Result[1] = 0x91;
 
                     // Digits beyond the 10 bytes after the header are cut off.
                     if (BufferTemp.Length > Result.Length - 2)
@@ -159,7 +159,7 @@ namespace GAppEncoding.GsmDataComponentEncoding
                 int i = Math.Min(BufferTemp.Length, Result.Length - 2) + 1;
 
                 Result[0] = (byte)(i & 0xff);
-                Result[1] = (byte)(0xff & 0x81);
+                Result[1] = 0x81;
 
                 if (BufferTemp.Length > Result.Length - 2)
                 {

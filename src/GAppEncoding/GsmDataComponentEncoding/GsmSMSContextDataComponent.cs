@@ -64,7 +64,7 @@ namespace GAppEncoding.GsmDataComponentEncoding
                 case 1:
                     // Empty or null text encodes as a single 0xFF byte.
                     Result = new byte[1];
-                    Result[0] = (byte)0xff;
+                    Result[0] = 0xff;
                     break;
                 case 2:
                     tempContext = new EncodeMethod.Gsm7BitEncoding();
