@@ -32,7 +32,7 @@ namespace GAppDataCTRL.CardRecordDataProxy
 
             set
             {
-                // On the first assignment gBinaryData is still null, so it is compared as empty;
+                // On the first assignment gBinData is still null, so it is compared as empty;
                 // any non-empty first value therefore counts as Modifed.
                 if(gBinData == null)
                 { gBinData = new byte[0]; }
