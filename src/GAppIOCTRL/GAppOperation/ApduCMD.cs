@@ -39,20 +39,20 @@ namespace GAppIOCTRL.GAppOperation
             ApduCmdStatus[1] = 0;
             if (GsmCardReady)
             {
-                var glem = new ApduBytesCmd();
+                var apduCmd = new ApduBytesCmd();
                 byte[] apdu = {0xa0, 0xa4, 0x00, 0x00, 0x02, 0x00, 0x00};
                 // The high byte of FileID goes first; for example, 0x7F25 gives 0x7F, then 0x25.
                 apdu[5] = (byte) (FileID >> 8 & 0xff);
                 apdu[6] = (byte) (FileID & 0xff);
 
-                bSelected = glem.RunApduCmd(apdu);
+                bSelected = apduCmd.RunApduCmd(apdu);
                 if (bSelected == true)
                 {
                     // A missing status counts as failure, so FileInfoLength stays 0.
-                    if (glem.ResponseStatus != null)
+                    if (apduCmd.ResponseStatus != null)
                     {
-                        ApduCmdStatus[0] = glem.ResponseStatus[0];
-                        ApduCmdStatus[1] = glem.ResponseStatus[1];
+                        ApduCmdStatus[0] = apduCmd.ResponseStatus[0];
+                        ApduCmdStatus[1] = apduCmd.ResponseStatus[1];
                     }
                     else
                     {
@@ -84,18 +84,18 @@ namespace GAppIOCTRL.GAppOperation
             ApduCmdStatus[1] = 0;
             if (GsmCardReady)
             {
-                var glem = new ApduBytesCmd();
+                var apduCmd = new ApduBytesCmd();
                 byte[] apdu = {0xa0, 0xc0, 0x00, 0x00, 0xff};
                 //FileInfoLength is agor result of select command.
                 apdu[4] = (byte) FileInfoLength;
-                bGetResponse = glem.RunApduCmd(apdu);
+                bGetResponse = apduCmd.RunApduCmd(apdu);
                 if (bGetResponse == true)
                 {
-                    ApduCmdStatus[0] = glem.ResponseStatus[0];
-                    ApduCmdStatus[1] = glem.ResponseStatus[1];
+                    ApduCmdStatus[0] = apduCmd.ResponseStatus[0];
+                    ApduCmdStatus[1] = apduCmd.ResponseStatus[1];
                     if ((ApduCmdStatus[0] == 0x90) && (ApduCmdStatus[1] == 0x00))
                     {
-                        bFileInfo = (byte[]) glem.Data.Clone();
+                        bFileInfo = (byte[]) apduCmd.Data.Clone();
                     }
                     else
                     {
@@ -117,15 +117,15 @@ namespace GAppIOCTRL.GAppOperation
             ApduCmdStatus[1] = 0;
             if (GsmCardReady)
             {
-                var glem = new ApduBytesCmd();
+                var apduCmd = new ApduBytesCmd();
                 byte[] apdu = {0xa0, 0xb2, 0x00, 0x04, 0x00};
                 apdu[2] = (byte) RecordID;
                 apdu[4] = (byte) RecordLength;
-                bRecordRead = glem.RunApduCmd(apdu);
+                bRecordRead = apduCmd.RunApduCmd(apdu);
                 if (bRecordRead == true)
                 {
-                    ApduCmdStatus[0] = glem.ResponseStatus[0];
-                    ApduCmdStatus[1] = glem.ResponseStatus[1];
+                    ApduCmdStatus[0] = apduCmd.ResponseStatus[0];
+                    ApduCmdStatus[1] = apduCmd.ResponseStatus[1];
                     // Checked before the success test, so the flag is cleared even though the read
                     // then fails.
                     if ((ApduCmdStatus[0] == 0x98) && (ApduCmdStatus[1] == 0x04))
@@ -135,7 +135,7 @@ namespace GAppIOCTRL.GAppOperation
                     }
                     if ((ApduCmdStatus[0] == 0x90) && (ApduCmdStatus[1] == 0x00))
                     {
-                        RecordData = (byte[]) glem.Data.Clone();
+                        RecordData = (byte[]) apduCmd.Data.Clone();
                     }
                     else
                     {
@@ -145,8 +145,8 @@ namespace GAppIOCTRL.GAppOperation
                 else
                 {
                     //Security status not satified,CHV is invalide.
-                    if ((glem.Data != null) && (glem.Data.Length == 2) && (glem.Data[0] == 0x98) &&
-                        (glem.Data[1] == 0x04))
+                    if ((apduCmd.Data != null) && (apduCmd.Data.Length == 2) && (apduCmd.Data[0] == 0x98) &&
+                        (apduCmd.Data[1] == 0x04))
                         IsCHVInitialized = false;
                 }
             }
@@ -165,7 +165,7 @@ namespace GAppIOCTRL.GAppOperation
             if (GsmCardReady)
             {
                 var dataLength = 5 + RecordLength;
-                var glem = new ApduBytesCmd();
+                var apduCmd = new ApduBytesCmd();
                 var apdu = new byte[dataLength];
                 apdu[0] = 0xa0;
                 apdu[1] = 0xdc;
@@ -175,12 +175,12 @@ namespace GAppIOCTRL.GAppOperation
                 if (RecordData != null)
                 {
                     System.Array.Copy(RecordData, 0, apdu, 5, RecordLength);
-                    bRecordWrite = glem.RunApduCmd(apdu);
+                    bRecordWrite = apduCmd.RunApduCmd(apdu);
                 }
                 if (bRecordWrite == true)
                 {
-                    ApduCmdStatus[0] = glem.ResponseStatus[0];
-                    ApduCmdStatus[1] = glem.ResponseStatus[1];
+                    ApduCmdStatus[0] = apduCmd.ResponseStatus[0];
+                    ApduCmdStatus[1] = apduCmd.ResponseStatus[1];
                     if ((ApduCmdStatus[0] == 0x90) && (ApduCmdStatus[1] == 0x00))
                     {
                         bRecordWrite = true;
@@ -193,8 +193,8 @@ namespace GAppIOCTRL.GAppOperation
                 else
                 {
                     //Security status not satified,CHV is invalide.
-                    if ((glem.Data != null) && (glem.Data.Length == 2) && (glem.Data[0] == 0x98) &&
-                        (glem.Data[1] == 0x04))
+                    if ((apduCmd.Data != null) && (apduCmd.Data.Length == 2) && (apduCmd.Data[0] == 0x98) &&
+                        (apduCmd.Data[1] == 0x04))
                         IsCHVInitialized = false;
                 }
             }
@@ -208,17 +208,17 @@ namespace GAppIOCTRL.GAppOperation
             ApduCmdStatus[1] = 0;
             if (GsmCardReady)
             {
-                var glem = new ApduBytesCmd();
+                var apduCmd = new ApduBytesCmd();
                 // offset is sent high byte in P1, low byte in P2; length as one byte.
                 byte[] apdu = {0xa0, 0xb0, 0x00, 0x00, 0x00};
                 apdu[2] = (byte) (offset >> 8);
                 apdu[3] = (byte) offset;
                 apdu[4] = (byte) length;
-                bBinaryRead = glem.RunApduCmd(apdu);
+                bBinaryRead = apduCmd.RunApduCmd(apdu);
                 if (bBinaryRead)
                 {
-                    ApduCmdStatus[0] = glem.ResponseStatus[0];
-                    ApduCmdStatus[1] = glem.ResponseStatus[1];
+                    ApduCmdStatus[0] = apduCmd.ResponseStatus[0];
+                    ApduCmdStatus[1] = apduCmd.ResponseStatus[1];
                     if ((ApduCmdStatus[0] == 0x98) && (ApduCmdStatus[1] == 0x04))
                     {
                         //Security status not satified,CHV is invalide.
@@ -226,7 +226,7 @@ namespace GAppIOCTRL.GAppOperation
                     }
                     if ((ApduCmdStatus[0] == 0x90) && (ApduCmdStatus[1] == 0x00))
                     {
-                        BinaryData = (byte[]) glem.Data.Clone();
+                        BinaryData = (byte[]) apduCmd.Data.Clone();
                     }
                     else
                     {
@@ -234,7 +234,7 @@ namespace GAppIOCTRL.GAppOperation
                     }
                 }
                 // Runs whether or not the exchange succeeded.
-                if ((glem.Data != null) && (glem.Data.Length == 2) && (glem.Data[0] == 0x98) && (glem.Data[1] == 0x04))
+                if ((apduCmd.Data != null) && (apduCmd.Data.Length == 2) && (apduCmd.Data[0] == 0x98) && (apduCmd.Data[1] == 0x04))
                     IsCHVInitialized = false;
             }
             return bBinaryRead;
@@ -253,7 +253,7 @@ namespace GAppIOCTRL.GAppOperation
             ApduCmdStatus[1] = 0;
             if (GsmCardReady)
             {
-                var glem = new ApduBytesCmd();
+                var apduCmd = new ApduBytesCmd();
                 byte[] apdu =
                     {
                         0xa0, 0x24, //Change CHV command head
@@ -273,11 +273,11 @@ namespace GAppIOCTRL.GAppOperation
                 apdu[3] = (byte) CHVNo;
                 System.Array.Copy(oldPinCode, 0, apdu, 5, oldPinCode.Length);
                 System.Array.Copy(newPinCode, 0, apdu, 5 + 8, newPinCode.Length);
-                bChVChanged = glem.RunApduCmd(apdu);
+                bChVChanged = apduCmd.RunApduCmd(apdu);
                 if (bChVChanged == true)
                 {
-                    ApduCmdStatus[0] = glem.ResponseStatus[0];
-                    ApduCmdStatus[1] = glem.ResponseStatus[1];
+                    ApduCmdStatus[0] = apduCmd.ResponseStatus[0];
+                    ApduCmdStatus[1] = apduCmd.ResponseStatus[1];
                     if ((ApduCmdStatus[0] == 0x90) && (ApduCmdStatus[1] == 0x00))
                     {
                         IsCHVInitialized = true;
@@ -302,7 +302,7 @@ namespace GAppIOCTRL.GAppOperation
             ApduCmdStatus[1] = 0;
             if (GsmCardReady)
             {
-                var glem = new ApduBytesCmd();
+                var apduCmd = new ApduBytesCmd();
                 byte[] apdu =
                     {
                         0xa0, 0x28, //Enable CHV command head
@@ -314,11 +314,11 @@ namespace GAppIOCTRL.GAppOperation
                     };
                 var PinCode = mEncode.GetBytes(PinCodeStr);
                 System.Array.Copy(PinCode, 0, apdu, 5, PinCode.Length);
-                bCHVEnabled = glem.RunApduCmd(apdu);
+                bCHVEnabled = apduCmd.RunApduCmd(apdu);
                 if (bCHVEnabled == true)
                 {
-                    ApduCmdStatus[0] = glem.ResponseStatus[0];
-                    ApduCmdStatus[1] = glem.ResponseStatus[1];
+                    ApduCmdStatus[0] = apduCmd.ResponseStatus[0];
+                    ApduCmdStatus[1] = apduCmd.ResponseStatus[1];
                     if ((ApduCmdStatus[0] == 0x90) && (ApduCmdStatus[1] == 0x00))
                     {
                         IsCHVInitialized = true;
@@ -342,7 +342,7 @@ namespace GAppIOCTRL.GAppOperation
             ApduCmdStatus[1] = 0;
             if (GsmCardReady)
             {
-                var glem = new ApduBytesCmd();
+                var apduCmd = new ApduBytesCmd();
                 byte[] apdu =
                     {
                         0xa0, 0x26, //Disable CHV command head
@@ -354,11 +354,11 @@ namespace GAppIOCTRL.GAppOperation
                     };
                 var PinCode = mEncode.GetBytes(PinCodeStr);
                 System.Array.Copy(PinCode, 0, apdu, 5, PinCode.Length);
-                bCHVDisabled = glem.RunApduCmd(apdu);
+                bCHVDisabled = apduCmd.RunApduCmd(apdu);
                 if (bCHVDisabled == true)
                 {
-                    ApduCmdStatus[0] = glem.ResponseStatus[0];
-                    ApduCmdStatus[1] = glem.ResponseStatus[1];
+                    ApduCmdStatus[0] = apduCmd.ResponseStatus[0];
+                    ApduCmdStatus[1] = apduCmd.ResponseStatus[1];
                     if ((ApduCmdStatus[0] == 0x90) && (ApduCmdStatus[1] == 0x00))
                     {
                         IsCHVInitialized = true;
@@ -382,7 +382,7 @@ namespace GAppIOCTRL.GAppOperation
             ApduCmdStatus[1] = 0;
             if (GsmCardReady)
             {
-                var glem = new ApduBytesCmd();
+                var apduCmd = new ApduBytesCmd();
                 byte[] apdu =
                     {
                         0xa0, 0x20, //Verify CHV command head
@@ -395,11 +395,11 @@ namespace GAppIOCTRL.GAppOperation
                 var PinCode = mEncode.GetBytes(PinCodeStr);
                 apdu[3] = (byte) CHVNo;
                 System.Array.Copy(PinCode, 0, apdu, 5, PinCode.Length);
-                bCHVVerified = glem.RunApduCmd(apdu);
+                bCHVVerified = apduCmd.RunApduCmd(apdu);
                 if (bCHVVerified)
                 {
-                    ApduCmdStatus[0] = glem.ResponseStatus[0];
-                    ApduCmdStatus[1] = glem.ResponseStatus[1];
+                    ApduCmdStatus[0] = apduCmd.ResponseStatus[0];
+                    ApduCmdStatus[1] = apduCmd.ResponseStatus[1];
                     if ((ApduCmdStatus[0] == 0x90) && (ApduCmdStatus[1] == 0x00))
                     {
                         IsCHVInitialized = true;

@@ -16,9 +16,8 @@ namespace GAppIOCTRL.GSMIO
             gpio[1] = (byte)(MsgNum & 0xff);
             gpio[2] = IoPort0;
             GsmUsbIoDriver.GsmMsgIo mmio = new GsmUsbIoDriver.GsmMsgIo();
-            // 8 is GsmPrivateScsiCMDNo.GsmPOTrigget. A receive length of 0 means only a Bulk OUT
-            // is made.
-            r = mmio.MsgIO(8, gpio, 0, 0);
+            // A receive length of 0 means only a Bulk OUT is made.
+            r = mmio.MsgIO(GsmUsbIoDriver.GsmPrivateScsiCMDNo.GsmPOTrigget, gpio, 0, 0);
 
             return r;
         }
@@ -44,7 +43,7 @@ namespace GAppIOCTRL.GSMIO
             // changed.
             gpio[2] = IOPO;
             GsmUsbIoDriver.GsmMsgIo mmio = new GsmUsbIoDriver.GsmMsgIo();
-            r = mmio.MsgIO(8, gpio, 0, 0);
+            r = mmio.MsgIO(GsmUsbIoDriver.GsmPrivateScsiCMDNo.GsmPOTrigget, gpio, 0, 0);
 
             return r;
         }
