@@ -204,16 +204,16 @@ namespace TorriTor
         /// </summary>
         private void timer_AppInit_Tick(object sender, EventArgs e)
         {
-            timer_AppInit.@Enabled = false;
+            timer_AppInit.Enabled = false;
 
             gMultiLanguageSelectBox = null;
             gPinCodeVerifyAboutBox = null;
             gAppVersionAboutBox = null;
 
             //檢查 Config File 是否正確安裝
-            if (File.Exists(Application.@StartupPath + "\\AppConfig.xml") == false)
+            if (File.Exists(Application.StartupPath + "\\AppConfig.xml") == false)
             {
-                this.@Close();
+                this.Close();
                 return;
             }
 
@@ -270,24 +270,24 @@ namespace TorriTor
 
                 //Set Application Icon
                 Icon = new Icon(gConfigXmlTagList["AppIcon"]);
-                pictureBox_AppIconImg.@Image = new Bitmap(leftIconFileImg);
+                pictureBox_AppIconImg.Image = new Bitmap(leftIconFileImg);
 
                 // 150 x 45 is the same size the designer gives picBox_Log.
-                picBox_Log.@Image = new Bitmap(rightIconFileImg).GetThumbnailImage(150, 45, null, IntPtr.Zero);
+                picBox_Log.Image = new Bitmap(rightIconFileImg).GetThumbnailImage(150, 45, null, IntPtr.Zero);
 
                 //文字功能按鈕
                 //設置 Menu 的圖示
-                MenuItem_ADN.@Image = new Bitmap(gConfigXmlTagList["ADNLogoImg"]);
-                MenuItem_SMS.@Image = new Bitmap(gConfigXmlTagList["SMSLogoImg"]);
-                MenuItem_SMS.@Image = new Bitmap(gConfigXmlTagList["SMSLogoImg"]);
-                MenuItem_about.@Image = new Bitmap(gConfigXmlTagList["AboutImg"]);
-                MenuItem_AppEnd.@Image = new Bitmap(gConfigXmlTagList["EndImg"]);
-                MenuItem_Font.@Image = new Bitmap(gConfigXmlTagList["FontImg"]);
-                MenuItem_Language.@Image = new Bitmap(gConfigXmlTagList["LanguageImg"]);
-                MenuItem_Print.@Image = new Bitmap(gConfigXmlTagList["PrinterImg"]);
-                pin_verify_item.@Image = new Bitmap(gConfigXmlTagList["PINImg"]);
-                pin_request_item.@Image = new Bitmap(gConfigXmlTagList["PINStatusImg"]);
-                change_code_item.@Image = new Bitmap(gConfigXmlTagList["SetPINImg"]);
+                MenuItem_ADN.Image = new Bitmap(gConfigXmlTagList["ADNLogoImg"]);
+                MenuItem_SMS.Image = new Bitmap(gConfigXmlTagList["SMSLogoImg"]);
+                MenuItem_SMS.Image = new Bitmap(gConfigXmlTagList["SMSLogoImg"]);
+                MenuItem_about.Image = new Bitmap(gConfigXmlTagList["AboutImg"]);
+                MenuItem_AppEnd.Image = new Bitmap(gConfigXmlTagList["EndImg"]);
+                MenuItem_Font.Image = new Bitmap(gConfigXmlTagList["FontImg"]);
+                MenuItem_Language.Image = new Bitmap(gConfigXmlTagList["LanguageImg"]);
+                MenuItem_Print.Image = new Bitmap(gConfigXmlTagList["PrinterImg"]);
+                pin_verify_item.Image = new Bitmap(gConfigXmlTagList["PINImg"]);
+                pin_request_item.Image = new Bitmap(gConfigXmlTagList["PINStatusImg"]);
+                change_code_item.Image = new Bitmap(gConfigXmlTagList["SetPINImg"]);
 
                 //圖示功能按鈕的styleImg
                 Bitmap tmpCardMappingLogoImg = new Bitmap(gConfigXmlTagList["CardMappingLogoImg"]);
@@ -295,24 +295,24 @@ namespace TorriTor
 
                 // Width and height come from TableCtrlImageWidth and TableCtrlImageHeight. The
                 // PictureBox size set below comes from the separate button-size keys.
-                pictureBox_CardMappingIcon.@Image = new Bitmap(gConfigXmlTagList["CardMappingLogoImg"]).GetThumbnailImage(width, height, null, IntPtr.Zero);
-                pictureBox_BufferMappingIcon.@Image = new Bitmap(gConfigXmlTagList["BufferMappingLogoImg"]).GetThumbnailImage(width, height, null, IntPtr.Zero);
+                pictureBox_CardMappingIcon.Image = new Bitmap(gConfigXmlTagList["CardMappingLogoImg"]).GetThumbnailImage(width, height, null, IntPtr.Zero);
+                pictureBox_BufferMappingIcon.Image = new Bitmap(gConfigXmlTagList["BufferMappingLogoImg"]).GetThumbnailImage(width, height, null, IntPtr.Zero);
 
                 Int32 buttonWidth = Int32.Parse(gConfigXmlTagList.FindXmlTag("TableCtrlButtonWidth"));
                 Int32 buttonHeight = Int32.Parse(gConfigXmlTagList.FindXmlTag("TableCtrlButtonHeight"));
-                pictureBox_CardMappingIcon.@Size = new Size(buttonWidth, buttonHeight);
-                pictureBox_BufferMappingIcon.@Size = new Size(buttonWidth, buttonHeight);
+                pictureBox_CardMappingIcon.Size = new Size(buttonWidth, buttonHeight);
+                pictureBox_BufferMappingIcon.Size = new Size(buttonWidth, buttonHeight);
 
-                button_TableCopySelectTypeA.@BackgroundImage = new Bitmap(gConfigXmlTagList["MoveToLeftImg"]);
-                button_TableCopySelectTypeB.@BackgroundImage = new Bitmap(gConfigXmlTagList["MoveToRightImg"]);
-                button_TableCopySelectTypeC.@BackgroundImage = new Bitmap(gConfigXmlTagList["MoveToExchangeImg"]);
-                button_TableCopySelectTypeD.@BackgroundImage = new Bitmap(gConfigXmlTagList["TableAppendImg"]);
+                button_TableCopySelectTypeA.BackgroundImage = new Bitmap(gConfigXmlTagList["MoveToLeftImg"]);
+                button_TableCopySelectTypeB.BackgroundImage = new Bitmap(gConfigXmlTagList["MoveToRightImg"]);
+                button_TableCopySelectTypeC.BackgroundImage = new Bitmap(gConfigXmlTagList["MoveToExchangeImg"]);
+                button_TableCopySelectTypeD.BackgroundImage = new Bitmap(gConfigXmlTagList["TableAppendImg"]);
 
                 // The status labels get 17 x 17 thumbnails of the same logos.
-                label_CM_Info.@Image = tmpCardMappingLogoImg.GetThumbnailImage(17, 17, null, IntPtr.Zero);
-                label_BM_Info.@Image = tmpBufferMappingLogoImg.GetThumbnailImage(17, 17, null, IntPtr.Zero);
+                label_CM_Info.Image = tmpCardMappingLogoImg.GetThumbnailImage(17, 17, null, IntPtr.Zero);
+                label_BM_Info.Image = tmpBufferMappingLogoImg.GetThumbnailImage(17, 17, null, IntPtr.Zero);
 
-                button_CM_CardReset.@Image = new Bitmap(gConfigXmlTagList["CardResetImg"]).GetThumbnailImage(width, height, null, IntPtr.Zero);
+                button_CM_CardReset.Image = new Bitmap(gConfigXmlTagList["CardResetImg"]).GetThumbnailImage(width, height, null, IntPtr.Zero);
             }
             catch { }
         }
@@ -369,11 +369,11 @@ namespace TorriTor
             gBufferDBBuilder.SelectPhoneCardDataTye(GAppUICTRL.PhoneCardDataBaseType.GsmADN);
             gBufferDBBuilder.gDataBaseCtrlMessageChangeEvent += CtrlMessageChangeEventProcessFunction;
 
-            DGrid_CardMapping.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.@Fill;
-            DGrid_CardMapping.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.@AllCells;
+            DGrid_CardMapping.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            DGrid_CardMapping.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
 
-            DGrid_BufferMapping.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.@Fill;
-            DGrid_BufferMapping.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.@AllCells;
+            DGrid_BufferMapping.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            DGrid_BufferMapping.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
 
 
         }
@@ -423,7 +423,7 @@ namespace TorriTor
             String lastLanguageEncodingName = gConfigXmlTagList["LanguageSetting"];
 
             gMLanguageFacade = new GAppMultiLanguage.AppMultiLanguageFacade();
-            gMLanguageFacade.@LanguageXmlFilePath = Application.@StartupPath + "\\language";
+            gMLanguageFacade.LanguageXmlFilePath = Application.StartupPath + "\\language";
 
             gMLanguageFacade.FindDirectoryTotalLanguageXmlFile();
             ChangeMultiLanguage(gMLanguageFacade.getLanguageXmlFileNameWithHeadName(lastLanguageEncodingName));
@@ -486,54 +486,54 @@ namespace TorriTor
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
-            timer1.@Enabled = false;
+            timer1.Enabled = false;
             Boolean IsDevConn = true;
             Boolean gCMCardInsertDetectValue = true;
 
-            button_CM_CardReset.@Enabled = true;
-            button_CM_CardBaseReset.@Enabled = false;
-            button_CM_CardReset.@Visible = true;
-            button_CM_CardBaseReset.@Enabled = false;
+            button_CM_CardReset.Enabled = true;
+            button_CM_CardBaseReset.Enabled = false;
+            button_CM_CardReset.Visible = true;
+            button_CM_CardBaseReset.Enabled = false;
 
             if (IsDevConn & gCMCardInsertDetectValue)
             {
                 // Card Write is enabled only while the card grid has data and the last reset, read
                 // or write succeeded. PhoneCardOperationStatus records that outcome.
-                if (DGrid_CardMapping.@DataSource != null)
-                    button_CM_CardWrite.@Enabled = PhoneCardOperationStatus;
+                if (DGrid_CardMapping.DataSource != null)
+                    button_CM_CardWrite.Enabled = PhoneCardOperationStatus;
                 else
-                    button_CM_CardWrite.@Enabled = false;
+                    button_CM_CardWrite.Enabled = false;
             }
             else
             {
-                button_CM_CardWrite.@Enabled = false;
+                button_CM_CardWrite.Enabled = false;
             }
 
-            if (DGrid_CardMapping.@DataSource != null)
+            if (DGrid_CardMapping.DataSource != null)
             {
-                button_CM_SaveInfoData.@Enabled = true;
-                button_CM_SaveBinaryData.@Enabled = true;
+                button_CM_SaveInfoData.Enabled = true;
+                button_CM_SaveBinaryData.Enabled = true;
             }
             else
             {
-                button_CM_SaveInfoData.@Enabled = false;
-                button_CM_SaveBinaryData.@Enabled = false;
+                button_CM_SaveInfoData.Enabled = false;
+                button_CM_SaveBinaryData.Enabled = false;
             }
 
-            if (DGrid_BufferMapping.@DataSource != null)
+            if (DGrid_BufferMapping.DataSource != null)
             {
-                button_BM_SaveInfoData.@Enabled = true;
-                button_BM_SaveBinaryData.@Enabled = true;
-                button_BM_DeleteRecordData.@Enabled = true;
+                button_BM_SaveInfoData.Enabled = true;
+                button_BM_SaveBinaryData.Enabled = true;
+                button_BM_DeleteRecordData.Enabled = true;
             }
             else
             {
-                button_BM_SaveInfoData.@Enabled = false;
-                button_BM_SaveBinaryData.@Enabled = false;
-                button_BM_DeleteRecordData.@Enabled = false;
+                button_BM_SaveInfoData.Enabled = false;
+                button_BM_SaveBinaryData.Enabled = false;
+                button_BM_DeleteRecordData.Enabled = false;
             }
 
-            timer1.@Enabled = true;
+            timer1.Enabled = true;
         }
 
         /// <summary>
@@ -545,7 +545,7 @@ namespace TorriTor
         {
             Button tmpctrlButton = (Button)sender;
 
-            if (tmpctrlButton.@Name == "button_TableCopySelectTypeA")
+            if (tmpctrlButton.Name == "button_TableCopySelectTypeA")
             {
                 if (!gDualTable.SymmetricCopySelectedRowData(0, 1))
                 {
@@ -556,62 +556,62 @@ namespace TorriTor
                     {
                         // The builder gets the grid's table back after the copy, so later saves,
                         // writes and GetEmptyRowIndexList see the copied rows.
-                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.@DataSource;
+                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.DataSource;
                     }
                 }
                 else
-                    gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.@DataSource;
+                    gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.DataSource;
             }
 
-            if (tmpctrlButton.@Name == "button_TableCopySelectTypeB")
+            if (tmpctrlButton.Name == "button_TableCopySelectTypeB")
             {
                 if (!gDualTable.SymmetricCopySelectedRowData(1, 0))
                 {
                     Int32[] tmpEmptyRowSetIndexArray = gCardDBBuilder.GetEmptyRowIndexList();
                     if (gDualTable.AsymmetricCopySelectedRowData(1, 0, tmpEmptyRowSetIndexArray))
                     {
-                        gCardDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.@DataSource;
+                        gCardDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.DataSource;
                     }
                 }
                 else
-                    gCardDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.@DataSource;
+                    gCardDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.DataSource;
             }
 
-            if (tmpctrlButton.@Name == "button_TableCopySelectTypeC")
+            if (tmpctrlButton.Name == "button_TableCopySelectTypeC")
             {
                 // Both builders are updated only when the swap reports success.
                 if (gDualTable.SymmetricExchangeSelectedDataRow(0, 1))
                 {
-                    gCardDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.@DataSource;
-                    gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.@DataSource;
+                    gCardDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.DataSource;
+                    gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.DataSource;
                 }
             }
 
-            if (tmpctrlButton.@Name == "button_TableCopySelectTypeD")
+            if (tmpctrlButton.Name == "button_TableCopySelectTypeD")
             {
                 //If the buffer mapping have no table
                 gDualTable.AppendSelectedRowData(0, 1);
                 // Appending can create the buffer table when there was none, so the builder is
                 // refreshed from the grid before the null check.
-                gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.@DataSource;
+                gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.DataSource;
 
                 Int32 tmpRowCount = 0;
-                if (DGrid_BufferMapping.@DataSource != null)
+                if (DGrid_BufferMapping.DataSource != null)
                 {
                     // In the SMS modes the last column holds the classification code. It is hidden
                     // and drives the row colours.
                     if (AppFunctionIndex == 2 || AppFunctionIndex == 3)
                     {
-                        DGrid_BufferMapping.Columns[DGrid_BufferMapping.@ColumnCount - 1].@Visible = false;
+                        DGrid_BufferMapping.Columns[DGrid_BufferMapping.ColumnCount - 1].Visible = false;
                         ClassifyMsgWithColor(DGrid_BufferMapping);
                     }
 
                     // RowCount is one past the last index. CurrencyManager keeps Position inside
                     // the list, so the current row moves to the end, where the appended rows are.
-                    CurrencyManager tmpBufferMappingRecordManager = (CurrencyManager)this.@BindingContext[DGrid_BufferMapping.@DataSource];
+                    CurrencyManager tmpBufferMappingRecordManager = (CurrencyManager)this.BindingContext[DGrid_BufferMapping.DataSource];
 
                     //取出 BufferMapping 紀錄欄資料的最後一個 Row Index
-                    tmpRowCount = DGrid_BufferMapping.@RowCount;
+                    tmpRowCount = DGrid_BufferMapping.RowCount;
 
                     //設置 BufferMapping 紀錄欄的緩衝區域最 Row Index
                     tmpBufferMappingRecordManager.Position = tmpRowCount;
@@ -637,7 +637,7 @@ namespace TorriTor
         private void DataTable_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
             DataGridView gObjDataGridView = (DataGridView)sender;
-            DataTable gObjDataTable = (DataTable)gObjDataGridView.@DataSource;
+            DataTable gObjDataTable = (DataTable)gObjDataGridView.DataSource;
 
             VerifyStatus = 0;
             limitStrLen = 0;
@@ -646,7 +646,7 @@ namespace TorriTor
             {
                 if (AppFunctionIndex == 1)
                 {
-                    if (e.@ColumnIndex == 1)
+                    if (e.ColumnIndex == 1)
                     {
                         // The name limit is the record length minus the 14 bytes of the other
                         // fields (6+2+2+2+2). For example, a 28-byte record leaves 14 characters
@@ -655,27 +655,27 @@ namespace TorriTor
                         // With a record length of 14 or less, including 0 before any read, the
                         // result is below 1 and a fixed limit of 12 is used.
                         if (tmpNameStrLen < 1)
-                            @VerifyStatus = GAppUICTRL.RecordDataVerify_GsmAdn.VerifyNameColumnData((String)e.@FormattedValue, (12));
+                            VerifyStatus = GAppUICTRL.RecordDataVerify_GsmAdn.VerifyNameColumnData((String)e.FormattedValue, 12);
                         else
-                            @VerifyStatus = GAppUICTRL.RecordDataVerify_GsmAdn.VerifyNameColumnData((String)e.@FormattedValue, tmpNameStrLen);
+                            VerifyStatus = GAppUICTRL.RecordDataVerify_GsmAdn.VerifyNameColumnData((String)e.FormattedValue, tmpNameStrLen);
 
                         // strLen is read from the verifier after the call, so it is the limit that
                         // verifier applied.
                         limitStrLen = GAppUICTRL.RecordDataVerify_GsmAdn.strLen;
                     }
 
-                    if (e.@ColumnIndex == 2)
+                    if (e.ColumnIndex == 2)
                     {
                         // Only card types 1 and 2 have a number check. Any other CardType leaves
                         // VerifyStatus at 0.
                         if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == 1)
                         {
-                            @VerifyStatus = GAppUICTRL.RecordDataVerify_GsmAdn.VerifyPhoneNumberColumnData((String)e.@FormattedValue, (10));
+                            VerifyStatus = GAppUICTRL.RecordDataVerify_GsmAdn.VerifyPhoneNumberColumnData((String)e.FormattedValue, 10);
                             limitStrLen = GAppUICTRL.RecordDataVerify_GsmAdn.strLen;
                         }
                         else if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == 2)
                         {
-                            @VerifyStatus = GAppUICTRL.RecordDataVerify_CdmaAdn.VerifyPhoneNumberColumnData((String)e.@FormattedValue, (10));
+                            VerifyStatus = GAppUICTRL.RecordDataVerify_CdmaAdn.VerifyPhoneNumberColumnData((String)e.FormattedValue, 10);
                             limitStrLen = GAppUICTRL.RecordDataVerify_CdmaAdn.strLen;
                         }
                     }
@@ -683,14 +683,14 @@ namespace TorriTor
 
                 if (AppFunctionIndex == 2)
                 {
-                    if (e.@ColumnIndex == 1)
+                    if (e.ColumnIndex == 1)
                     {
-                        @VerifyStatus = GAppUICTRL.RecordDataVerify_GsmSms.VerifyPhoneNumberColumnData((String)e.@FormattedValue, (10));
+                        VerifyStatus = GAppUICTRL.RecordDataVerify_GsmSms.VerifyPhoneNumberColumnData((String)e.FormattedValue, 10);
                     }
 
-                    if (e.@ColumnIndex == 2)
+                    if (e.ColumnIndex == 2)
                     {
-                        @VerifyStatus = GAppUICTRL.RecordDataVerify_GsmSms.VerifyContextColumnData((String)e.@FormattedValue, 160);
+                        VerifyStatus = GAppUICTRL.RecordDataVerify_GsmSms.VerifyContextColumnData((String)e.FormattedValue, 160);
                     }
 
                     // Read after either column check, so the limit also comes from the same
@@ -700,15 +700,15 @@ namespace TorriTor
 
                 if (AppFunctionIndex == 3)
                 {
-                    if (e.@ColumnIndex == 1)
+                    if (e.ColumnIndex == 1)
                     {
                         // The CDMA number limit is 16, against 10 for GSM.
-                        @VerifyStatus = GAppUICTRL.RecordDataVerify_CdmaSms.VerifyPhoneNumberColumnData((String)e.@FormattedValue, (16));
+                        VerifyStatus = GAppUICTRL.RecordDataVerify_CdmaSms.VerifyPhoneNumberColumnData((String)e.FormattedValue, 16);
                     }
 
-                    if (e.@ColumnIndex == 2)
+                    if (e.ColumnIndex == 2)
                     {
-                        @VerifyStatus = GAppUICTRL.RecordDataVerify_CdmaSms.VerifyContextColumnData((String)e.@FormattedValue, (160));
+                        VerifyStatus = GAppUICTRL.RecordDataVerify_CdmaSms.VerifyContextColumnData((String)e.FormattedValue, 160);
                     }
 
                     limitStrLen = GAppUICTRL.RecordDataVerify_CdmaSms.strLen;
@@ -716,22 +716,22 @@ namespace TorriTor
                 }
 
 
-                switch (@VerifyStatus)
+                switch (VerifyStatus)
                 {
                     case 0: CtrlMessageChangeEventProcessFunction(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessageNonoMessage, -1); break;
                     // The status bar and the message box both show the limit. For example, a limit
                     // of 14 gives the length-error text followed by 14.
                     case 1:
                         CtrlRecordDataLenMessageChangeEventProcessFunction(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessageDataVerify_OverLength, limitStrLen);
-                        MessageBox.@Show(gMLanXmlTagDB.FindXmlTag("CtrlMessageDataVerify_OverLength") + " " + limitStrLen, gMLanXmlTagDB.FindXmlTag("DataVerifyAboutBoxTitle"), MessageBoxButtons.@OK, MessageBoxIcon.@Exclamation);
+                        MessageBox.Show(gMLanXmlTagDB.FindXmlTag("CtrlMessageDataVerify_OverLength") + " " + limitStrLen, gMLanXmlTagDB.FindXmlTag("DataVerifyAboutBoxTitle"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         // Cancel keeps the cell in edit mode until the value passes or the edit is
                         // escaped.
-                        e.@Cancel = true;
+                        e.Cancel = true;
                         break;
                     case 2:
                         CtrlMessageChangeEventProcessFunction(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessageDataVerify_ErrorFormat, -1);
-                        MessageBox.@Show(gMLanXmlTagDB.FindXmlTag("CtrlMessageDataVerify_ErrorFormat"), gMLanXmlTagDB.FindXmlTag("DataVerifyAboutBoxTitle"), MessageBoxButtons.@OK, MessageBoxIcon.@Exclamation);
-                        e.@Cancel = true;
+                        MessageBox.Show(gMLanXmlTagDB.FindXmlTag("CtrlMessageDataVerify_ErrorFormat"), gMLanXmlTagDB.FindXmlTag("DataVerifyAboutBoxTitle"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        e.Cancel = true;
                         break;
                 }
             }
@@ -744,11 +744,11 @@ namespace TorriTor
         private void NorteViaCardReaderForm_Resize(object sender, EventArgs e)
         {
             Int32 gClientHeight, gClientWidth;
-            gClientHeight = this.@Size.@Height - tableLayoutPanel_StatusLayout.@Size.@Height - menuStrip1.@Size.@Height - 35 - 20;
-            gClientWidth = this.@Size.@Width - 55;
+            gClientHeight = this.Size.Height - tableLayoutPanel_StatusLayout.Size.Height - menuStrip1.Size.Height - 35 - 20;
+            gClientWidth = this.Size.Width - 55;
 
-            tableLayoutPanel_Data.@Size = new Size(gClientWidth, gClientHeight);
-            tableLayoutPanel_Data.@Location = new Point(20, menuStrip1.@Size.@Height + 5);
+            tableLayoutPanel_Data.Size = new Size(gClientWidth, gClientHeight);
+            tableLayoutPanel_Data.Location = new Point(20, menuStrip1.Size.Height + 5);
         }
 
         /// <summary>
@@ -806,28 +806,28 @@ namespace TorriTor
         {
             if (gMultiLanguageSelectBox != null)
             {
-                gMultiLanguageSelectBox.@Dispose();
+                gMultiLanguageSelectBox.Dispose();
             }
             gMultiLanguageSelectBox = new MultiLanguageBox();
-            gMultiLanguageSelectBox.@Text = gMLanXmlTagDB.FindXmlTag("MultiLanguageSelectAboutBoxTitle");
+            gMultiLanguageSelectBox.Text = gMLanXmlTagDB.FindXmlTag("MultiLanguageSelectAboutBoxTitle");
             gMultiLanguageSelectBox.gChangeLanguageEvent += gMultiLanguageSelectBox_ChangeLanguageEventProcessFunction;
 
             try
             {
                 // Image names in the config are relative to the start-up folder. If loading fails,
                 // the buttons simply show no image.
-                gMultiLanguageSelectBox.button_ChangeLanguage.@Image = new Bitmap(Application.@StartupPath + "\\" + gConfigXmlTagList["OKImg"]);
-                gMultiLanguageSelectBox.button1.@Image = new Bitmap(Application.@StartupPath + "\\" + gConfigXmlTagList["CancelImg"]);
+                gMultiLanguageSelectBox.button_ChangeLanguage.Image = new Bitmap(Application.StartupPath + "\\" + gConfigXmlTagList["OKImg"]);
+                gMultiLanguageSelectBox.button1.Image = new Bitmap(Application.StartupPath + "\\" + gConfigXmlTagList["CancelImg"]);
             }
             catch (Exception)   //若 Config.xml 不存在時 , 錯誤處理
             {
             }
 
-            gMultiLanguageSelectBox.label_SelectLanguage.@Text = "";
+            gMultiLanguageSelectBox.label_SelectLanguage.Text = "";
             gMultiLanguageSelectBox.listBox_LanguageList.Items.Clear();
             // The list shows encoding names. The change handler maps them back to head names.
             gMultiLanguageSelectBox.listBox_LanguageList.Items.AddRange(gMLanguageFacade.getLanguagesEncodingNameList());
-            gMultiLanguageSelectBox.@Show();
+            gMultiLanguageSelectBox.Show();
         }
 
         /// <summary>
@@ -838,23 +838,23 @@ namespace TorriTor
         {
             if (gPinCodeVerifyAboutBox != null)
             {
-                gPinCodeVerifyAboutBox.@Dispose();
+                gPinCodeVerifyAboutBox.Dispose();
             }
             gPinCodeVerifyAboutBox = new PinCodeVerifyAboutBox();
-            gPinCodeVerifyAboutBox.@Text = gMLanXmlTagDB.FindXmlTag("CardPinVerifyCodeAboutBoxTitle");
+            gPinCodeVerifyAboutBox.Text = gMLanXmlTagDB.FindXmlTag("CardPinVerifyCodeAboutBoxTitle");
             gPinCodeVerifyAboutBox.gPinCodeVerifyEvent += gPinCodeVerifyAboutBox_PinCodeVerifyEventProcessFunction;
 
             try
             {
-                gPinCodeVerifyAboutBox.button_RunPinCodeVerifyEvent.@Image = new Bitmap(Application.@StartupPath + "\\" + gConfigXmlTagList["OKImg"]);
-                gPinCodeVerifyAboutBox.button_Cencel.@Image = new Bitmap(Application.@StartupPath + "\\" + gConfigXmlTagList["CancelImg"]);
+                gPinCodeVerifyAboutBox.button_RunPinCodeVerifyEvent.Image = new Bitmap(Application.StartupPath + "\\" + gConfigXmlTagList["OKImg"]);
+                gPinCodeVerifyAboutBox.button_Cencel.Image = new Bitmap(Application.StartupPath + "\\" + gConfigXmlTagList["CancelImg"]);
             }
             catch (Exception)   //若 Config.xml 不存在時 , 錯誤處理
             {
             }
 
-            gPinCodeVerifyAboutBox.label_PinCodeVerify.@Text = gMLanXmlTagDB.FindXmlTag("LabelPinCodeVerify");
-            gPinCodeVerifyAboutBox.@Show();
+            gPinCodeVerifyAboutBox.label_PinCodeVerify.Text = gMLanXmlTagDB.FindXmlTag("LabelPinCodeVerify");
+            gPinCodeVerifyAboutBox.Show();
         }
 
         private void MenuItem_AppVersionCheck_Click(object sender, EventArgs e)
@@ -868,16 +868,16 @@ namespace TorriTor
             FontDialog tempFontDialog = new FontDialog();
             // The card grid's font seeds the dialog. The result goes to both grids even when the
             // dialog is cancelled, in which case it is the font the dialog started with.
-            tempFontDialog.@Font = DGrid_CardMapping.@DefaultCellStyle.Font;
+            tempFontDialog.Font = DGrid_CardMapping.DefaultCellStyle.Font;
             tempFontDialog.ShowDialog();
 
             //DGrid_CardMapping
-            DGrid_CardMapping.@AlternatingRowsDefaultCellStyle.@Font = tempFontDialog.@Font;
-            DGrid_CardMapping.@DefaultCellStyle.@Font = tempFontDialog.@Font;
+            DGrid_CardMapping.AlternatingRowsDefaultCellStyle.Font = tempFontDialog.Font;
+            DGrid_CardMapping.DefaultCellStyle.Font = tempFontDialog.Font;
 
             //DGrid_BufferMapping
-            DGrid_BufferMapping.@AlternatingRowsDefaultCellStyle.@Font = tempFontDialog.@Font;
-            DGrid_BufferMapping.@DefaultCellStyle.@Font = tempFontDialog.@Font;
+            DGrid_BufferMapping.AlternatingRowsDefaultCellStyle.Font = tempFontDialog.Font;
+            DGrid_BufferMapping.DefaultCellStyle.Font = tempFontDialog.Font;
         }
 
         private void button_ADN_Click(object sender, EventArgs e)
@@ -940,14 +940,14 @@ namespace TorriTor
 
                 //GridView 屬性設置
                 //Gview 上欄位不能直接修改
-                DGrid_CardMapping.@AllowUserToAddRows = false;
+                DGrid_CardMapping.AllowUserToAddRows = false;
 
                 //Gview 欄位大小自動調整
-                DGrid_CardMapping.@AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.@AllCells;
-                DGrid_CardMapping.@AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.@AllCells;
+                DGrid_CardMapping.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+                DGrid_CardMapping.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
 
-                DGrid_BufferMapping.@AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.@AllCells;
-                DGrid_BufferMapping.@AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.@AllCells;
+                DGrid_BufferMapping.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+                DGrid_BufferMapping.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
                 IsEnableDataVerify = true;
             }
         }
@@ -973,15 +973,15 @@ namespace TorriTor
                 label_BM_Info.Text = "Empty";
 
                 //Gview 上欄位可調整，此去適合在千字字串欄位
-                DGrid_CardMapping.@AllowUserToResizeColumns = true;
-                DGrid_BufferMapping.@AllowUserToResizeColumns = true;
+                DGrid_CardMapping.AllowUserToResizeColumns = true;
+                DGrid_BufferMapping.AllowUserToResizeColumns = true;
 
                 //Gview 欄位大小自動調整
-                DGrid_CardMapping.@AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.@AllCells;
-                DGrid_CardMapping.@AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.@AllCells;
+                DGrid_CardMapping.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+                DGrid_CardMapping.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
 
-                DGrid_BufferMapping.@AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.@AllCells;
-                DGrid_BufferMapping.@AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.@AllCells;
+                DGrid_BufferMapping.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+                DGrid_BufferMapping.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
                 IsEnableDataVerify = true;
             }
         }
@@ -1011,11 +1011,11 @@ namespace TorriTor
                 label_BM_Info.Text = "Empty";
 
                 //Gview 欄位大小自動調整
-                DGrid_CardMapping.@AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.@Fill;
-                DGrid_CardMapping.@AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.@AllCells;
+                DGrid_CardMapping.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+                DGrid_CardMapping.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
 
-                DGrid_BufferMapping.@AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.@Fill;
-                DGrid_BufferMapping.@AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.@AllCells;
+                DGrid_BufferMapping.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+                DGrid_BufferMapping.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
                 IsEnableDataVerify = true;
             }
         }
@@ -1107,7 +1107,7 @@ namespace TorriTor
                 case GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessageCardReadSuccess:
                 case GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessageCardWriteSuccess:
                     PhoneCardOperationStatus = true;
-                    button_CM_CardRead.@Enabled = true;
+                    button_CM_CardRead.Enabled = true;
                     break;
             }
 
@@ -1125,10 +1125,10 @@ namespace TorriTor
 
                 case GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessageDataVerify_OverLength:
                 case GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessageDataVerify_ErrorFormat:
-                    label_AppState.ForeColor = Color.@Red;
+                    label_AppState.ForeColor = Color.Red;
                     break;
                 default:
-                    label_AppState.ForeColor = Color.@Black;
+                    label_AppState.ForeColor = Color.Black;
                     break;
             }
         }
@@ -1141,7 +1141,7 @@ namespace TorriTor
         {
             String tmpOriginalMessageString = gMLanXmlTagDB.FindXmlTag(CtrlMessageIndex.ToString());
             label_AppState.Text = String.Concat(tmpOriginalMessageString, LimitLen);
-            label_AppState.ForeColor = Color.@Red;
+            label_AppState.ForeColor = Color.Red;
         }
 
         /// <summary>
@@ -1150,16 +1150,16 @@ namespace TorriTor
         /// </summary>
         private void CardIOProgess(Int32 maxvalue, Int32 minvalue, Int32 currentvalue)
         {
-            progressBar_CardStreamIOProgess.@Maximum = maxvalue;
-            progressBar_CardStreamIOProgess.@Minimum = minvalue;
-            progressBar_CardStreamIOProgess.@Value = currentvalue;
+            progressBar_CardStreamIOProgess.Maximum = maxvalue;
+            progressBar_CardStreamIOProgess.Minimum = minvalue;
+            progressBar_CardStreamIOProgess.Value = currentvalue;
             if (currentvalue == maxvalue)
             {
-                progressBar_CardStreamIOProgess.@Visible = false;
+                progressBar_CardStreamIOProgess.Visible = false;
             }
             else
             {
-                progressBar_CardStreamIOProgess.@Visible = true;
+                progressBar_CardStreamIOProgess.Visible = true;
             }
         }
 
@@ -1188,8 +1188,8 @@ namespace TorriTor
             if (gCardDBBuilder.CardRead())
             {
                 //取出正確的資料表
-                DGrid_CardMapping.@SelectionMode = DataGridViewSelectionMode.@FullRowSelect;
-                DGrid_CardMapping.@DataSource = gCardDBBuilder.InfoDataTable;
+                DGrid_CardMapping.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+                DGrid_CardMapping.DataSource = gCardDBBuilder.InfoDataTable;
                 // Binding a new DataSource regenerates the columns with their default sort mode,
                 // so sorting is switched off again after every assignment.
                 DisableSort(DGrid_CardMapping);
@@ -1198,7 +1198,7 @@ namespace TorriTor
                 // row colours.
                 if (AppFunctionIndex == 2 || AppFunctionIndex == 3)
                 {
-                    DGrid_CardMapping.Columns[DGrid_CardMapping.@ColumnCount - 1].@Visible = false;
+                    DGrid_CardMapping.Columns[DGrid_CardMapping.ColumnCount - 1].Visible = false;
                     ClassifyMsgWithColor(DGrid_CardMapping);
                 }
             }
@@ -1209,12 +1209,12 @@ namespace TorriTor
         {
             switch (CtrlFunctionID)
             {
-               case GAppUserInterface.@UiCtrlButtonEnum.@ButtonCardResetOperation:
+               case GAppUserInterface.UiCtrlButtonEnum.ButtonCardResetOperation:
                     times = 1;
                     IsSpecificCard = GetLowTimerParam();
                     Reset(IsSpecificCard);
                     break;
-               case GAppUserInterface.@UiCtrlButtonEnum.@ButtonCardRead:
+               case GAppUserInterface.UiCtrlButtonEnum.ButtonCardRead:
                     if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == 0)
                     {
                         times = 1;
@@ -1224,16 +1224,16 @@ namespace TorriTor
                     isSpecOpenSDMMC = false;
                     CardRead();
                     break;
-                case GAppUserInterface.@UiCtrlButtonEnum.@ButtonCardWrite:
+                case GAppUserInterface.UiCtrlButtonEnum.ButtonCardWrite:
                     // Grid edits live in the bound DataTable. Handing it back to the builder first
                     // makes CardWrite send what the grid shows.
-                    gCardDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.@DataSource;
+                    gCardDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.DataSource;
                     gCardDBBuilder.CardWrite();
                     break;
-                case GAppUserInterface.@UiCtrlButtonEnum.@ButtonInfoDataSave:
+                case GAppUserInterface.UiCtrlButtonEnum.ButtonInfoDataSave:
                     SaveFile(true);
                     break;
-               case GAppUserInterface.@UiCtrlButtonEnum.@ButtonCardBaseResetOperation:
+               case GAppUserInterface.UiCtrlButtonEnum.ButtonCardBaseResetOperation:
                     break;
             }
         }
@@ -1246,15 +1246,15 @@ namespace TorriTor
         {
             DataGridView tmpObjDataGridView = aDataGridView;
 
-            Int32 rowCount = tmpObjDataGridView.@RowCount;
-            Int32 columnCount = tmpObjDataGridView.@ColumnCount - 1;
-            Color backColor = Color.@White;
+            Int32 rowCount = tmpObjDataGridView.RowCount;
+            Int32 columnCount = tmpObjDataGridView.ColumnCount - 1;
+            Color backColor = Color.White;
 
             String dataStringValue = String.Empty;
 
             for (Int32 i = 0; i < rowCount; i++)
             {
-                dataStringValue = (String)tmpObjDataGridView.@Rows[i].@Cells[columnCount].@Value;
+                dataStringValue = (String)tmpObjDataGridView.Rows[i].Cells[columnCount].Value;
                 if (dataStringValue == "1")
                     backColor = Color.FromArgb(246, 234, 200);
                 else if (dataStringValue == "3")
@@ -1264,9 +1264,9 @@ namespace TorriTor
                 else if (dataStringValue == "7")
                     backColor = Color.FromArgb(218, 238, 154);
                 else
-                    backColor = Color.@White;
+                    backColor = Color.White;
 
-                tmpObjDataGridView.Rows[i].@DefaultCellStyle.@BackColor = backColor;
+                tmpObjDataGridView.Rows[i].DefaultCellStyle.BackColor = backColor;
             }
         }
 
@@ -1280,9 +1280,9 @@ namespace TorriTor
 
             switch (CtrlFunctionID)
             {
-                case GAppUserInterface.@UiCtrlButtonEnum.@ButtonInfoDataLoad: OpenFile(); break;
-                case GAppUserInterface.@UiCtrlButtonEnum.@ButtonInfoDataSave: SaveFile(false); break;
-                case GAppUserInterface.@UiCtrlButtonEnum.@ButtonDeleteRecordData:
+                case GAppUserInterface.UiCtrlButtonEnum.ButtonInfoDataLoad: OpenFile(); break;
+                case GAppUserInterface.UiCtrlButtonEnum.ButtonInfoDataSave: SaveFile(false); break;
+                case GAppUserInterface.UiCtrlButtonEnum.ButtonDeleteRecordData:
                     IsEnableDataVerify = false;
 
                     Int32[] tmpSelective_SourceDataRowSetIndexArray = gDualTable.GetDataTableSelectIndexList(1);
@@ -1296,15 +1296,15 @@ namespace TorriTor
 
                     // The builder takes the grid's current table before deleting, so edits made in
                     // the grid are kept.
-                    gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.@DataSource;
+                    gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.DataSource;
                     gBufferDBBuilder.DeleteSelectRecordData(tmpSelective_SourceDataRowSetIndexArray);
 
-                    DGrid_BufferMapping.@DataSource = gBufferDBBuilder.InfoDataTable;
+                    DGrid_BufferMapping.DataSource = gBufferDBBuilder.InfoDataTable;
 
-                    if (DGrid_BufferMapping.@DataSource != null)
+                    if (DGrid_BufferMapping.DataSource != null)
                     {
-                            CurrencyManager tmpBufferMappingRecordManager = (CurrencyManager)this.@BindingContext[DGrid_BufferMapping.@DataSource];
-                            tmpBufferMappingRecordManager.@Position = tmpNewSelectedRowIndex;
+                            CurrencyManager tmpBufferMappingRecordManager = (CurrencyManager)this.BindingContext[DGrid_BufferMapping.DataSource];
+                            tmpBufferMappingRecordManager.Position = tmpNewSelectedRowIndex;
                     }
                     if (AppFunctionIndex == 2 || AppFunctionIndex == 3)
                     {
@@ -1323,12 +1323,12 @@ namespace TorriTor
         {
             if (tableIndx == 0)
             {
-                label_CM_Info.@Text = String.Format("{0}/{1}", selectedRowCount, totalRowCount);
+                label_CM_Info.Text = String.Format("{0}/{1}", selectedRowCount, totalRowCount);
             }
 
             if (tableIndx == 1)
             {
-                label_BM_Info.@Text = String.Format("{0}/{1}", selectedRowCount, totalRowCount);
+                label_BM_Info.Text = String.Format("{0}/{1}", selectedRowCount, totalRowCount);
             }
         }
 
@@ -1340,7 +1340,7 @@ namespace TorriTor
         {
             Stopwatch tmpStopwatch = new Stopwatch();
 
-            timer_CardReset.@Enabled = false;
+            timer_CardReset.Enabled = false;
 
             {
                 Boolean cardInsertStatus = GsmDevice.DeviceStatus.GsmCardInsert;
@@ -1352,25 +1352,25 @@ namespace TorriTor
                 {
                     // timer1 is stopped for the reset and restarted at the end, so its button
                     // refresh runs against the state after the reset.
-                    timer_CardReset.@Enabled = false;
-                    timer1.@Enabled = false;
+                    timer_CardReset.Enabled = false;
+                    timer1.Enabled = false;
 
-                    tmpStopwatch.@Reset();
-                    tmpStopwatch.@Start();
+                    tmpStopwatch.Reset();
+                    tmpStopwatch.Start();
 
-                    button_ADN.@Visible = true;
+                    button_ADN.Visible = true;
 
                     if (gCardDBBuilder.CardResetOperation(aSpecificCard))
                     {
                         // Card information is read only after a successful reset. CardType and
                         // CardTypeName come from it.
                         GAppDataCTRL.IndentifyCardInformation.CardInformationManage.GetCardInformation();
-                        label_CardTypeName.@Text = GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardTypeName;
+                        label_CardTypeName.Text = GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardTypeName;
                         // Rows from before the reset are dropped from the card grid.
-                        DGrid_CardMapping.@DataSource = null;
+                        DGrid_CardMapping.DataSource = null;
 
-                        tmpStopwatch.@Stop();
-                        CtrlMessageChangeEventProcessFunction(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessageCardResetOperationSucess, tmpStopwatch.@ElapsedMilliseconds);
+                        tmpStopwatch.Stop();
+                        CtrlMessageChangeEventProcessFunction(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessageCardResetOperationSucess, tmpStopwatch.ElapsedMilliseconds);
                     }
 
                     // The SMS menu is made visible only for CardType 1. Otherwise it keeps its
@@ -1378,17 +1378,17 @@ namespace TorriTor
                     if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == 1)
                     {
                         //讓手機知道卡片類型為 SIM 型態
-                        MenuItem_SMS.@Visible = true;
+                        MenuItem_SMS.Visible = true;
                     }
                     // Every reset returns to phone-book mode, whether or not it succeeded.
                     action_ADN();
 
-                    timer1.@Enabled = true;
+                    timer1.Enabled = true;
                 }
                 else
                 {
-                    DGrid_CardMapping.@DataSource = null;
-                    label_CardTypeName.@Text = "Not Insert";
+                    DGrid_CardMapping.DataSource = null;
+                    label_CardTypeName.Text = "Not Insert";
                     CtrlMessageChangeEventProcessFunction(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePleaseInsertCard, 1);
                 }
             }
@@ -1398,22 +1398,22 @@ namespace TorriTor
         {
             Boolean cardInsertStatus = GsmDevice.DeviceStatus.GsmCardInsert;
             Boolean cardReadyStatus = GsmDevice.DeviceStatus.GsmCardReady;
-            timer_CardReset.@Enabled = false;
+            timer_CardReset.Enabled = false;
 
             if (cardInsertStatus)
             {
                 if (cardReadyStatus == false)
                 {
-                    timer_CardReset.@Enabled = false;
-                    timer1.@Enabled = false;
-                    timer_CardReset.@Enabled = true;
-                    timer1.@Enabled = true;
+                    timer_CardReset.Enabled = false;
+                    timer1.Enabled = false;
+                    timer_CardReset.Enabled = true;
+                    timer1.Enabled = true;
                 }
             }
             else
             {
-                DGrid_CardMapping.@DataSource = null;
-                label_CardTypeName.@Text = "Not Insert";
+                DGrid_CardMapping.DataSource = null;
+                label_CardTypeName.Text = "Not Insert";
                 CtrlMessageChangeEventProcessFunction(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePleaseInsertCard, 1);
             }
         }
@@ -1462,7 +1462,7 @@ namespace TorriTor
 
             // The PIN has to be 1 to 8 digits. An empty string or any other character fails the
             // test and gets the input-error message.
-            if (pinCodeString.@Length <= 8 && tmpRegex1.IsMatch(pinCodeString))
+            if (pinCodeString.Length <= 8 && tmpRegex1.IsMatch(pinCodeString))
             {
                 tmpApduResut = ApduCMD.DisableCHV(pinCodeString);
                   // A return of 0 is treated as a completed exchange, and the card's answer is
@@ -1471,28 +1471,28 @@ namespace TorriTor
                   if (tmpApduResut == 0)
                   {
                       //判斷是否成功驗證
-                      if (ApduCMD.@ApduCmdStatus[0] == 0x90 && ApduCMD.@ApduCmdStatus[1] == 0)
+                      if (ApduCMD.ApduCmdStatus[0] == 0x90 && ApduCMD.ApduCmdStatus[1] == 0)
                       {
                           // The card information is read again so that CheckCardPINCode and the
                           // PIN menus reflect the new state.
                           GAppDataCTRL.IndentifyCardInformation.CardInformationManage.GetCardInformation();
-                          MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeDisableSuccess.@ToString()));
+                          MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeDisableSuccess.ToString()));
                       }
 
                       //判斷是否重複執行
-                      if (ApduCMD.@ApduCmdStatus[0] == 0x98 && ApduCMD.@ApduCmdStatus[1] == 0x08)
+                      if (ApduCMD.ApduCmdStatus[0] == 0x98 && ApduCMD.ApduCmdStatus[1] == 0x08)
                       {
-                          MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeDisableIsOK.@ToString()));
+                          MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeDisableIsOK.ToString()));
                       }
 
 
                       //判斷錯誤訊息 , 並顯示"剩下次數"錯誤訊息
-                      if (ApduCMD.@ApduCmdStatus[0] == 0x98 && ApduCMD.@ApduCmdStatus[1] == 0x04)
+                      if (ApduCMD.ApduCmdStatus[0] == 0x98 && ApduCMD.ApduCmdStatus[1] == 0x04)
                       {
                           /*
                            * 顯示剩餘次數
                            * */
-                          MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeDisableFail.@ToString()) + ". " + GAppDataCTRL.IndentifyCardInformation.CardInformationManage.@PINCodeInputTime() + " Remaining", "Warnning", MessageBoxButtons.@OK, MessageBoxIcon.@Exclamation);
+                          MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeDisableFail.ToString()) + ". " + GAppDataCTRL.IndentifyCardInformation.CardInformationManage.PINCodeInputTime() + " Remaining", "Warnning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                       }
                   }
                   else
@@ -1515,31 +1515,31 @@ namespace TorriTor
             Regex tmpRegex1 = new Regex(@"^[0-9]+$");
             Int32 tmpApduResut = 255;
 
-            if (pinCodeString.@Length <= 8 && tmpRegex1.IsMatch(pinCodeString))
+            if (pinCodeString.Length <= 8 && tmpRegex1.IsMatch(pinCodeString))
             {
                 tmpApduResut = ApduCMD.EnableCHV(pinCodeString);
                   if (tmpApduResut == 0)
                   {
                       //判斷是否成功驗證
-                      if (ApduCMD.@ApduCmdStatus[0] == 0x90 && ApduCMD.@ApduCmdStatus[1] == 0)
+                      if (ApduCMD.ApduCmdStatus[0] == 0x90 && ApduCMD.ApduCmdStatus[1] == 0)
                       {
                           GAppDataCTRL.IndentifyCardInformation.CardInformationManage.GetCardInformation();
-                          MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeEnableSuccess.@ToString()));
+                          MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeEnableSuccess.ToString()));
                       }
                       //判斷是否重複執行
-                      if (ApduCMD.@ApduCmdStatus[0] == 0x98 && ApduCMD.@ApduCmdStatus[1] == 0x08)
+                      if (ApduCMD.ApduCmdStatus[0] == 0x98 && ApduCMD.ApduCmdStatus[1] == 0x08)
                       {
-                          MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeEnableIsOK.@ToString()));
+                          MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeEnableIsOK.ToString()));
                       }
 
 
                       //判斷錯誤訊息 , 並顯示"剩下次數"錯誤訊息
-                      if (ApduCMD.@ApduCmdStatus[0] == 0x98 && ApduCMD.@ApduCmdStatus[1] == 0x04)
+                      if (ApduCMD.ApduCmdStatus[0] == 0x98 && ApduCMD.ApduCmdStatus[1] == 0x04)
                       {
                           /*
                            * 顯示剩餘次數
                            * */
-                          MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeEnableFail.@ToString()) + ". " + GAppDataCTRL.IndentifyCardInformation.CardInformationManage.@PINCodeInputTime() + " Remaining", "Warnning", MessageBoxButtons.@OK, MessageBoxIcon.@Exclamation);
+                          MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeEnableFail.ToString()) + ". " + GAppDataCTRL.IndentifyCardInformation.CardInformationManage.PINCodeInputTime() + " Remaining", "Warnning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                       }
                   }
                   else
@@ -1561,13 +1561,13 @@ namespace TorriTor
             Regex tmpRegex1 = new Regex(@"^[0-9]+$");
             Int32 tmpApduResut = 255;
 
-            if (oldPINCodeStr.@Length <= 8 && tmpRegex1.IsMatch(oldPINCodeStr)
-                && tmpRegex1.IsMatch(newPINCodeStr) && newPINCodeStr.@Length <= 8)
+            if (oldPINCodeStr.Length <= 8 && tmpRegex1.IsMatch(oldPINCodeStr)
+                && tmpRegex1.IsMatch(newPINCodeStr) && newPINCodeStr.Length <= 8)
             {
                 //Change Code
                 if (newPINCodeStr != repeatNewPINCodeStr)
                 {
-                    MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeChangeIsValidation.@ToString()));
+                    MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeChangeIsValidation.ToString()));
                     return;
                 }
 
@@ -1577,21 +1577,21 @@ namespace TorriTor
                 if (tmpApduResut == 0)
                 {
                     //判斷是否成功驗證
-                    if (ApduCMD.@ApduCmdStatus[0] == 0x90 && ApduCMD.@ApduCmdStatus[1] == 0)
+                    if (ApduCMD.ApduCmdStatus[0] == 0x90 && ApduCMD.ApduCmdStatus[1] == 0)
                     {
                         GAppDataCTRL.IndentifyCardInformation.CardInformationManage.GetCardInformation();
-                        MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeChangeSuccess.@ToString()));
+                        MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeChangeSuccess.ToString()));
                     }
                     //判斷是否重複執行
-                    if (ApduCMD.@ApduCmdStatus[0] == 0x98 && ApduCMD.@ApduCmdStatus[1] == 0x08)
+                    if (ApduCMD.ApduCmdStatus[0] == 0x98 && ApduCMD.ApduCmdStatus[1] == 0x08)
                     {
-                        MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeChangeIsOK.@ToString()));
+                        MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeChangeIsOK.ToString()));
                     }
 
                     //判斷錯誤訊息 , 並顯示"剩下次數"錯誤訊息
-                    if (ApduCMD.@ApduCmdStatus[0] == 0x98 && ApduCMD.@ApduCmdStatus[1] == 0x04)
+                    if (ApduCMD.ApduCmdStatus[0] == 0x98 && ApduCMD.ApduCmdStatus[1] == 0x04)
                     {
-                        MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeChangeFail.@ToString()));
+                        MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeChangeFail.ToString()));
                         return;
                     }
                 }
@@ -1615,28 +1615,28 @@ namespace TorriTor
             Regex tmpRegex1 = new Regex(@"^[0-9]+$");
             Int32 tmpApduResut = 255;
 
-            if (pinCodeString.@Length <= 8 && tmpRegex1.IsMatch(pinCodeString))
+            if (pinCodeString.Length <= 8 && tmpRegex1.IsMatch(pinCodeString))
             {
                 tmpApduResut = ApduCMD.VerifyCHV(1, pinCodeString);
                 if (tmpApduResut == 0)
                 {
                     //判斷是否成功驗證
-                    if (ApduCMD.@ApduCmdStatus[0] == 0x90 && ApduCMD.@ApduCmdStatus[1] == 0)
+                    if (ApduCMD.ApduCmdStatus[0] == 0x90 && ApduCMD.ApduCmdStatus[1] == 0)
                     {
                         GAppDataCTRL.IndentifyCardInformation.CardInformationManage.GetCardInformation();
                         // The verify success message appears only after the card information has
                         // been read again.
-                        MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeVerifySuccess.@ToString()));
+                        MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeVerifySuccess.ToString()));
                     }
                     //判斷是否重複執行
-                    if (ApduCMD.@ApduCmdStatus[0] == 0x98 && ApduCMD.@ApduCmdStatus[1] == 0x08)
+                    if (ApduCMD.ApduCmdStatus[0] == 0x98 && ApduCMD.ApduCmdStatus[1] == 0x08)
                     {
-                        MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeVerifyIsOK.@ToString()));
+                        MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeVerifyIsOK.ToString()));
                     }
                     //判斷錯誤訊息 , 並顯示"剩下次數"錯誤訊息
-                    if (ApduCMD.@ApduCmdStatus[0] == 0x98 && ApduCMD.@ApduCmdStatus[1] == 0x04)
+                    if (ApduCMD.ApduCmdStatus[0] == 0x98 && ApduCMD.ApduCmdStatus[1] == 0x04)
                     {
-                        MessageBox.@Show(gMLanXmlTagDB.@FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeVerifyFial.@ToString()) + GAppDataCTRL.IndentifyCardInformation.CardInformationManage.@PINCodeInputTime() + " Remaining", "Warnning", MessageBoxButtons.@OK, MessageBoxIcon.@Exclamation);
+                        MessageBox.Show(gMLanXmlTagDB.FindXmlTag(GAppUICTRL.UiTableCtrlMessageEnum.CtrlMessagePinCodeVerifyFial.ToString()) + GAppDataCTRL.IndentifyCardInformation.CardInformationManage.PINCodeInputTime() + " Remaining", "Warnning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
                     }
                 }
@@ -1653,27 +1653,27 @@ namespace TorriTor
 
         private void timer_AppVersionCheck_Tick(object sender, EventArgs e)
         {
-            timer_AppVersionCheck.@Enabled = false;
+            timer_AppVersionCheck.Enabled = false;
             GAppVersionCheck();
         }
 
         public void GAppVersionCheck()
         {
-            timer_AppVersionCheck.@Enabled = false;
+            timer_AppVersionCheck.Enabled = false;
 
             if (gAppVersionAboutBox != null)
             {
-                gAppVersionAboutBox.@Dispose();
+                gAppVersionAboutBox.Dispose();
             }
             gAppVersionAboutBox = new ApplicationVersionAboutBox();
-            gAppVersionAboutBox.@AboutBoxTitleString = gMLanXmlTagDB.FindXmlTag("AppVersionCheckAboutBoxTitle");
-            gAppVersionAboutBox.@LabelProductNameString = gMLanXmlTagDB.FindXmlTag("LabelProductName");
-            gAppVersionAboutBox.@LabelCompanyNameString = gMLanXmlTagDB.FindXmlTag("LabelCompanyName");
-            gAppVersionAboutBox.@LabelCurrentVersionString = gMLanXmlTagDB.FindXmlTag("LabelAppVersion");
-            gAppVersionAboutBox.@CurrentVersionString = gConfigXmlTagList.FindXmlTag("ApplicationVersionNumber");
-            gAppVersionAboutBox.@LabelNewVersionString = gMLanXmlTagDB.FindXmlTag("LabelServiceVersion");
-            gAppVersionAboutBox.@VersionServiceURL = gConfigXmlTagList.FindXmlTag("CheckApplicationVersionUrl");
-            gAppVersionAboutBox.@NotConnectServer = gMLanXmlTagDB.FindXmlTag("CtrlMessageNotConnectServer");
+            gAppVersionAboutBox.AboutBoxTitleString = gMLanXmlTagDB.FindXmlTag("AppVersionCheckAboutBoxTitle");
+            gAppVersionAboutBox.LabelProductNameString = gMLanXmlTagDB.FindXmlTag("LabelProductName");
+            gAppVersionAboutBox.LabelCompanyNameString = gMLanXmlTagDB.FindXmlTag("LabelCompanyName");
+            gAppVersionAboutBox.LabelCurrentVersionString = gMLanXmlTagDB.FindXmlTag("LabelAppVersion");
+            gAppVersionAboutBox.CurrentVersionString = gConfigXmlTagList.FindXmlTag("ApplicationVersionNumber");
+            gAppVersionAboutBox.LabelNewVersionString = gMLanXmlTagDB.FindXmlTag("LabelServiceVersion");
+            gAppVersionAboutBox.VersionServiceURL = gConfigXmlTagList.FindXmlTag("CheckApplicationVersionUrl");
+            gAppVersionAboutBox.NotConnectServer = gMLanXmlTagDB.FindXmlTag("CtrlMessageNotConnectServer");
             gAppVersionAboutBox.StartVersionCheck();
         }
 
@@ -1683,25 +1683,25 @@ namespace TorriTor
         /// </summary>
         private void DGrid_CardMapping_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.@RowIndex == -1)
+            if (e.RowIndex == -1)
             {
-                DGrid_CardMapping.@Cursor = Cursors.@Hand;
+                DGrid_CardMapping.Cursor = Cursors.Hand;
             }
             else
             {
-                DGrid_CardMapping.@Cursor = Cursors.@Default;
+                DGrid_CardMapping.Cursor = Cursors.Default;
             }
         }
 
         private void DGrid_BufferMapping_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.@RowIndex == -1)
+            if (e.RowIndex == -1)
             {
-                DGrid_BufferMapping.@Cursor = Cursors.@Hand;
+                DGrid_BufferMapping.Cursor = Cursors.Hand;
             }
             else
             {
-                DGrid_BufferMapping.@Cursor = Cursors.@Default;
+                DGrid_BufferMapping.Cursor = Cursors.Default;
             }
         }
 
@@ -1712,7 +1712,7 @@ namespace TorriTor
         {
             if (gAboutBox != null)
             {
-                gAboutBox.@Dispose();
+                gAboutBox.Dispose();
             }
             gAboutBox = new AboutBox();
             gAboutBox.setLangSetting(gMLanXmlTagDB, gConfigXmlTagList);
@@ -1722,7 +1722,7 @@ namespace TorriTor
             gAboutBox.LabelCopyrightString = gMLanXmlTagDB.FindXmlTag("Copyright");
             gAboutBox.ButtonUpdateString = gMLanXmlTagDB.FindXmlTag("MenuAppVersionCheck");
 
-            gAboutBox.@Show();
+            gAboutBox.Show();
         }
 
         private void pin_verify_item_Click(object sender, EventArgs e)
@@ -1738,27 +1738,27 @@ namespace TorriTor
         {
             if (gPinCodeRequestAboutBox != null)
             {
-                gPinCodeRequestAboutBox.@Dispose();
+                gPinCodeRequestAboutBox.Dispose();
             }
             gPinCodeRequestAboutBox = new PinCodeRequestForm(gConfigXmlTagList);
             gPinCodeRequestAboutBox.enableEvent += gEnablePINCodeEventProcessFunction;
             gPinCodeRequestAboutBox.disableEvent += gDisablePINCodeEventProcessFunction;
             gPinCodeRequestAboutBox.CheckPinState(GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CheckCardPINCode());
-            gPinCodeRequestAboutBox.@Text = gMLanXmlTagDB.FindXmlTag("CardPinRequestCodeAboutBoxTitle");
-            gPinCodeRequestAboutBox.groupBox1.@Text = gMLanXmlTagDB.FindXmlTag("PinRequest");
+            gPinCodeRequestAboutBox.Text = gMLanXmlTagDB.FindXmlTag("CardPinRequestCodeAboutBoxTitle");
+            gPinCodeRequestAboutBox.groupBox1.Text = gMLanXmlTagDB.FindXmlTag("PinRequest");
 
             try
             {
-                gPinCodeRequestAboutBox.PINCodeRequestAction.@Image = new Bitmap(Application.@StartupPath + "\\" + gConfigXmlTagList["OKImg"]);
-                gPinCodeRequestAboutBox.button2.@Image = new Bitmap(Application.@StartupPath + "\\" + gConfigXmlTagList["CancelImg"]);
+                gPinCodeRequestAboutBox.PINCodeRequestAction.Image = new Bitmap(Application.StartupPath + "\\" + gConfigXmlTagList["OKImg"]);
+                gPinCodeRequestAboutBox.button2.Image = new Bitmap(Application.StartupPath + "\\" + gConfigXmlTagList["CancelImg"]);
             }
             catch (Exception)   //若 Config.xml 不存在時 , 錯誤處理
             {
             }
 
-            gPinCodeRequestAboutBox.org_PINCode_Lab.@Text = gMLanXmlTagDB.FindXmlTag("LabelPINCodeRequest");
-            gPinCodeRequestAboutBox.Pin_status_Lab.@Text = gMLanXmlTagDB.FindXmlTag("LabelPINCodeStatus");
-            gPinCodeRequestAboutBox.@Show();
+            gPinCodeRequestAboutBox.org_PINCode_Lab.Text = gMLanXmlTagDB.FindXmlTag("LabelPINCodeRequest");
+            gPinCodeRequestAboutBox.Pin_status_Lab.Text = gMLanXmlTagDB.FindXmlTag("LabelPINCodeStatus");
+            gPinCodeRequestAboutBox.Show();
         }
 
         /// <summary>
@@ -1769,36 +1769,36 @@ namespace TorriTor
         {
             if (gPinCodeChangeAboutBox != null)
             {
-                gPinCodeChangeAboutBox.@Dispose();
+                gPinCodeChangeAboutBox.Dispose();
             }
             gPinCodeChangeAboutBox = new PinCodeChangeForm();
             gPinCodeChangeAboutBox.changeCode += gChangePINCodeEventProcessFunction;
-            gPinCodeChangeAboutBox.@Text = gMLanXmlTagDB.FindXmlTag("CardPinChangeCodeAboutBoxTitle");
-            gPinCodeChangeAboutBox.old_PIN_Lab.@Text = gMLanXmlTagDB.FindXmlTag("LabelOldPINCodeChange");
-            gPinCodeChangeAboutBox.new_PIN_Lab.@Text = gMLanXmlTagDB.FindXmlTag("LabelNewPINCodeChange");
-            gPinCodeChangeAboutBox.groupBox1.@Text = gMLanXmlTagDB.FindXmlTag("PinChange");
-            gPinCodeChangeAboutBox.repeat_new_PIN_Lab.@Text = gMLanXmlTagDB.FindXmlTag("LabelRepeatNewPINCodeChange");
+            gPinCodeChangeAboutBox.Text = gMLanXmlTagDB.FindXmlTag("CardPinChangeCodeAboutBoxTitle");
+            gPinCodeChangeAboutBox.old_PIN_Lab.Text = gMLanXmlTagDB.FindXmlTag("LabelOldPINCodeChange");
+            gPinCodeChangeAboutBox.new_PIN_Lab.Text = gMLanXmlTagDB.FindXmlTag("LabelNewPINCodeChange");
+            gPinCodeChangeAboutBox.groupBox1.Text = gMLanXmlTagDB.FindXmlTag("PinChange");
+            gPinCodeChangeAboutBox.repeat_new_PIN_Lab.Text = gMLanXmlTagDB.FindXmlTag("LabelRepeatNewPINCodeChange");
             try
             {
-                gPinCodeChangeAboutBox.btnOK.@Image = new Bitmap(Application.@StartupPath + "\\" + gConfigXmlTagList["OKImg"]);
-                gPinCodeChangeAboutBox.btnCancel.@Image = new Bitmap(Application.@StartupPath + "\\" + gConfigXmlTagList["CancelImg"]);
+                gPinCodeChangeAboutBox.btnOK.Image = new Bitmap(Application.StartupPath + "\\" + gConfigXmlTagList["OKImg"]);
+                gPinCodeChangeAboutBox.btnCancel.Image = new Bitmap(Application.StartupPath + "\\" + gConfigXmlTagList["CancelImg"]);
             }
             catch (Exception)   //若 Config.xml 不存在時 , 錯誤處理
             {
             }
 
-            gPinCodeChangeAboutBox.@Show();
+            gPinCodeChangeAboutBox.Show();
         }
 
         private void DGrid_CardMapping_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.@Button == System.Windows.Forms.@MouseButtons.@Left)
+            if (e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 // DisableSort has to come first. DataGridView throws InvalidOperationException
                 // when SelectionMode becomes ColumnHeaderSelect while any column still has
                 // SortMode Automatic.
                 DisableSort((DataGridView)sender);
-                ((DataGridView)sender).@SelectionMode = DataGridViewSelectionMode.@ColumnHeaderSelect;
+                ((DataGridView)sender).SelectionMode = DataGridViewSelectionMode.ColumnHeaderSelect;
             }
         }
 
@@ -1808,7 +1808,7 @@ namespace TorriTor
         /// </summary>
         private void DGrid_CardMapping_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            ((DataGridView)sender).@SelectionMode = DataGridViewSelectionMode.@FullRowSelect;
+            ((DataGridView)sender).SelectionMode = DataGridViewSelectionMode.FullRowSelect;
         }
 
         /// <summary>
@@ -1817,44 +1817,44 @@ namespace TorriTor
         /// </summary>
         private void DisableSort(DataGridView aDataGridView)
         {
-            Int32 length = aDataGridView.@ColumnCount;
+            Int32 length = aDataGridView.ColumnCount;
 
             for (Int32 i = 0; i < length; i++)
             {
                 // Programmatic stops a header click from reordering rows, and it is a sort mode
                 // that ColumnHeaderSelect accepts.
-                aDataGridView.Columns[i].@SortMode = DataGridViewColumnSortMode.@Programmatic;
+                aDataGridView.Columns[i].SortMode = DataGridViewColumnSortMode.Programmatic;
             }
         }
 
         private void DGrid_BufferMapping_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.@Button == System.Windows.Forms.@MouseButtons.@Left)
+            if (e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 DisableSort((DataGridView)sender);
-                ((DataGridView)sender).@SelectionMode = DataGridViewSelectionMode.@ColumnHeaderSelect;
+                ((DataGridView)sender).SelectionMode = DataGridViewSelectionMode.ColumnHeaderSelect;
             }
         }
 
         private void DGrid_BufferMapping_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            ((DataGridView)sender).@SelectionMode = DataGridViewSelectionMode.@FullRowSelect;
+            ((DataGridView)sender).SelectionMode = DataGridViewSelectionMode.FullRowSelect;
         }
 
         private void DGrid_CardMapping_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             // A right click opens the record action form for the grid that was clicked.
-            if (e.@Button == System.Windows.Forms.@MouseButtons.@Right && (DataGridView)sender != null)
+            if (e.Button == System.Windows.Forms.MouseButtons.Right && (DataGridView)sender != null)
             {
-                RecordAction((DataGridView)sender, e.@Location);
+                RecordAction((DataGridView)sender, e.Location);
             }
         }
 
         private void DGrid_BufferMapping_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.@Button == System.Windows.Forms.@MouseButtons.@Right && (DataGridView)sender != null)
+            if (e.Button == System.Windows.Forms.MouseButtons.Right && (DataGridView)sender != null)
             {
-                RecordAction((DataGridView)sender, e.@Location);
+                RecordAction((DataGridView)sender, e.Location);
             }
         }
 
@@ -1869,33 +1869,33 @@ namespace TorriTor
             {
                 if (adnActionForm != null)
                 {
-                    adnActionForm.@Dispose();
+                    adnActionForm.Dispose();
                 }
                 adnActionForm = new AdnRecordDataActionForm(aDataGridView);
                 // The form opens at the mouse position on screen, not at the cell location passed
                 // in.
-                adnActionForm.Location = Control.@MousePosition;
-                adnActionForm.btnOrder_name.@Text = gMLanXmlTagDB.FindXmlTag("OrderName");
-                adnActionForm.btn_Order_pn.@Text = gMLanXmlTagDB.FindXmlTag("OrderPN");
-                adnActionForm.btn_Order_mail.@Text = gMLanXmlTagDB.FindXmlTag("OrderMail");
-                adnActionForm.btn_auto_merge.@Text = gMLanXmlTagDB.FindXmlTag("Merge");
-                adnActionForm.btn_order_number.@Text = gMLanXmlTagDB.FindXmlTag("OrderNumber");
-                adnActionForm.@Show();
+                adnActionForm.Location = Control.MousePosition;
+                adnActionForm.btnOrder_name.Text = gMLanXmlTagDB.FindXmlTag("OrderName");
+                adnActionForm.btn_Order_pn.Text = gMLanXmlTagDB.FindXmlTag("OrderPN");
+                adnActionForm.btn_Order_mail.Text = gMLanXmlTagDB.FindXmlTag("OrderMail");
+                adnActionForm.btn_auto_merge.Text = gMLanXmlTagDB.FindXmlTag("Merge");
+                adnActionForm.btn_order_number.Text = gMLanXmlTagDB.FindXmlTag("OrderNumber");
+                adnActionForm.Show();
             }
             else if (AppFunctionIndex == 2 || AppFunctionIndex == 3)
             {
                 if (smsActionForm != null)
                 {
-                    smsActionForm.@Dispose();
+                    smsActionForm.Dispose();
                 }
                 smsActionForm = new SMSRecordDataActionForm(aDataGridView);
                 smsActionForm.gClassifyEvent += ClassifyMsgWithColor;
-                smsActionForm.Location = Control.@MousePosition;
-                smsActionForm.btn_order_pn.@Text = gMLanXmlTagDB.FindXmlTag("OrderPN");
-                smsActionForm.btn_order_context.@Text = gMLanXmlTagDB.FindXmlTag("OrderContext");
-                smsActionForm.btn_order_time.@Text = gMLanXmlTagDB.FindXmlTag("OrderTime");
-                smsActionForm.btn_order_number.@Text = gMLanXmlTagDB.FindXmlTag("OrderNumber");
-                smsActionForm.@Show();
+                smsActionForm.Location = Control.MousePosition;
+                smsActionForm.btn_order_pn.Text = gMLanXmlTagDB.FindXmlTag("OrderPN");
+                smsActionForm.btn_order_context.Text = gMLanXmlTagDB.FindXmlTag("OrderContext");
+                smsActionForm.btn_order_time.Text = gMLanXmlTagDB.FindXmlTag("OrderTime");
+                smsActionForm.btn_order_number.Text = gMLanXmlTagDB.FindXmlTag("OrderNumber");
+                smsActionForm.Show();
             }
         }
 
@@ -1910,12 +1910,12 @@ namespace TorriTor
             // to 1.
             GsmDevice.GDevRegister.Write(13, (UInt16)0);
             IsEnableDataVerify = false;
-            Form.@ActiveForm.@Close();
+            Form.ActiveForm.Close();
         }
 
         private void VisableSaveAction()
         {
-            MenuItem_SaveAs.@Enabled = true;
+            MenuItem_SaveAs.Enabled = true;
         }
 
         /// <summary>
@@ -1926,8 +1926,8 @@ namespace TorriTor
         {
             if (gBufferDBBuilder.LoadTXTInfo(aFileName, aOrder))
             {
-                DGrid_BufferMapping.@SelectionMode = DataGridViewSelectionMode.@FullRowSelect;
-                DGrid_BufferMapping.@DataSource = gBufferDBBuilder.InfoDataTable;
+                DGrid_BufferMapping.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+                DGrid_BufferMapping.DataSource = gBufferDBBuilder.InfoDataTable;
                 DisableSort(DGrid_BufferMapping);
 
                 if (AppFunctionIndex == 2 || AppFunctionIndex == 3)
@@ -1935,9 +1935,9 @@ namespace TorriTor
 
                     // A text load can produce no columns, and the last-column index would then be
                     // -1.
-                    if (DGrid_BufferMapping.@ColumnCount > 0)
+                    if (DGrid_BufferMapping.ColumnCount > 0)
                     {
-                        DGrid_BufferMapping.Columns[DGrid_BufferMapping.@ColumnCount - 1].@Visible = false;
+                        DGrid_BufferMapping.Columns[DGrid_BufferMapping.ColumnCount - 1].Visible = false;
                         ClassifyMsgWithColor(DGrid_BufferMapping);
                     }
                 }
@@ -1950,13 +1950,13 @@ namespace TorriTor
         private void MenuItem_SaveTxt_Click(object sender, EventArgs e)
         {
             SaveFileDialog tmpSaveFileDialog = new SaveFileDialog();
-            tmpSaveFileDialog.@Filter = "Text File (*.txt)|*.txt";
+            tmpSaveFileDialog.Filter = "Text File (*.txt)|*.txt";
             DialogResult todoAction = tmpSaveFileDialog.ShowDialog();
 
-            if (todoAction != DialogResult.@Cancel)
+            if (todoAction != DialogResult.Cancel)
             {
-                gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.@DataSource;
-                gBufferDBBuilder.SaveTXTInfo(tmpSaveFileDialog.@FileName);
+                gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.DataSource;
+                gBufferDBBuilder.SaveTXTInfo(tmpSaveFileDialog.FileName);
             }
         }
 
@@ -1968,14 +1968,14 @@ namespace TorriTor
         {
             IsEnableDataVerify = false;
             OpenFileDialog tmpOpenFileDialog = new OpenFileDialog();
-            tmpOpenFileDialog.@Filter = "Text File (*.txt)|*.txt|Excel File (*.xls)|*.xls|Xml File (*.xml)|*.xml";
+            tmpOpenFileDialog.Filter = "Text File (*.txt)|*.txt|Excel File (*.xls)|*.xls|Xml File (*.xml)|*.xml";
             DialogResult todoAction = tmpOpenFileDialog.ShowDialog();
 
-            if (todoAction != DialogResult.@Cancel)
+            if (todoAction != DialogResult.Cancel)
             {
                 // FilterIndex is 1-based and follows the order of the Filter string: 1 text, 2
                 // Excel, 3 XML.
-                if (tmpOpenFileDialog.@FilterIndex == 1)
+                if (tmpOpenFileDialog.FilterIndex == 1)
                 {
                     //inward
                     Int32[] tmpSourceArray = new Int32[0];
@@ -1983,7 +1983,7 @@ namespace TorriTor
                     String[] restArray = new String[0];
                     // The first data component name is left out of the import mapping. For names
                     // {A, B, C}, InwardForm is offered {B, C}.
-                    String[] totalArray = gBufferDBBuilder.getPhoneDataBaseManage().@PhoneCardDataProxy.@RecordEncoding.@DataCompoentsName;
+                    String[] totalArray = gBufferDBBuilder.getPhoneDataBaseManage().PhoneCardDataProxy.RecordEncoding.DataCompoentsName;
 
                     restArray = new String[totalArray.Length - 1];
                     for (Int32 i = 1; i < totalArray.Length; i++)
@@ -1993,18 +1993,18 @@ namespace TorriTor
 
                     if (inwardForm != null)
                     {
-                        inwardForm.@Dispose();
+                        inwardForm.Dispose();
                     }
                     // InwardForm is shown modeless. The rows are only loaded later, when it raises
                     // _gLoadTxtEvent and loadTxt runs.
-                    inwardForm = new InwardForm(tmpOpenFileDialog.@FileName, restArray, new String[] { gMLanXmlTagDB.FindXmlTag("TextField"), gMLanXmlTagDB.FindXmlTag("PhoneCardField") }, gMLanXmlTagDB, ref tmpSourceArray);
+                    inwardForm = new InwardForm(tmpOpenFileDialog.FileName, restArray, new String[] { gMLanXmlTagDB.FindXmlTag("TextField"), gMLanXmlTagDB.FindXmlTag("PhoneCardField") }, gMLanXmlTagDB, ref tmpSourceArray);
                     inwardForm._gLoadTxtEvent += loadTxt;
-                    inwardForm.@Location = Control.@MousePosition;
-                    inwardForm.btnChangeMapping.@Text = gMLanXmlTagDB.FindXmlTag("ChangeMapping");
-                    inwardForm.labInwardInfo.@Text = gMLanXmlTagDB.FindXmlTag("MapFields");
+                    inwardForm.Location = Control.MousePosition;
+                    inwardForm.btnChangeMapping.Text = gMLanXmlTagDB.FindXmlTag("ChangeMapping");
+                    inwardForm.labInwardInfo.Text = gMLanXmlTagDB.FindXmlTag("MapFields");
                     inwardForm.Show();
                 }
-                else if (tmpOpenFileDialog.@FilterIndex == 2)
+                else if (tmpOpenFileDialog.FilterIndex == 2)
                 {
                     //excel
                     //根據不同功能來決定 .xls 檔案的欄位數
@@ -2019,32 +2019,32 @@ namespace TorriTor
                     {
                         excelColumnNumber = 6;
                     }
-                    if (gBufferDBBuilder.LoadEXCELInfo(tmpOpenFileDialog.@FileName, excelColumnNumber))
+                    if (gBufferDBBuilder.LoadEXCELInfo(tmpOpenFileDialog.FileName, excelColumnNumber))
                     {
-                        DGrid_BufferMapping.@SelectionMode = DataGridViewSelectionMode.@FullRowSelect;
-                        DGrid_BufferMapping.@DataSource = gBufferDBBuilder.InfoDataTable;
+                        DGrid_BufferMapping.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+                        DGrid_BufferMapping.DataSource = gBufferDBBuilder.InfoDataTable;
                         DisableSort(DGrid_BufferMapping);
 
                         if (AppFunctionIndex == 2 || AppFunctionIndex == 3)
                         {
-                            DGrid_BufferMapping.Columns[DGrid_BufferMapping.@ColumnCount - 1].@Visible = false;
+                            DGrid_BufferMapping.Columns[DGrid_BufferMapping.ColumnCount - 1].Visible = false;
                             ClassifyMsgWithColor(DGrid_BufferMapping);
                         }
                         VisableSaveAction();
                     }
                 }
-                else if (tmpOpenFileDialog.@FilterIndex == 3)
+                else if (tmpOpenFileDialog.FilterIndex == 3)
                 {
                     //xml
-                    if (gBufferDBBuilder.LoadXMLInfo(tmpOpenFileDialog.@FileName))
+                    if (gBufferDBBuilder.LoadXMLInfo(tmpOpenFileDialog.FileName))
                     {
-                        DGrid_BufferMapping.@SelectionMode = DataGridViewSelectionMode.@FullRowSelect;
-                        DGrid_BufferMapping.@DataSource = gBufferDBBuilder.InfoDataTable;
+                        DGrid_BufferMapping.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+                        DGrid_BufferMapping.DataSource = gBufferDBBuilder.InfoDataTable;
                         DisableSort(DGrid_BufferMapping);
 
                         if (AppFunctionIndex == 2 || AppFunctionIndex == 3)
                         {
-                            DGrid_BufferMapping.Columns[DGrid_BufferMapping.@ColumnCount - 1].@Visible = false;
+                            DGrid_BufferMapping.Columns[DGrid_BufferMapping.ColumnCount - 1].Visible = false;
                             ClassifyMsgWithColor(DGrid_BufferMapping);
                         }
                         VisableSaveAction();
@@ -2066,56 +2066,56 @@ namespace TorriTor
         private void SaveFile(Boolean isSaveSIMCard)
         {
             SaveFileDialog tmpSaveFileDialog = new SaveFileDialog();
-            tmpSaveFileDialog.@Filter = "Text File (*.txt)|*.txt|Excel File (*.xls)|*.xls|Xml File (*.xml)|*.xml";
+            tmpSaveFileDialog.Filter = "Text File (*.txt)|*.txt|Excel File (*.xls)|*.xls|Xml File (*.xml)|*.xml";
             DialogResult todoAction = tmpSaveFileDialog.ShowDialog();
 
-            if (todoAction != DialogResult.@Cancel)
+            if (todoAction != DialogResult.Cancel)
             {
-                if (tmpSaveFileDialog.@FilterIndex == 1)
+                if (tmpSaveFileDialog.FilterIndex == 1)
                 {
                     // Both grids are saved through gBufferDBBuilder; after a card save it gets the
                     // buffer grid's table back below.
                     if (isSaveSIMCard)
                     {
-                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.@DataSource;
+                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.DataSource;
                     }
                     else
                     {
-                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.@DataSource;
+                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.DataSource;
                     }
 
-                    gBufferDBBuilder.SaveTXTInfo(tmpSaveFileDialog.@FileName);
+                    gBufferDBBuilder.SaveTXTInfo(tmpSaveFileDialog.FileName);
                 }
-                else if (tmpSaveFileDialog.@FilterIndex == 2)
+                else if (tmpSaveFileDialog.FilterIndex == 2)
                 {
                     if (isSaveSIMCard)
                     {
-                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.@DataSource;
+                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.DataSource;
                     }
                     else
                     {
-                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.@DataSource;
+                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.DataSource;
                     }
 
-                    gBufferDBBuilder.SaveEXCELInfo(tmpSaveFileDialog.@FileName);
+                    gBufferDBBuilder.SaveEXCELInfo(tmpSaveFileDialog.FileName);
                 }
-                else if (tmpSaveFileDialog.@FilterIndex == 3)
+                else if (tmpSaveFileDialog.FilterIndex == 3)
                 {
                     if (isSaveSIMCard)
                     {
-                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.@DataSource;
+                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_CardMapping.DataSource;
                     }
                     else
                     {
-                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.@DataSource;
+                        gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.DataSource;
                     }
 
-                    gBufferDBBuilder.SaveXMLInfo(tmpSaveFileDialog.@FileName);
+                    gBufferDBBuilder.SaveXMLInfo(tmpSaveFileDialog.FileName);
                 }
 
-                if (isSaveSIMCard && DGrid_BufferMapping.@DataSource != null)
+                if (isSaveSIMCard && DGrid_BufferMapping.DataSource != null)
                 {
-                    gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.@DataSource;
+                    gBufferDBBuilder.InfoDataTable = (DataTable)DGrid_BufferMapping.DataSource;
                 }
             }
         }
@@ -2149,12 +2149,12 @@ namespace TorriTor
         /// </summary>
         private void toolStripMItem_SCard_Click(object sender, EventArgs e)
         {
-            if (toolStripMItem_SCard.@Checked)
-                toolStripMItem_SCard.@Checked = false;
+            if (toolStripMItem_SCard.Checked)
+                toolStripMItem_SCard.Checked = false;
             else
-                toolStripMItem_SCard.@Checked = true;
+                toolStripMItem_SCard.Checked = true;
 
-            if (toolStripMItem_SCard.@Checked)
+            if (toolStripMItem_SCard.Checked)
             {
                 LowTimerCard = true;
                 GAppSys.GAppParamater.DefaultTimeOut = 5000;  // 4500->5000的 time-out 
