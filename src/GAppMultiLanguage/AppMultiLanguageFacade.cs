@@ -102,13 +102,13 @@ namespace GAppMultiLanguage
         /// </summary>
         public string[] getLanguagesEncodingNameList()
         {
-            List<string> aa = new List<string>();
+            List<string> encodingNames = new List<string>();
             for (int i = 0; i < LanguageFileCount; i++)
             {
-                aa.Add(this.gMLanguageClassList[i].getEncodingName());
+                encodingNames.Add(this.gMLanguageClassList[i].getEncodingName());
             }
 
-            return aa.ToArray();
+            return encodingNames.ToArray();
         }
         #endregion
     }

@@ -104,7 +104,7 @@ namespace GAppMultiLanguage
         private Boolean DataTableLoadFormXmlFile(String Filename, String TableName, String XMLNamespace, ref DataTable gTable)
         {
             //讀取XML檔
-            DataSet aa = new DataSet();
+            DataSet dataSet = new DataSet();
             Boolean Result = false;
             try
             {
@@ -114,15 +114,15 @@ namespace GAppMultiLanguage
                 settings.XmlResolver = null;
                 using (XmlReader reader = XmlReader.Create(Filename, settings))
                 {
-                    aa.ReadXml(reader);
+                    dataSet.ReadXml(reader);
                 }
 
                 //如果指定的XML檔有多個資料表,卻不知道是哪一個資料表裡的資料,則選擇第一個資料表
-                if (aa.Tables != null && aa.Tables.Count > 0)
+                if (dataSet.Tables != null && dataSet.Tables.Count > 0)
                 {
                     // gTable is set before the name check, so a failed match still replaces the
                     // held table.
-                    gTable = aa.Tables[0];
+                    gTable = dataSet.Tables[0];
                     Result = true;
                 }
             }
@@ -154,13 +154,13 @@ namespace GAppMultiLanguage
             try
             {
                 //Set this file encoding to Unicode
-                FileStream aa = new FileStream(Filename, FileMode.Create);
+                FileStream fileStream = new FileStream(Filename, FileMode.Create);
                 // Disposing the writer also closes the FileStream; the file is written as UTF-16.
-                using (StreamWriter bb = new StreamWriter(aa, System.Text.Encoding.Unicode))
+                using (StreamWriter writer = new StreamWriter(fileStream, System.Text.Encoding.Unicode))
                 {
                     // Any error leaves a truncated or partial file, because FileMode.Create has
                     // already emptied it.
-                    gTable.WriteXml(bb);
+                    gTable.WriteXml(writer);
                 }
                 Result = true;
             }

@@ -52,16 +52,16 @@ namespace GAppUICTRL
         /// <summary>
         /// 尋找DataGrid的所以值
         /// </summary>
-        /// <param name="gdv"></param>
+        /// <param name="dataGridView"></param>
         /// <returns></returns>
-        private int FindDataGridViewIndex(DataGridView gdv)
+        private int FindDataGridViewIndex(DataGridView dataGridView)
         {
             // Returns 0 or 1 for a known grid and -1 for an unknown one.
             int i = -1; // 0 與 1
             int length = this.gDataGrid.Length;
             for (int index = 0; index < length; index++)
             {
-                if (Object.Equals(gdv, this.gDataGrid[index]))
+                if (Object.Equals(dataGridView, this.gDataGrid[index]))
                 {
                     i = index;
                 }

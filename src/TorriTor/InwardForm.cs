@@ -98,9 +98,9 @@ namespace TorriTor
                             if (row == 1)
                             {
                                 _soruce = new string[aStringRow.Length];
-                                foreach (string iSrt in aStringRow)
+                                foreach (string field in aStringRow)
                                 {
-                                    _soruce[i] = iSrt;
+                                    _soruce[i] = field;
                                     i++;
                                 }
                             }

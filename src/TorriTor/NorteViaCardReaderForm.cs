@@ -752,12 +752,12 @@ namespace TorriTor
         }
 
         /// <summary>
-        /// CardType 0 triggers a reset first. times is set back to 1 so the retry chain starts
-        /// over, and the slow-card setting is taken from LowTimerCard.
+        /// A CardType of EmptyCard triggers a reset first. times is set back to 1 so the retry chain
+        /// starts over, and the slow-card setting is taken from LowTimerCard.
         /// </summary>
         private void MenuItem_ADN_Click(object sender, EventArgs e)
         {
-            if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == 0)
+            if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == GAppDataCTRL.IndentifyCardInformation.CardTypeEnum.EmptyCard)
             {
                 times = 1;
                 IsSpecificCard = GetLowTimerParam();
@@ -769,7 +769,7 @@ namespace TorriTor
 
         private void MenuItem_SMS_Click(object sender, EventArgs e)
         {
-            if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == 0)
+            if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == GAppDataCTRL.IndentifyCardInformation.CardTypeEnum.EmptyCard)
             {
                 times = 1;
                 IsSpecificCard = GetLowTimerParam();
@@ -882,7 +882,7 @@ namespace TorriTor
 
         private void button_ADN_Click(object sender, EventArgs e)
         {
-            if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == 0)
+            if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == GAppDataCTRL.IndentifyCardInformation.CardTypeEnum.EmptyCard)
             {
                 times = 1;
                 IsSpecificCard = GetLowTimerParam();
@@ -894,7 +894,7 @@ namespace TorriTor
 
         private void button_SMS_Click(object sender, EventArgs e)
         {
-            if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == 0)
+            if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == GAppDataCTRL.IndentifyCardInformation.CardTypeEnum.EmptyCard)
             {
                 times = 1;
                 IsSpecificCard = GetLowTimerParam();
@@ -1215,7 +1215,7 @@ namespace TorriTor
                     Reset(IsSpecificCard);
                     break;
                case GAppUserInterface.UiCtrlButtonEnum.ButtonCardRead:
-                    if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == 0)
+                    if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == GAppDataCTRL.IndentifyCardInformation.CardTypeEnum.EmptyCard)
                     {
                         times = 1;
                         IsSpecificCard = GetLowTimerParam();
@@ -2188,7 +2188,7 @@ namespace TorriTor
             GAppSys.GAppParamater.DefaultTimeOut = 5000;  // 4500->5000的 time-out 
             GAppSys.GAppParamater.DefaultIOGapTime = 32;  // 16->32 的 IO-Gap 
             GAppSys.GAppParamater.DefaultIOSendByteGapTime = 10;
-            if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == 0)
+            if (GAppDataCTRL.IndentifyCardInformation.CardInformationManage.CardType == GAppDataCTRL.IndentifyCardInformation.CardTypeEnum.EmptyCard)
             {
                 times = 1;
                 IsSpecificCard = GetLowTimerParam();
