@@ -279,7 +279,6 @@ namespace TorriTor
                 //設置 Menu 的圖示
                 MenuItem_ADN.Image = new Bitmap(gConfigXmlTagList["ADNLogoImg"]);
                 MenuItem_SMS.Image = new Bitmap(gConfigXmlTagList["SMSLogoImg"]);
-                MenuItem_SMS.Image = new Bitmap(gConfigXmlTagList["SMSLogoImg"]);
                 MenuItem_about.Image = new Bitmap(gConfigXmlTagList["AboutImg"]);
                 MenuItem_AppEnd.Image = new Bitmap(gConfigXmlTagList["EndImg"]);
                 MenuItem_Font.Image = new Bitmap(gConfigXmlTagList["FontImg"]);

@@ -27,15 +27,12 @@ namespace VersionService
         /// <returns></returns>
         public string getAppVersionInformation(string appName)
         {
-            string strResponse;
             // Any failure, network or service, returns an empty string. Callers cannot tell a
             // failure from an empty answer.
             try
             {
                 // 呼叫WS取值
-                strResponse = client.getVersion(appName);
-
-                return strResponse;
+                return client.getVersion(appName);
             }
             catch
             {
