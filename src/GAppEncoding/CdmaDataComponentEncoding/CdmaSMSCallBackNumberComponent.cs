@@ -54,12 +54,12 @@ namespace GAppEncoding.CdmaDataComponentEncoding
             return Buff.Substring(0, ncount);
         }
 
-        private byte[] DataEncode(string TpSctsString)
+        private byte[] DataEncode(string CallBackNumberString)
         {
             byte[] Result = null;
 
             EncodeMethod.IGsmEncoding CdmaBcd = new EncodeMethod.CdmaBCDEncoding();
-            byte[] CallBackNumberBytes = CdmaBcd.GetEncode(TpSctsString);
+            byte[] CallBackNumberBytes = CdmaBcd.GetEncode(CallBackNumberString);
 
             Result = new byte[4 + CallBackNumberBytes.Length];
             // The header is tag 0x0E, then the length of the rest, then the digit count split
@@ -67,11 +67,11 @@ namespace GAppEncoding.CdmaDataComponentEncoding
             // its lowest bit.
             Result[0] = 0x0E;
             Result[1] = (byte)(2 + CallBackNumberBytes.Length);
-            Result[2] =(byte) ((byte)TpSctsString.Length >> 1);
-            if (TpSctsString.Length > 0)
+            Result[2] =(byte) ((byte)CallBackNumberString.Length >> 1);
+            if (CallBackNumberString.Length > 0)
             {
                 Result[3] = (byte)(CallBackNumberBytes[0] >> 1);
-                Result[3] += (byte)((byte)TpSctsString.Length << 7);
+                Result[3] += (byte)((byte)CallBackNumberString.Length << 7);
             }
 
             for (int i = 0; i < CallBackNumberBytes.Length; i++)

@@ -44,9 +44,9 @@ namespace GAppEncoding.CdmaDataComponentEncoding
             if (BytesData.Length >= 2)
             {
                 EncodeMethod.IGsmEncoding bcd = new EncodeMethod.CdmaBCDEncoding();
-                byte[] nodata = new byte[BytesData.Length - 1];
-                Array.Copy(BytesData, 1, nodata, 0, nodata.Length);
-                result = bcd.GetDecode(nodata);
+                byte[] numberData = new byte[BytesData.Length - 1];
+                Array.Copy(BytesData, 1, numberData, 0, numberData.Length);
+                result = bcd.GetDecode(numberData);
             }
 
             // Byte 0 is a digit count that trims the decoded string. It throws if it exceeds the
@@ -97,7 +97,7 @@ namespace GAppEncoding.CdmaDataComponentEncoding
                 Result[i + 4] = (byte)(numbers_encoding[i] << 6);
                 if (i < numbers_encoding.Length - 1)
                 {
-                    Result[i + 4] = (byte)((byte)(Result[i + 4]) + (byte)(numbers_encoding[i + 1] >> 2));
+                    Result[i + 4] = (byte)(Result[i + 4] + (byte)(numbers_encoding[i + 1] >> 2));
                 }
             }
 

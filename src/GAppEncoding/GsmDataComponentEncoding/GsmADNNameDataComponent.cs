@@ -179,7 +179,7 @@ namespace GAppEncoding.GsmDataComponentEncoding
         {
             GAppEncoding.EncodeMethod.GsmNameScheme80Encoding InitdEncode = new GAppEncoding.EncodeMethod.GsmNameScheme80Encoding();
             byte[] ScratchPad=InitdEncode.GetEncode(NameString);
-            bool Is81Type = true;
+            bool IsAsciiType = true;
             bool Is80Type = false;
             BigByte = 0x00;
             for (int i = 0; i < ScratchPad.Length; i += 2)
@@ -189,12 +189,12 @@ namespace GAppEncoding.GsmDataComponentEncoding
                 {
                     if (ScratchPad[i + 1] > 0x7F)
                     {
-                        Is81Type = false;
+                        IsAsciiType = false;
                     }
                 }
                 else
                 {
-                    Is81Type = false;
+                    IsAsciiType = false;
                     if (ScratchPad[i] != BigByte)
                     {
                         if (BigByte == 0)
@@ -210,7 +210,7 @@ namespace GAppEncoding.GsmDataComponentEncoding
                 }
 
             }
-            if (Is81Type)
+            if (IsAsciiType)
             {
                 EncodeType = 0x01;
                 return;

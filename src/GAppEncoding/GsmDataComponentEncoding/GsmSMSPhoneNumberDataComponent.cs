@@ -34,10 +34,10 @@ namespace GAppEncoding.GsmDataComponentEncoding
             if (BytesData != null && BytesData.Length > 2)
             {
                 EncodeMethod.IGsmEncoding bcd = new EncodeMethod.BCDEncoding();
-                byte[] nodata = new byte[BytesData.Length - 2];
-                Array.Copy(BytesData, 2, nodata, 0, nodata.Length);
+                byte[] numberData = new byte[BytesData.Length - 2];
+                Array.Copy(BytesData, 2, numberData, 0, numberData.Length);
 
-                result = bcd.GetDecode(nodata);
+                result = bcd.GetDecode(numberData);
 
                 if (BytesData[1] == 0x91)
                 {
