@@ -25,7 +25,7 @@ namespace GAppDataCTRL.CardRecordEncoding
         byte[] BytesPhoneNumberData = new byte[0];
         byte[] BytesContextData = new byte[0];
         byte[] BytesTimeData = new byte[0];
-        byte[] BytesTpSCTSData = new byte[0];
+        byte[] BytesCallBackNumberData = new byte[0];
 
         /// <summary>
         /// 构造函数
@@ -59,7 +59,7 @@ namespace GAppDataCTRL.CardRecordEncoding
             BytesPhoneNumberData = new byte[0];
             BytesContextData = new byte[0];
             BytesTimeData = new byte[0];
-            BytesTpSCTSData = new byte[0];
+            BytesCallBackNumberData = new byte[0];
             this.FormatCorrect = false;
             if (RecordBinaryData != null
                    && RecordBinaryData.BinaryData != null
@@ -80,13 +80,13 @@ namespace GAppDataCTRL.CardRecordEncoding
                 //--------获取记录索引--------
                 CardRecord[0].InfoData = RecordBinaryData.Index;
                 //--------获取电话号码数据--------
-                CardRecord[1].InfoData = (string)gDataComponentsEncoding[1].DataComponentDecode(BytesPhoneNumberData);
+                CardRecord[1].InfoData = gDataComponentsEncoding[1].DataComponentDecode(BytesPhoneNumberData);
                 //--------获取信息内容数据--------
-                CardRecord[2].InfoData = (string)gDataComponentsEncoding[2].DataComponentDecode(BytesContextData);
+                CardRecord[2].InfoData = gDataComponentsEncoding[2].DataComponentDecode(BytesContextData);
                 //--------获取短信中心时间戳--------
-                CardRecord[3].InfoData = (string)gDataComponentsEncoding[3].DataComponentDecode(BytesTimeData);
+                CardRecord[3].InfoData = gDataComponentsEncoding[3].DataComponentDecode(BytesTimeData);
                 //--------获取短信息中心号码--------
-                CardRecord[4].InfoData = (string)gDataComponentsEncoding[4].DataComponentDecode(BytesTpSCTSData);
+                CardRecord[4].InfoData = gDataComponentsEncoding[4].DataComponentDecode(BytesCallBackNumberData);
                 //--------获取短信类型--------
                 if (SMSType == 0x03)
                 {//发件箱已发送
@@ -163,8 +163,8 @@ namespace GAppDataCTRL.CardRecordEncoding
                     }
 
                     TemporaryBytes[TemporaryIndex++] = 0x06;//第二个子参数，优先级，固定为0x06
-                    TemporaryBytes[TemporaryIndex++] = (byte)(0x01);
-                    TemporaryBytes[TemporaryIndex++] = (byte)(0xFC);
+                    TemporaryBytes[TemporaryIndex++] = 0x01;
+                    TemporaryBytes[TemporaryIndex++] = 0xFC;
                 }
 
                 if ((string)CardRecord[2].InfoData != "")
@@ -233,20 +233,20 @@ namespace GAppDataCTRL.CardRecordEncoding
 
                 if ((string)CardRecord[4].InfoData != "")
                 {                    
-                    BytesTpSCTSData = gDataComponentsEncoding[4].DataComponentEncode(CardRecord[4].InfoData);
+                    BytesCallBackNumberData = gDataComponentsEncoding[4].DataComponentEncode(CardRecord[4].InfoData);
                     // The callback number is clipped to the space left, and the index advances by
                     // what was written, so the length bytes below count only that.
-                    if (BytesTpSCTSData.Length > (TemporaryBytes.Length - TemporaryIndex))
+                    if (BytesCallBackNumberData.Length > (TemporaryBytes.Length - TemporaryIndex))
                     {
-                        Array.Copy(BytesTpSCTSData
+                        Array.Copy(BytesCallBackNumberData
                             , 0, TemporaryBytes, TemporaryIndex, TemporaryBytes.Length - TemporaryIndex);
                     }
                     else
                     {
-                        Array.Copy(BytesTpSCTSData
-                            , 0, TemporaryBytes, TemporaryIndex, BytesTpSCTSData.Length);
+                        Array.Copy(BytesCallBackNumberData
+                            , 0, TemporaryBytes, TemporaryIndex, BytesCallBackNumberData.Length);
                     }
-                    TemporaryIndex += Math.Min(BytesTpSCTSData.Length, TemporaryBytes.Length - TemporaryIndex);
+                    TemporaryIndex += Math.Min(BytesCallBackNumberData.Length, TemporaryBytes.Length - TemporaryIndex);
                 }
 
                 //以此处记录整个参数的长度值
@@ -338,14 +338,14 @@ namespace GAppDataCTRL.CardRecordEncoding
             subParameterGroup = Subparameter(bSMSData);
 
             // Number is read from parameter 2; when it is missing or empty, parameter 4 is used.
-            if (subParameterGroup[0][(object)(byte)2] != null)
+            if (subParameterGroup[0][(byte)2] != null)
             {
-                Sub_parameterBytes = (byte[])subParameterGroup[0][(object)(byte)2];
+                Sub_parameterBytes = (byte[])subParameterGroup[0][(byte)2];
             }
 
-            if (Sub_parameterBytes.Length == 0 && subParameterGroup[0][(object)(byte)4] != null)
+            if (Sub_parameterBytes.Length == 0 && subParameterGroup[0][(byte)4] != null)
             {
-                Sub_parameterBytes = (byte[])subParameterGroup[0][(object)(byte)4];
+                Sub_parameterBytes = (byte[])subParameterGroup[0][(byte)4];
             }
 
 
@@ -387,9 +387,9 @@ namespace GAppDataCTRL.CardRecordEncoding
 
 
             Sub_parameterBytes = new byte[0];
-            if (subParameterGroup[1][(object)(byte)0x01] != null)
+            if (subParameterGroup[1][(byte)0x01] != null)
             {
-                Sub_parameterBytes = (byte[])subParameterGroup[1][(object)(byte)0x01];
+                Sub_parameterBytes = (byte[])subParameterGroup[1][(byte)0x01];
             }
 
 
@@ -470,9 +470,9 @@ namespace GAppDataCTRL.CardRecordEncoding
 
             Sub_parameterBytes = new byte[0];
 
-            if (subParameterGroup[1][(object)(byte)0x03] != null)
+            if (subParameterGroup[1][(byte)0x03] != null)
             {
-                Sub_parameterBytes = (byte[])subParameterGroup[1][(object)(byte)0x03];
+                Sub_parameterBytes = (byte[])subParameterGroup[1][(byte)0x03];
             }
 
             if (Sub_parameterBytes.Length != 0)
@@ -496,9 +496,9 @@ namespace GAppDataCTRL.CardRecordEncoding
 
             Sub_parameterBytes = new byte[0];
 
-            if (subParameterGroup[1][(object)(byte)0x0E] != null)
+            if (subParameterGroup[1][(byte)0x0E] != null)
             {
-                Sub_parameterBytes = (byte[])subParameterGroup[1][(object)(byte)0x0E];
+                Sub_parameterBytes = (byte[])subParameterGroup[1][(byte)0x0E];
             }
 
             if (Sub_parameterBytes.Length != 0)
@@ -506,25 +506,25 @@ namespace GAppDataCTRL.CardRecordEncoding
                 // Callback digit count straddles bytes 1 and 2 at a 1-bit offset; digits are
                 // rebuilt like the number above but with 1-bit shifts.
                 SubParameterLength = (byte)(Sub_parameterBytes[1] << 1) + (byte)(Sub_parameterBytes[2] >> 7);
-                BytesTpSCTSData = new byte[SubParameterLength / 2 + SubParameterLength % 2 + 1];
-                BytesTpSCTSData[0] = (byte)SubParameterLength;
+                BytesCallBackNumberData = new byte[SubParameterLength / 2 + SubParameterLength % 2 + 1];
+                BytesCallBackNumberData[0] = (byte)SubParameterLength;
                 Index = 2;
                 for (int i = 0; i < SubParameterLength; i++)
                 {
                     if (i % 2 == 0)
                     {
-                        BytesTpSCTSData[i / 2 + 1] = (byte)((Sub_parameterBytes[Index] << 1));
+                        BytesCallBackNumberData[i / 2 + 1] = (byte)((Sub_parameterBytes[Index] << 1));
                     }
                     else if (i % 2 == 1)
                     {
-                        BytesTpSCTSData[i / 2 + 1] += (byte)((Sub_parameterBytes[Index + 1] >> 7));
+                        BytesCallBackNumberData[i / 2 + 1] += (byte)((Sub_parameterBytes[Index + 1] >> 7));
                         Index++;
                     }
                 }
             }
             if (TorriTor.DebugModel.debug && TorriTor.DebugModel.CallBack_Number)
             {
-                string CenterNumber = (string) gDataComponentsEncoding[4].DataComponentDecode(BytesTpSCTSData);
+                string CenterNumber = (string) gDataComponentsEncoding[4].DataComponentDecode(BytesCallBackNumberData);
                 Console.WriteLine("CallBack Number = {0}", CenterNumber);
             }
 

@@ -46,10 +46,10 @@ namespace GAppEncoding.CdmaDataComponentEncoding
 
                 Array.Copy(BytesData, 1, BufferTemp, 0, BufferTemp.Length);
 
-                System.Text.ASCIIEncoding ae1 = new System.Text.ASCIIEncoding();
+                System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
                 // The packed bytes are unpacked into 7-bit values before being read as ASCII.
                 BufferTemp = Ascii7BitDecode(BufferTemp);
-                Buff = ae1.GetString(BufferTemp);
+                Buff = asciiEncoding.GetString(BufferTemp);
             }
 
             if ((BytesData[0] & 0xF8) == 0x20)
@@ -204,14 +204,11 @@ namespace GAppEncoding.CdmaDataComponentEncoding
             }
              if (bRlt==true)
              {
-                 byte[] tempValue=new byte[1];
-                 tempValue[0] = 1;
-                 return tempValue[0];
+                 return 1;
              }
              else
              {
-                 byte[] tempValue = new byte[1];
-                 return tempValue[0];
+                 return 0;
              }
         }
 
@@ -227,8 +224,8 @@ namespace GAppEncoding.CdmaDataComponentEncoding
             switch (iFlag)
             {
                 case 2:
-                    System.Text.ASCIIEncoding ae1 = new System.Text.ASCIIEncoding();
-                    BufferTemp = ae1.GetBytes(SMSContextString);
+                    System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
+                    BufferTemp = asciiEncoding.GetBytes(SMSContextString);
                     BufferTemp = Ascii7BitEncode(BufferTemp);
 
                     //这里是那个7比特遗漏的“位”需要用补足，也就是ascii---byte[];
@@ -285,8 +282,6 @@ namespace GAppEncoding.CdmaDataComponentEncoding
                         }
                     }
                 }
-
-                int var = SMSContextString.Length;
             }
             return Result;
         }
