@@ -487,8 +487,8 @@ namespace GAppDataCTRL.CardRecordEncoding
                 }
                 if (TorriTor.DebugModel.debug && TorriTor.DebugModel.Time)
                 {
-                    string Context = (string) gDataComponentsEncoding[3].DataComponentDecode(BytesTimeData);
-                    Console.WriteLine("Time = {0}", Context);
+                    string TimeString = (string) gDataComponentsEncoding[3].DataComponentDecode(BytesTimeData);
+                    Console.WriteLine("Time = {0}", TimeString);
                 }
             }
 
@@ -524,8 +524,8 @@ namespace GAppDataCTRL.CardRecordEncoding
             }
             if (TorriTor.DebugModel.debug && TorriTor.DebugModel.CallBack_Number)
             {
-                string CenterNumber = (string) gDataComponentsEncoding[4].DataComponentDecode(BytesCallBackNumberData);
-                Console.WriteLine("CallBack Number = {0}", CenterNumber);
+                string CallBackNumber = (string) gDataComponentsEncoding[4].DataComponentDecode(BytesCallBackNumberData);
+                Console.WriteLine("CallBack Number = {0}", CallBackNumber);
             }
 
             return true;

@@ -272,12 +272,12 @@ namespace GAppDataCTRL.CardRecordEncoding
         private void SMSForamtParse_Type1(byte[] bSMSData)
         {
             int Index = 1;
-            int ServeiceDiallingLength = 0;
+            int FieldLength = 0;
             // The leading length byte counts the bytes after it, so one is added to keep the
             // length byte itself; for example 0x07 gives an 8-byte block.
-            ServeiceDiallingLength = bSMSData[Index]+1;
-            BytesServeiceDiallingData = new byte[ServeiceDiallingLength];
-            for (int i = 0; i < ServeiceDiallingLength; i++)
+            FieldLength = bSMSData[Index]+1;
+            BytesServeiceDiallingData = new byte[FieldLength];
+            for (int i = 0; i < FieldLength; i++)
             {
                 BytesServeiceDiallingData[i] = bSMSData[Index++];
             }
@@ -286,18 +286,18 @@ namespace GAppDataCTRL.CardRecordEncoding
 
             // The address length counts digits: digit pairs share a byte, plus one type-of-address
             // byte and one length byte. For 11 digits: 11/2+1+1 = 7, +1 = 8 bytes.
-            ServeiceDiallingLength = bSMSData[Index];
-            if (ServeiceDiallingLength % 2 == 0)
+            FieldLength = bSMSData[Index];
+            if (FieldLength % 2 == 0)
             {
-                ServeiceDiallingLength = ServeiceDiallingLength / 2 + 1;
+                FieldLength = FieldLength / 2 + 1;
             }
             else
             {
-                ServeiceDiallingLength = ServeiceDiallingLength / 2 + 1 + 1;
+                FieldLength = FieldLength / 2 + 1 + 1;
             }
-            ServeiceDiallingLength += 1;
-            BytesDiallingData = new byte[ServeiceDiallingLength];
-            for (int i = 0; i < ServeiceDiallingLength; i++)
+            FieldLength += 1;
+            BytesDiallingData = new byte[FieldLength];
+            for (int i = 0; i < FieldLength; i++)
             {
                 BytesDiallingData[i] = bSMSData[Index++];
             }
@@ -315,13 +315,13 @@ namespace GAppDataCTRL.CardRecordEncoding
 
             // User data length plus one for the length byte itself; 7-bit text counts characters,
             // which fill ceil(7n/8) bytes. A zero length leaves BytesContext null.
-            ServeiceDiallingLength = (Tp_DataCodingScheme == 0x00 ? (bSMSData[Index] * 7 + 7) / 8 : bSMSData[Index]) + 1;
-            if (ServeiceDiallingLength > 1)
+            FieldLength = (Tp_DataCodingScheme == 0x00 ? (bSMSData[Index] * 7 + 7) / 8 : bSMSData[Index]) + 1;
+            if (FieldLength > 1)
             {
                 // Slot 0 is left free for the coding scheme, and copying stops at the end of the
                 // record.
-                byte[] TemporearyBytesContext = new byte[ServeiceDiallingLength + 1];
-                for (int i = 0; i < ServeiceDiallingLength && Index < bSMSData.Length; i++)
+                byte[] TemporearyBytesContext = new byte[FieldLength + 1];
+                for (int i = 0; i < FieldLength && Index < bSMSData.Length; i++)
                 {
                     TemporearyBytesContext[i + 1] = bSMSData[Index++];
                 }
@@ -366,12 +366,12 @@ namespace GAppDataCTRL.CardRecordEncoding
         private void SMSForamtParse_Type2(byte[] bSMSData)
         {
             int Index = 1;
-            int ServeiceDiallingLength = 0;
-            ServeiceDiallingLength = bSMSData[Index] + 1;
+            int FieldLength = 0;
+            FieldLength = bSMSData[Index] + 1;
 
-            BytesServeiceDiallingData = new byte[ServeiceDiallingLength];
+            BytesServeiceDiallingData = new byte[FieldLength];
 
-            for (int i = 0; i < ServeiceDiallingLength; i++)
+            for (int i = 0; i < FieldLength; i++)
             {
                 BytesServeiceDiallingData[i] = bSMSData[Index++];
             }
@@ -381,26 +381,26 @@ namespace GAppDataCTRL.CardRecordEncoding
             // Skips one byte after the first octet before the originating address length.
             Index++;
 
-            ServeiceDiallingLength = bSMSData[Index]; 
+            FieldLength = bSMSData[Index]; 
             // A zero-digit address skips its length and type bytes and leaves the number null.
-            if (ServeiceDiallingLength == 0)
+            if (FieldLength == 0)
             {
                 Index+=2;
                 BytesDiallingData = null;
             }
             else
             {
-                if (ServeiceDiallingLength % 2 == 0)
+                if (FieldLength % 2 == 0)
                 {
-                    ServeiceDiallingLength = ServeiceDiallingLength / 2 + 1;
+                    FieldLength = FieldLength / 2 + 1;
                 }
                 else
                 {
-                    ServeiceDiallingLength = ServeiceDiallingLength / 2 + 1 + 1;
+                    FieldLength = FieldLength / 2 + 1 + 1;
                 }
-                ServeiceDiallingLength += 1;
-                BytesDiallingData = new byte[ServeiceDiallingLength];
-                for (int i = 0; i < ServeiceDiallingLength; i++)
+                FieldLength += 1;
+                BytesDiallingData = new byte[FieldLength];
+                for (int i = 0; i < FieldLength; i++)
                 {
                     BytesDiallingData[i] = bSMSData[Index++];
                 }
@@ -419,14 +419,14 @@ namespace GAppDataCTRL.CardRecordEncoding
             
 
             // 7-bit text counts characters, which fill ceil(7n/8) bytes.
-            ServeiceDiallingLength = (Tp_DataCodingScheme == 0x00 ? (bSMSData[Index] * 7 + 7) / 8 : bSMSData[Index]) + 1;
+            FieldLength = (Tp_DataCodingScheme == 0x00 ? (bSMSData[Index] * 7 + 7) / 8 : bSMSData[Index]) + 1;
             // Text longer than 140 bytes is treated as absent, which keeps the copy inside the
             // 176-byte record.
-            if (ServeiceDiallingLength > 1
-                && ServeiceDiallingLength <= 141)
+            if (FieldLength > 1
+                && FieldLength <= 141)
             {
-                BytesContext = new byte[ServeiceDiallingLength + 1];
-                for (int i = 0; i < ServeiceDiallingLength; i++)
+                BytesContext = new byte[FieldLength + 1];
+                for (int i = 0; i < FieldLength; i++)
                 {
                     BytesContext[i + 1] = bSMSData[Index++];
                 }
