@@ -94,7 +94,7 @@ namespace GAppDataCTRL.PhoneCardFileManage
         /// Record numbers are 1-based, from 1 to RecordCount; a closed stream has RecordCount 0, so
         /// every index is rejected.
         /// </summary>
-        public bool StreamReadAt(int rIndex, ref byte[] gRecordData)
+        public bool StreamReadAt(int rIndex, ref byte[] recordData)
         {
             bool IsOk = false;
             
@@ -105,7 +105,7 @@ namespace GAppDataCTRL.PhoneCardFileManage
 
             if (IsOk)
             {
-                IsOk = GAppIOCTRL.GAppOperation.ApduCMD.RecordRead(rIndex, RecordLength, ref gRecordData);
+                IsOk = GAppIOCTRL.GAppOperation.ApduCMD.RecordRead(rIndex, RecordLength, ref recordData);
             }
             return IsOk;
         }
