@@ -186,7 +186,7 @@ namespace GAppIOCTRL.GSMIO
 
                 if (gDevRegLength == 1)
                 {
-                    reg_value = (UInt16)ReadReg[0];
+                    reg_value = ReadReg[0];
                 }
             }
             else
@@ -328,7 +328,7 @@ namespace GAppIOCTRL.GSMIO
                     {
                         // The reply carries a 7-byte header, and its bytes 1-2 give the ATR length
                         // big-endian; the ATR itself starts at offset 7.
-                        BufferLenght = ((int)bCardATRData[1] * 0x100) + ((int)bCardATRData[2]);
+                        BufferLenght = (bCardATRData[1] * 0x100) + bCardATRData[2];
 
                         // A length of zero returns null, the same as a failed reset.
                         if (BufferLenght != 0)
@@ -474,13 +474,13 @@ namespace GAppIOCTRL.GSMIO
                     {
                         // Reply bytes 1-2 give the card data length big-endian; the data starts at
                         // offset 7, as with the ATR.
-                        BufferLenght = ((int)bResponseData[1] * 0x100) + ((int)bResponseData[2]);
+                        BufferLenght = (bResponseData[1] * 0x100) + bResponseData[2];
 
                         if (BufferLenght != 0)
                         {
                             Buffer = new byte[BufferLenght];
 
-                            Array.Copy(bResponseData, 7, Buffer, 0, Buffer.Length);
+                            Array.Copy(bResponseData, ReceiveMsg_CTRLCode_Length, Buffer, 0, Buffer.Length);
                         }
                     }
                 }

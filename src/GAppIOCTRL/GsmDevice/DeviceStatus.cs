@@ -52,17 +52,17 @@ namespace GAppIOCTRL.GsmDevice
                 // 0xFF is only the start value; Read resets it to 0 before any IO, so a failed
                 // read leaves 0 here.
                 UInt16 tReadVal = 0xFF;
-                Boolean LineTxt;
+                Boolean rResult;
                 
-                LineTxt = GDevRegister.Read("CardDetect", ref tReadVal);
+                rResult = GDevRegister.Read("CardDetect", ref tReadVal);
                 
                 // Bit 7 set means no card, even when the read succeeded.
                 if ((tReadVal & 0x80) != 0)
                 {
-                    LineTxt = false;
+                    rResult = false;
                 }
 
-                return LineTxt;
+                return rResult;
             }
         }
 
@@ -73,23 +73,23 @@ namespace GAppIOCTRL.GsmDevice
         {
             get
             {
-                Boolean rTXT;
+                Boolean rResult;
                 UInt16 tReadVal = 0;
 
-                rTXT = GDevRegister.Read("SATUS", ref tReadVal);
+                rResult = GDevRegister.Read("SATUS", ref tReadVal);
 
                 // Bit 4 of the status register means timeout. Otherwise a failed read also reports
                 // true, so any IO failure counts as an error.
                 if ((tReadVal & 0x10) > 0)
                 {
-                    rTXT = true;
+                    rResult = true;
                 }
                 else
                 {
-                    rTXT = !rTXT;
+                    rResult = !rResult;
                 }
 
-                return rTXT;
+                return rResult;
             }
         }
 
