@@ -32,21 +32,21 @@ namespace GAppIOCTRL.GAppOperation
         /// </summary>
         private static int AutoSelectPTSCmd()
         {
-            int ETU = PTS_CMD_SelectStartIndex;
+            int PTSIndex = PTS_CMD_SelectStartIndex;
             bool PTSCmdOK = true;
             int retValue = 0;
 
             GSMCMDIO GsmCMDIO = new GSMCMDIO();
-            for (; PTSCmdOK && (retValue == 0) && (ETU < PTSCMDData.Length); ETU++)
+            for (; PTSCmdOK && (retValue == 0) && (PTSIndex < PTSCMDData.Length); PTSIndex++)
             {
-                PTSCmdOK = GsmCMDIO.GsmCmdIO(PTSCMDData[ETU], PTSCMDData[ETU].Length);
+                PTSCmdOK = GsmCMDIO.GsmCmdIO(PTSCMDData[PTSIndex], PTSCMDData[PTSIndex].Length);
                 byte[] RecvBuff = GsmCMDIO.CardResponse;
                 //if RecvBuff is NULL compair failed
                 //if PTSCmdOK == false which means regedit over time.
                 bool ok = true;
                 if (RecvBuff != null)
                 {
-                    if (PTSCMDData[ETU].Length != RecvBuff.Length)
+                    if (PTSCMDData[PTSIndex].Length != RecvBuff.Length)
                         ok = false;
                 }
                 else
@@ -54,13 +54,13 @@ namespace GAppIOCTRL.GAppOperation
 
                 if (ok)
                 {
-                    retValue = PTSCMDData[ETU][2];
-                    GAppApduCmdExecuteInfo.SetPTSCmdType = ETU;
+                    retValue = PTSCMDData[PTSIndex][2];
+                    GAppApduCmdExecuteInfo.SetPTSCmdType = PTSIndex;
                 }
             }
 
-            // The loop increments ETU once more after a match, so it points one past the matched
-            // entry. No match, or a failed exchange, gives -1 here.
+            // The loop increments PTSIndex once more after a match, so it points one past the
+            // matched entry. No match, or a failed exchange, gives -1 here.
             if (retValue == 0)
             {
                 //retValue must be -1;
@@ -69,7 +69,7 @@ namespace GAppIOCTRL.GAppOperation
             else
             {
                 // Stored as the entry just used; a retry starts one entry further on.
-                PTS_CMD_SelectStartIndex = ETU - 1;
+                PTS_CMD_SelectStartIndex = PTSIndex - 1;
             }
             return retValue;
         }
@@ -179,7 +179,7 @@ namespace GAppIOCTRL.GAppOperation
             retValue = SpeedSelect();
             if (retValue == -1)
             {
-                retValue = 372;
+                retValue = GAppSys.GAppParamater.DefaultETU;
                 GAppApduCmdExecuteInfo.SetPTSCmdType = -1;
             }
             if (retValue == 0)
@@ -189,7 +189,7 @@ namespace GAppIOCTRL.GAppOperation
                 retValue = SpeedSelect();
                 if (retValue == -1)
                 {
-                    retValue = 372;
+                    retValue = GAppSys.GAppParamater.DefaultETU;
                     GAppApduCmdExecuteInfo.SetPTSCmdType = -1;
                 }
                 if (retValue == 0)
@@ -199,7 +199,7 @@ namespace GAppIOCTRL.GAppOperation
                     retValue = SpeedSelect();
                     if (retValue == -1)
                     {
-                        retValue = 372;
+                        retValue = GAppSys.GAppParamater.DefaultETU;
                         GAppApduCmdExecuteInfo.SetPTSCmdType = -1;
                     }
                 }
