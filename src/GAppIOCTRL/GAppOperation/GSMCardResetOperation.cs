@@ -163,7 +163,7 @@ namespace GAppIOCTRL.GAppOperation
             /// T1 ~ TK
 
             Boolean Check = false;
-            Byte? TA1 = null;
+            Byte? IndicatorByte = null;
             // Groups from the previous ATR are dropped before parsing.
             TBlock.Clear();
             #endregion
@@ -180,23 +180,23 @@ namespace GAppIOCTRL.GAppOperation
             TK = new Byte[T0 & 0x0f];
             Index += 2;
 
-            TA1 = T0;
+            IndicatorByte = T0;
             Check = true;
 
-            // Each pass reads one group of interface bytes. TA1 holds the byte whose high nibble
-            // says which of TAi, TBi, TCi and TDi follow: T0 on the first pass, then each TDi. The
-            // loop ends when a group has no TDi, or when the data runs out.
-            while (TA1 != null && Check)
+            // Each pass reads one group of interface bytes. IndicatorByte holds the byte whose high
+            // nibble says which of TAi, TBi, TCi and TDi follow: T0 on the first pass, then each
+            // TDi. The loop ends when a group has no TDi, or when the data runs out.
+            while (IndicatorByte != null && Check)
             {
                 // Slot 0 keeps the indicator byte itself; a slot stays null when its byte is
                 // absent.
-                Byte?[] tBlock = { TA1, null, null, null, null };
+                Byte?[] tBlock = { IndicatorByte, null, null, null, null };
 
                 // The mask c runs 0x10, 0x20, 0x40, 0x80, matching slots 1 to 4 (TA to TD). For
                 // example, T0 = 0x95 has bits 0x10 and 0x80 set, so only TA1 and TD1 are read.
                 for (int b = 1, c = 16; b <= 4; b++, c *= 2)
                 {
-                    if ((TA1 & c) > 0)
+                    if ((IndicatorByte & c) > 0)
                     {
                         if (Index < bATRData.Length)
                         {
@@ -210,7 +210,7 @@ namespace GAppIOCTRL.GAppOperation
                         }
                     }
                 }
-                TA1 = tBlock[4];
+                IndicatorByte = tBlock[4];
                 TBlock.Add(tBlock);
             }
             // Historical bytes must fit after the interface bytes, otherwise the parse fails.
