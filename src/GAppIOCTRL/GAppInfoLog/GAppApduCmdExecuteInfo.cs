@@ -17,8 +17,7 @@ namespace GAppIOCTRL.GAppInfoLog
             // is set.
             gsmCardResetMethod = 0x00;    // Use 其 Positive Card Reset Method
             gsmPTSCmdType = 0x00;         // Use CMD Select Type 0
-            // 372 matches GAppParamater.DefaultETU.
-            gsmETU = 372;                   // Don't Use ETU Function 
+            gsmETU = GAppSys.GAppParamater.DefaultETU;   // Don't Use ETU Function 
             gsmResponseCmdAckType = 0x00;      // Don't Check ACK INS Output
             gsmResponseNullChar = 0x00;      // No ACK NULL Charactor 
         }
@@ -70,7 +69,7 @@ namespace GAppIOCTRL.GAppInfoLog
         #endregion
 
         #region ETU 規範應用
-        static int gsmETU = 372;
+        static int gsmETU = GAppSys.GAppParamater.DefaultETU;
         public static int SetETU
         {
             get { return gsmETU; }
