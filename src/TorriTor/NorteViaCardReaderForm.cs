@@ -1243,17 +1243,15 @@ namespace TorriTor
         /// </summary>
         private void ClassifyMsgWithColor(DataGridView aDataGridView)
         {
-            DataGridView tmpObjDataGridView = aDataGridView;
-
-            Int32 rowCount = tmpObjDataGridView.RowCount;
-            Int32 columnCount = tmpObjDataGridView.ColumnCount - 1;
+            Int32 rowCount = aDataGridView.RowCount;
+            Int32 columnCount = aDataGridView.ColumnCount - 1;
             Color backColor = Color.White;
 
             String dataStringValue = String.Empty;
 
             for (Int32 i = 0; i < rowCount; i++)
             {
-                dataStringValue = (String)tmpObjDataGridView.Rows[i].Cells[columnCount].Value;
+                dataStringValue = (String)aDataGridView.Rows[i].Cells[columnCount].Value;
                 if (dataStringValue == "1")
                     backColor = Color.FromArgb(246, 234, 200);
                 else if (dataStringValue == "3")
@@ -1265,7 +1263,7 @@ namespace TorriTor
                 else
                     backColor = Color.White;
 
-                tmpObjDataGridView.Rows[i].DefaultCellStyle.BackColor = backColor;
+                aDataGridView.Rows[i].DefaultCellStyle.BackColor = backColor;
             }
         }
 
